@@ -1,0 +1,5 @@
+/// <summary>
+/// Hair subtype, needed so getOriginalTable can cast Hair tables.
+/// </summary>
+public class HairTable : Table {
+}

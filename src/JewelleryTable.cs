@@ -1,0 +1,5 @@
+/// <summary>
+/// Jewellery subtype, target of getOriginalTable's Jewellery cast.
+/// </summary>
+public class JewelleryTable : Table {
+}

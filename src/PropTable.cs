@@ -1,0 +1,5 @@
+/// <summary>
+/// Prop subtype, target of getOriginalTable's Prop cast.
+/// </summary>
+public class PropTable : Table {
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// Shoes subtype, target of getOriginalTable's Shoes cast.
+/// </summary>
+public class ShoeTable : Table {
+}

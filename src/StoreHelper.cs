@@ -1,0 +1,5 @@
+using UnityEngine;
+
+//Empty
+public class StoreHelper : MonoBehaviour {
+}

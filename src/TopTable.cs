@@ -1,0 +1,5 @@
+/// <summary>
+/// Top subtype, target of getOriginalTable's Top cast.
+/// </summary>
+public class TopTable : Table {
+}

@@ -1,0 +1,102 @@
+using MiniJSON;
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shows one cached promo image per Start and advances a saved index, so each new instance shows
+/// the next promo.
+/// </summary>
+public class YoyoHeadImage : MonoBehaviour
+{
+	private static bool isactive;
+
+	public GameObject yoyoObject;
+
+	private RawImage yoyoImage;
+
+	private void Start()
+	{
+		showYoYo();
+	}
+
+	public void showYoYo()
+	{
+		if (YoyoImageCache.yoyoLoaded)
+		{
+			int num = PlayerPrefs.GetInt("currentyoyocount", 0);
+			// Wraps the index back to 0 once it passes the last cached promo, which is yoyoCount -
+			// 1.
+			if (num > PlayerPrefs.GetInt("yoyoCount", 0) - 1)
+			{
+				num = 0;
+			}
+			YoyoImageCache.clickURL = PlayerPrefs.GetString("yoyo_click_url" + num);
+			print("YoyoImageCache.clickURL:" + YoyoImageCache.clickURL);
+			GameData.yoyoName = PlayerPrefs.GetString("yoyo_campaign" + num);
+			// Reads the file written by YoyoImageCache.fetchDynamicYoyo. If that index has no
+			// file, ReadAllBytes throws.
+			byte[] data = File.ReadAllBytes(Application.persistentDataPath + "/yoyoImg_" + num + ".yoyo");
+			// LoadImage resizes the texture, so the 250x250 size is only a placeholder.
+			Texture2D texture2D = new Texture2D(250, 250);
+			texture2D.LoadImage(data);
+			yoyoImage = base.gameObject.GetComponent<RawImage>();
+			if (texture2D != null)
+			{
+				yoyoImage.texture = texture2D;
+			}
+			// Saves the next index for the following display; the wrap check above handles
+			// overflow.
+			num++;
+			PlayerPrefs.SetInt("currentyoyocount", num);
+		}
+		else
+		{
+			yoyoImage = base.gameObject.GetComponent<RawImage>();
+			yoyoImage.gameObject.SetActive(value: false);
+		}
+		// Hides the promo when offline, even if a cached image was loaded.
+		if (!EventHandler.NetworkAvailable(false))
+		{
+			yoyoImage = base.gameObject.GetComponent<RawImage>();
+			yoyoImage.gameObject.SetActive(value: false);
+		}
+	}
+
+	public void OpenURL()
+	{
+		print("GameData.yoyoName:" + GameData.yoyoName);
+		print("GameData.YoyoImageCache:" + YoyoImageCache.clickURL);
+		// Click analytics are logged only while the app has focus.
+		if (!isactive)
+		{
+			GAHelper.LogEvent("Promo Clicked", "Image URL", YoyoImageCache.yoyoImageURL, 1L);
+			GAHelper.LogEvent("Promo Clicked", "Last Unlocked Level", "Theme " + LevelData.themeNumber + ":" + LevelData.levelNumber, 1L);
+		}
+		if (EventHandler.NetworkAvailable(true))
+		{
+			Application.OpenURL(YoyoImageCache.clickURL);
+		}
+	}
+
+	private void OnEnable()
+	{
+		isactive = false;
+	}
+
+	/// <summary>
+	/// Losing focus sets isactive, and regaining it clears the flag.
+	/// </summary>
+	private void OnApplicationFocus(bool focus)
+	{
+		if (!focus)
+		{
+			isactive = true;
+		}
+		else
+		{
+			isactive = false;
+		}
+	}
+}
