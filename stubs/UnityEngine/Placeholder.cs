@@ -1,2 +1,0 @@
-// Stand-in for the Unity engine (UnityEngine): only what the scripts in src/ use.
-namespace UnityEngine { }
