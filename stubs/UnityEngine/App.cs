@@ -51,7 +51,7 @@ namespace UnityEngine
         public static void OpenURL(string url) { openedURLs.Add(url); }
         public static void Quit() { quitRequested = true; }
         public static void Quit(int exitCode) { quitRequested = true; }
-        internal static void Reset() { openedURLs.Clear(); quitRequested = false; }
+        internal static void Reset() { openedURLs.Clear(); quitRequested = false; internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork; }
 
         public static void LoadLevel(string name) { SceneManager.LoadScene(name); }
         public static void LoadLevel(int index) { SceneManager.LoadScene(index); }
@@ -99,24 +99,31 @@ namespace UnityEngine
 
         public static void Save()
         {
+            lock (gate) Write();
+        }
+
+        static void Write()
+        {
             var d = Prefs.ToDictionary(kv => kv.Key, kv => kv.Value is int i ? "i:" + i.ToString(System.Globalization.CultureInfo.InvariantCulture)
                 : kv.Value is float f ? "f:" + f.ToString("R", System.Globalization.CultureInfo.InvariantCulture) : "s:" + kv.Value);
             File.WriteAllText(loadedFrom, JsonSerializer.Serialize(d, new JsonSerializerOptions { WriteIndented = true }));
         }
 
-        static void Set(string key, object value) { Prefs[key] = value; Save(); }
+        static readonly object gate = new object();
+        static void Set(string key, object value) { lock (gate) { Prefs[key] = value; Save(); } }
+        static T Get<T>(string key, T defaultValue) { lock (gate) { object v; return Prefs.TryGetValue(key, out v) && v is T t ? t : defaultValue; } }
         public static void SetInt(string key, int value) { Set(key, value); }
         public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value ?? ""); }
         public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int defaultValue) { object v; return Prefs.TryGetValue(key, out v) && v is int i ? i : defaultValue; }
+        public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
         public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { object v; return Prefs.TryGetValue(key, out v) && v is float f ? f : defaultValue; }
+        public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
         public static string GetString(string key) { return GetString(key, ""); }
-        public static string GetString(string key, string defaultValue) { object v; return Prefs.TryGetValue(key, out v) && v is string s ? s : defaultValue; }
-        public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-        public static void DeleteKey(string key) { if (Prefs.Remove(key)) Save(); }
-        public static void DeleteAll() { Prefs.Clear(); Save(); }
+        public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
+        public static bool HasKey(string key) { lock (gate) return Prefs.ContainsKey(key); }
+        public static void DeleteKey(string key) { lock (gate) if (Prefs.Remove(key)) Save(); }
+        public static void DeleteAll() { lock (gate) { Prefs.Clear(); Save(); } }
     }
 
     public static class Debug

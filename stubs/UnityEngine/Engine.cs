@@ -211,7 +211,8 @@ namespace UnityEngine
                 foreach (var x in (IList)v) n.Add(Remap(x, map));
                 return n;
             }
-            if (type.Namespace == "UnityEngine.Events" && type.GetConstructor(Type.EmptyTypes) != null) return Activator.CreateInstance(type);
+            for (var t = type; t != null; t = t.BaseType)
+                if (t.Namespace == "UnityEngine.Events") return type.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(type) : v;
             return v;
         }
     }
