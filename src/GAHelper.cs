@@ -49,6 +49,13 @@ public class GAHelper
         catch {}
     }
 
+    public enum FirebaseEventType { cross_promotion }
+    public enum FiebaseParamType { slot, image_url, session, days_since_install, last_played_chapter, last_played_level, vote, style_events, style_diary }
+
+    public static void LogFireBaseEvent(FirebaseEventType eventCategory, FiebaseParamType eventAction, string eventLabel) { LogFireBaseEvent(eventCategory.ToString(), eventAction.ToString(), eventLabel); }
+    public static void LogFireBaseEvent(FirebaseEventType eventCategory, FiebaseParamType eventAction, int eventLabel) { LogFireBaseEvent(eventCategory.ToString(), eventAction.ToString(), eventLabel); }
+    public static void LogFireBaseEvent(FirebaseEventType eventCategory, FiebaseParamType eventAction, FiebaseParamType eventLabel) { LogFireBaseEvent(eventCategory.ToString(), eventAction.ToString(), eventLabel.ToString()); }
+
     public static void LogFireBaseEvent(string eventCategory) {
         try {
             FirebaseAnalytics.LogEvent(eventCategory);
@@ -190,7 +197,7 @@ public class GAHelper
 
     static Dictionary<string, int> ge;
 
-    public static void LogEvent(string eventCategory, string eventAction, string eventLabel, long eventValue)
+    public static void LogEvent(string eventCategory, string eventAction, string eventLabel, long eventValue = 0)
     {
     }
 

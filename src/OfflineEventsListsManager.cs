@@ -300,7 +300,7 @@ public class OfflineEventsListsManager : MonoBehaviour {
 	public void Back()
 	{
 		MainMenuScript.MainMenuScreenNum = 1;
-		GameMethods.changeScene ("MainMenu", MyGame.MenuStates.Intro.ToString (), "Scene");
+		GameMethods.changeScene ("MainMenu", "Intro", "Scene");
 	}
 
 	// Fetch the Player Avatar Image From the Google sign-in

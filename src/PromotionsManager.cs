@@ -240,7 +240,7 @@ public class PromotionsManager : MonoBehaviour
 		GAHelper.LogFireBaseEvent("iap_get", "iap_price", text3);
 		GAHelper.LogFireBaseEvent("iap_get", "gameplays", RALVENIXGameConstants.GamePlayCount);
 		GAHelper.LogFireBaseEvent("iap_get", "source", "upsell_popup");
-		if (EventButtonUtility.NetworkAvailable(show: true, "Please connect to the network and try again.", "OK"))
+		if (EventButtonUtility.NetworkAvailable(showPrompt: true, "Please connect to the network and try again.", "OK"))
 		{
 			RALVENIXGameConstants.isFloating = false;
 			UnityIAPManager.instance.BuyProductID(promotedIAPID);
@@ -385,7 +385,7 @@ public class PromotionsManager : MonoBehaviour
 		GAHelper.LogFireBaseEvent("iap_get", "iap_price", text2);
 		GAHelper.LogFireBaseEvent("iap_get", "gameplays", RALVENIXGameConstants.GamePlayCount);
 		GAHelper.LogFireBaseEvent("iap_get", "source", "upsell_popup");
-		if (EventButtonUtility.NetworkAvailable(show: true, "Please connect to the network and try again.", "OK"))
+		if (EventButtonUtility.NetworkAvailable(showPrompt: true, "Please connect to the network and try again.", "OK"))
 		{
 			GameMethods.unloadAdditive("PromotionPopUp");
 			RALVENIXGameConstants.isFloating = false;
@@ -786,7 +786,7 @@ public class PromotionsManager : MonoBehaviour
 		GAHelper.LogFireBaseEvent("iap_get", "iap_price", (text).ToString());
 		GAHelper.LogFireBaseEvent("iap_get", "gameplays", RALVENIXGameConstants.GamePlayCount);
 		GAHelper.LogFireBaseEvent("iap_get", "source", "upsell_popup");
-		if (EventButtonUtility.NetworkAvailable(show: true, "Please connect to the network and try again.", "OK"))
+		if (EventButtonUtility.NetworkAvailable(showPrompt: true, "Please connect to the network and try again.", "OK"))
 		{
 			GameMethods.unloadAdditive("PromotionPopUp");
 			RALVENIXGameConstants.isFloating = false;
@@ -937,7 +937,7 @@ public class PromotionsManager : MonoBehaviour
 		}
 		else
 		{
-			EventButtonUtility.NetworkAvailable(show: true, "Please connect to the network and try again.", "OK");
+			EventButtonUtility.NetworkAvailable(showPrompt: true, "Please connect to the network and try again.", "OK");
 		}
 	}
 

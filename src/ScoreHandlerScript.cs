@@ -1764,8 +1764,8 @@ public class ScoreHandlerScript : MonoBehaviour
                     // The end value is in seconds. Only hours, minutes and seconds are shown, so
                     // whole days are dropped. For example 90061 shows as "01:01:01".
                     float seconds = Convert.ToInt32(eventEndDate);
-                    TimeSpan t = TimeSpan.FromSeconds(seconds);
-                    string endDate = string.Format("{0:00}:{1:00}:{2:00}", t.Hours, t.Minutes, t.Seconds); ;
+                    TimeSpan ts = TimeSpan.FromSeconds(seconds);
+                    string endDate = string.Format("{0:00}:{1:00}:{2:00}", ts.Hours, ts.Minutes, ts.Seconds); ;
                     SearchOpponent.SetEventDetails(GameDatas.instance.eventName, GameDatas.instance.eventDescription, "0", endDate, eventPromoImage.sprite);
 
                     // All menu routing flags are cleared first, so only the style event flag set

@@ -33,7 +33,8 @@ namespace MyGame
         Jewellery,
         Prop,
         Eyes,
-        Lips
+        Lips,
+        NONE
     }
     public enum SubCategory
     {
@@ -57,7 +58,8 @@ namespace MyGame
         OnlineContest,
         Winner,
         Voting,
-        BotLook
+        BotLook,
+        NONE
     }
     /// <summary>
     /// Several names repeat those in GameScenes but have different ints, so never convert between
@@ -94,10 +96,6 @@ namespace MyGame
         Others
 
     }
-}
-public enum GameSounds
-{
-    title, ingame1, ingame2, camera
 }
 public enum EventLeavingState
 {
