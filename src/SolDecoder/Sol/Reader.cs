@@ -5,7 +5,6 @@ using System.Text;
 using SolDecoder.Sol.AMF;
 using SolDecoder.Sol.AMF.DataType;
 using SolDecoder.Sol;
-using SolDecoder.Sol.Exceptions;
 using SimpleJSON;
 using UnityEngine;
 
