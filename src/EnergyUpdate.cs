@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using P31RestKit;
 using System.Collections.Generic;
 
 public class EnergyUpdate : MonoBehaviour {

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Prime31;
 using UnityEngine.UI;
-using UnityEngine.Events;
 
 
 /// <summary>

@@ -381,6 +381,7 @@ public class GameData : MonoBehaviour {
 	/// </summary>
 	public static string[] purchaseIDs = new string[] { "com.ralnovan.fashiondiva.coinpack1", "com.ralnovan.fashiondiva.coinpack2","com.ralnovan.fashiondiva.coinpack3",
 		"com.ralnovan.fashiondiva.coinpack4","com.ralnovan.fd.removeads","com.ralnovan.fashiondiva.unlockall" };
+	public enum PROD_TYPE { getFreeCoins = 5 }
 
     /// <summary>
     /// popUpTexts and popUpTexts2 line up by index, pairing each title key with its subtext key.

@@ -1,4 +1,3 @@
-using MiniJSON;
 using System;
 using System.IO;
 using UnityEngine;

@@ -1,0 +1,4 @@
+public class Loader
+{
+    public static bool loaded;
+}
