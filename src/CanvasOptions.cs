@@ -1,5 +1,4 @@
 using UnityEngine;
-using multiYear;
 using MyGame;
 using UnityEngine.UI;
 

@@ -3,9 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 
-#if UNITY_IOS
-using Stores;
-#endif
 
 public class FetchInterstitialLinkData : MonoBehaviour {
 

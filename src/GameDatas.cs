@@ -11,10 +11,8 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Text;
 using System.Security.Cryptography;
-using LinqTools;
 using SQLite4Unity3d;
 using UnityEngine.Events;
-using AppModel;
 
 public class GameDatas : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Prime31;
-using EasyMobile;
 
 /// <summary>
 /// Persistent holder for the Play Games helpers. Only the first instance survives scene loads.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using SocialPlatforms;
 
 /// <summary>
 /// Next and previous buttons for paging the offline event list.

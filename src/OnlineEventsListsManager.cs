@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Xml;
 using System.IO;
 using System.Collections.Generic;
-using MyUtil.Extensions;
 using System.Linq;
 using System;
 using UnityEngine.Networking;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PubNubAPI;
 using UnityEngine.SceneManagement;
 using MyGame;
 

@@ -6,9 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 #if UNITY_EDITOR
 #elif UNITY_ANDROID
-using P31RestKit;
 #elif UNITY_IPHONE
-using P31RestKit;
 using System.Runtime.InteropServices;
 #endif
 using UnityEngine.SceneManagement;

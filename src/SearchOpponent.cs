@@ -1,5 +1,4 @@
 using UnityEngine;
-using LionStudios.Suite.Analytics;
 using MyGame;
 
 using UnityEngine.SceneManagement;

@@ -3,10 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using SimpleJSON;
 using System;
-#if !UNITY_IOS && !UNITY_WEBGL
-using Stores;
-using P31.Billing;
-#endif
 #if UNITY_IOS
 using UnityEngine.SocialPlatforms.GameCenter;
 #endif

@@ -1,5 +1,4 @@
 using UnityEngine;
-using EasyMobile;
 public enum GameSounds
 {
 	title = 0,

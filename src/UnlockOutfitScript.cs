@@ -1,5 +1,3 @@
-using SmartLocalization;
-using Spine.Unity;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

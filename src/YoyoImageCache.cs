@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using MiniJSON;
+using static MiniJSON;
 using System;
 
 /// <summary>

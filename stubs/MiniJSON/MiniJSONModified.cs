@@ -1,0 +1,4 @@
+// Stand-in for MiniJSONModified: the same jsonDecode/jsonEncode as MiniJSON.
+public class MiniJSONModified : MiniJSON
+{
+}
