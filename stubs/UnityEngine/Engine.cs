@@ -181,19 +181,37 @@ namespace UnityEngine
             return go;
         }
 
-        static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
+        static void CopyFields(object from, object to, Dictionary<Object, Object> map, int depth = 0)
         {
             if (from is Behaviour b) ((Behaviour)to).on = b.on;
-            for (var t = from.GetType(); t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
+            for (var t = from.GetType(); t != typeof(object) && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                bool stub = t.Assembly == typeof(Engine).Assembly;
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly && t == typeof(Transform)) continue;
-                    if (t == typeof(Transform) && f.Name == "parentT") continue;
-                    f.SetValue(to, Remap(f.GetValue(from), map));
+                    if (t == typeof(Transform) && (f.Name == "parentT" || f.Name == "children")) continue;
+                    if (!stub && (f.IsDefined(typeof(NonSerializedAttribute), false) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || !Serialized(f.FieldType))) continue;
+                    f.SetValue(to, Remap(f.GetValue(from), map, stub, depth));
                 }
+            }
         }
 
-        static object Remap(object v, Dictionary<Object, Object> map)
+        static bool IsEvent(Type type)
+        {
+            for (var t = type; t != null; t = t.BaseType) if (t.Namespace == "UnityEngine.Events") return true;
+            return false;
+        }
+
+        static bool Serialized(Type t)
+        {
+            if (t.IsArray) return t.GetArrayRank() == 1 && !t.GetElementType().IsArray && Serialized(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serialized(t.GetGenericArguments()[0]);
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || IsEvent(t) || t.Namespace == "UnityEngine") return true;
+            if (t.IsGenericType || t.IsAbstract || typeof(Delegate).IsAssignableFrom(t) || (t.Namespace ?? "").StartsWith("System")) return false;
+            return t.IsDefined(typeof(SerializableAttribute), false);
+        }
+
+        static object Remap(object v, Dictionary<Object, Object> map, bool stub, int depth)
         {
             if (v == null) return null;
             var o = v as Object;
@@ -202,17 +220,24 @@ namespace UnityEngine
             if (v is Array a)
             {
                 var n = (Array)a.Clone();
-                for (int i = 0; i < n.Length; i++) n.SetValue(Remap(a.GetValue(i), map), i);
+                for (int i = 0; i < n.Length; i++) n.SetValue(Remap(a.GetValue(i), map, stub, depth), i);
                 return n;
             }
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
             {
                 var n = (IList)Activator.CreateInstance(type);
-                foreach (var x in (IList)v) n.Add(Remap(x, map));
+                foreach (var x in (IList)v) n.Add(Remap(x, map, stub, depth));
                 return n;
             }
-            for (var t = type; t != null; t = t.BaseType)
-                if (t.Namespace == "UnityEngine.Events") return type.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(type) : v;
+            if (IsEvent(type)) return type.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(type) : v;
+            if (!stub && type.IsClass && type != typeof(string) && Serialized(type))
+            {
+                if (depth >= 7) return null;
+                var n = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+                type.GetConstructor(Type.EmptyTypes)?.Invoke(n, null);
+                CopyFields(v, n, map, depth + 1);
+                return n;
+            }
             return v;
         }
     }
