@@ -30,7 +30,7 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public override bool Equals(object o) { return o is Object x ? this == x : (o == null && !this); }
         public override int GetHashCode() { return GetInstanceID(); }
-        public override string ToString() { return name; }
+        public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t)

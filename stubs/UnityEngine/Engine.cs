@@ -23,7 +23,7 @@ namespace UnityEngine
             SceneManager.Apply();
             foreach (var mb in Behaviours())
             {
-                if (!mb.live || mb.started) continue;
+                if (!mb.live || mb.started || Doomed(mb)) continue;
                 mb.started = true;
                 object r;
                 mb.Call("Start", null, out r);
@@ -77,7 +77,15 @@ namespace UnityEngine
         static List<MonoBehaviour> Behaviours() { return objects.ToArray().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList(); }
         static void Pass(string message)
         {
-            foreach (var mb in Behaviours()) if (mb.live && mb.started && !mb.destroyed) mb.Call(message);
+            foreach (var mb in Behaviours()) if (mb.live && mb.started && !mb.destroyed && !Doomed(mb)) mb.Call(message);
+        }
+
+        static bool Due(Object o) { return o.destroyAt >= 0 && o.destroyAt <= Time.time; }
+        static bool Doomed(MonoBehaviour mb)
+        {
+            if (Due(mb)) return true;
+            for (var t = mb.transform; t != null; t = t.parent) if (Due(t.gameObject)) return true;
+            return false;
         }
 
         internal static MethodInfo Method(Type type, string name, bool withArg)
