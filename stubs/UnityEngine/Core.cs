@@ -13,10 +13,14 @@ namespace UnityEngine
         string nm;
         public string name
         {
-            get { var c = this as Component; return c != null && c.gameObject != null ? c.gameObject.nm : nm; }
-            set { var c = this as Component; if (c != null && c.gameObject != null) c.gameObject.nm = value; else nm = value; }
+            get { var c = this as Component; return c != null && c.go != null ? c.go.nm : nm; }
+            set { var c = this as Component; if (c != null && c.go != null) c.go.nm = value; else nm = value; }
         }
         internal bool destroyed;
+        internal void Check()
+        {
+            if (destroyed) throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.\nYour script should either check if it is null or you should not destroy the object.");
+        }
         internal float destroyAt = -1;
         public HideFlags hideFlags { get; set; }
         public int GetInstanceID() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
@@ -93,7 +97,8 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
         public bool isStatic { get; set; }
-        public Transform transform { get; private set; }
+        Transform tr;
+        public Transform transform { get { Check(); return tr; } }
         public GameObject gameObject { get { return this; } }
         public Scene scene { get { return SceneManager.GetActiveScene(); } }
 
@@ -101,15 +106,15 @@ namespace UnityEngine
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
-            transform = new RectTransform();
-            Attach(transform);
+            tr = new RectTransform();
+            Attach(tr);
             Engine.objects.Add(this);
             foreach (var t in components) AddComponent(t);
         }
 
         internal void Attach(Component c)
         {
-            c.gameObject = this;
+            c.go = this;
             components.Add(c);
         }
 
@@ -127,13 +132,15 @@ namespace UnityEngine
         internal void SetActiveRaw(bool value) { activeFlag = value; }
         public void SetActive(bool value)
         {
-            if (activeFlag == value || destroyed) return;
+            Check();
+            if (activeFlag == value) return;
             activeFlag = value;
             Engine.Activate(this);
         }
 
         public Component AddComponent(Type type)
         {
+            Check();
             if (typeof(Transform).IsAssignableFrom(type)) return transform;
             var c = (Component)Activator.CreateInstance(type);
             Attach(c);
@@ -215,7 +222,8 @@ namespace UnityEngine
 
     public class Component : Object
     {
-        public GameObject gameObject { get; internal set; }
+        internal GameObject go;
+        public GameObject gameObject { get { Check(); return go; } }
         public Transform transform { get { return gameObject?.transform; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
@@ -242,7 +250,7 @@ namespace UnityEngine
     {
         internal bool on = true;
         public bool enabled { get { return on; } set { if (on == value) return; on = value; (this as MonoBehaviour)?.Sync(); } }
-        public bool isActiveAndEnabled { get { return on && gameObject != null && gameObject.activeInHierarchy; } }
+        public bool isActiveAndEnabled { get { return !destroyed && on && go != null && go.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -251,7 +259,7 @@ namespace UnityEngine
 
         internal void Sync()
         {
-            if (destroyed || gameObject == null) return;
+            if (destroyed || go == null) return;
             bool act = gameObject.activeInHierarchy;
             if (act && !awoken)
             {

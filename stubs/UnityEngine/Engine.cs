@@ -126,7 +126,7 @@ namespace UnityEngine
             }
             var c = o as Component;
             if (c is Transform) { Debug.LogError("Destroying the transform component is not permitted."); return; }
-            if (c != null) { KillComponent(c); c.gameObject.components.Remove(c); return; }
+            if (c != null) { KillComponent(c); c.go.components.Remove(c); return; }
             o.destroyed = true;
         }
 

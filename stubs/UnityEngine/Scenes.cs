@@ -104,7 +104,8 @@ namespace UnityEngine.SceneManagement
                 }
                 p.op.progress = 1f;
                 p.op.isDone = true;
-                if (!p.unload) sceneLoaded?.Invoke(new Scene(p.name), p.mode);
+                try { if (!p.unload) sceneLoaded?.Invoke(new Scene(p.name), p.mode); }
+                catch (Exception e) { Debug.LogException(e); }
             }
         }
 
