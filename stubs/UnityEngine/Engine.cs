@@ -23,7 +23,7 @@ namespace UnityEngine
             SceneManager.Apply();
             foreach (var mb in Behaviours())
             {
-                if (!mb.live || mb.started) continue;
+                if (!mb.live || mb.started || Doomed(mb)) continue;
                 mb.started = true;
                 object r;
                 mb.Call("Start", null, out r);
@@ -77,7 +77,15 @@ namespace UnityEngine
         static List<MonoBehaviour> Behaviours() { return objects.ToArray().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList(); }
         static void Pass(string message)
         {
-            foreach (var mb in Behaviours()) if (mb.live && mb.started && !mb.destroyed) mb.Call(message);
+            foreach (var mb in Behaviours()) if (mb.live && mb.started && !mb.destroyed && !Doomed(mb)) mb.Call(message);
+        }
+
+        static bool Due(Object o) { return o.destroyAt >= 0 && o.destroyAt <= Time.time; }
+        static bool Doomed(MonoBehaviour mb)
+        {
+            if (Due(mb)) return true;
+            for (var t = mb.transform; t != null; t = t.parent) if (Due(t.gameObject)) return true;
+            return false;
         }
 
         internal static MethodInfo Method(Type type, string name, bool withArg)
@@ -118,7 +126,7 @@ namespace UnityEngine
             }
             var c = o as Component;
             if (c is Transform) { Debug.LogError("Destroying the transform component is not permitted."); return; }
-            if (c != null) { KillComponent(c); c.gameObject.components.Remove(c); return; }
+            if (c != null) { KillComponent(c); c.go.components.Remove(c); return; }
             o.destroyed = true;
         }
 
@@ -181,19 +189,37 @@ namespace UnityEngine
             return go;
         }
 
-        static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
+        static void CopyFields(object from, object to, Dictionary<Object, Object> map, int depth = 0)
         {
             if (from is Behaviour b) ((Behaviour)to).on = b.on;
-            for (var t = from.GetType(); t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
+            for (var t = from.GetType(); t != typeof(object) && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                bool stub = t.Assembly == typeof(Engine).Assembly;
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly && t == typeof(Transform)) continue;
-                    if (t == typeof(Transform) && f.Name == "parentT") continue;
-                    f.SetValue(to, Remap(f.GetValue(from), map));
+                    if (t == typeof(Transform) && (f.Name == "parentT" || f.Name == "children")) continue;
+                    if (!stub && (f.IsDefined(typeof(NonSerializedAttribute), false) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || !Serialized(f.FieldType))) continue;
+                    f.SetValue(to, Remap(f.GetValue(from), map, stub, depth));
                 }
+            }
         }
 
-        static object Remap(object v, Dictionary<Object, Object> map)
+        static bool IsEvent(Type type)
+        {
+            for (var t = type; t != null; t = t.BaseType) if (t.Namespace == "UnityEngine.Events") return true;
+            return false;
+        }
+
+        static bool Serialized(Type t)
+        {
+            if (t.IsArray) return t.GetArrayRank() == 1 && !t.GetElementType().IsArray && Serialized(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serialized(t.GetGenericArguments()[0]);
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || IsEvent(t) || t.Namespace == "UnityEngine") return true;
+            if (t.IsGenericType || t.IsAbstract || typeof(Delegate).IsAssignableFrom(t) || (t.Namespace ?? "").StartsWith("System")) return false;
+            return t.IsDefined(typeof(SerializableAttribute), false);
+        }
+
+        static object Remap(object v, Dictionary<Object, Object> map, bool stub, int depth)
         {
             if (v == null) return null;
             var o = v as Object;
@@ -202,17 +228,24 @@ namespace UnityEngine
             if (v is Array a)
             {
                 var n = (Array)a.Clone();
-                for (int i = 0; i < n.Length; i++) n.SetValue(Remap(a.GetValue(i), map), i);
+                for (int i = 0; i < n.Length; i++) n.SetValue(Remap(a.GetValue(i), map, stub, depth), i);
                 return n;
             }
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
             {
                 var n = (IList)Activator.CreateInstance(type);
-                foreach (var x in (IList)v) n.Add(Remap(x, map));
+                foreach (var x in (IList)v) n.Add(Remap(x, map, stub, depth));
                 return n;
             }
-            for (var t = type; t != null; t = t.BaseType)
-                if (t.Namespace == "UnityEngine.Events") return type.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(type) : v;
+            if (IsEvent(type)) return type.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(type) : v;
+            if (!stub && type.IsClass && type != typeof(string) && Serialized(type))
+            {
+                if (depth >= 7) return null;
+                var n = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+                type.GetConstructor(Type.EmptyTypes)?.Invoke(n, null);
+                CopyFields(v, n, map, depth + 1);
+                return n;
+            }
             return v;
         }
     }
