@@ -30,22 +30,14 @@ namespace UnityEngine
         public static string persistentDataPath { get { return Dir(ref persistent, "persistent"); } set { persistent = value; } }
         public static string temporaryCachePath { get { return Dir(ref temp, "cache"); } set { temp = value; } }
         public static string dataPath { get { return Dir(ref data, "data"); } set { data = value; } }
-        public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
         public static string version { get; set; } = "1.0";
         public static string identifier { get; set; } = "com.example.game";
-        public static string bundleIdentifier { get { return identifier; } }
-        public static string productName { get; set; } = "Game";
-        public static string companyName { get; set; } = "";
-        public static string unityVersion { get { return "2018.2.0f2"; } }
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
         public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
-        public static bool isFocused { get; set; } = true;
         public static readonly List<string> openedURLs = new List<string>();
         public static bool quitRequested { get; private set; }
         public static void OpenURL(string url) { openedURLs.Add(url); }
@@ -57,7 +49,6 @@ namespace UnityEngine
         public static void LoadLevel(int index) { SceneManager.LoadScene(index); }
         public static void LoadLevelAdditive(string name) { SceneManager.LoadScene(name, LoadSceneMode.Additive); }
         public static void LoadLevelAdditive(int index) { SceneManager.LoadScene(index, LoadSceneMode.Additive); }
-        public static AsyncOperation LoadLevelAsync(string name) { return SceneManager.LoadSceneAsync(name); }
         public static int loadedLevel { get { return SceneManager.GetActiveScene().buildIndex; } }
         public static string loadedLevelName { get { return SceneManager.GetActiveScene().name; } }
     }
@@ -130,7 +121,6 @@ namespace UnityEngine
     {
         public static readonly List<string> logs = new List<string>();
         public static bool echo = true;
-        public static bool isDebugBuild { get { return true; } }
         static void Write(LogType type, object message)
         {
             var s = (type == LogType.Log ? "" : type + ": ") + (message == null ? "Null" : message.ToString());
@@ -139,21 +129,14 @@ namespace UnityEngine
         }
         public static void Log(object message) { Write(LogType.Log, message); }
         public static void Log(object message, Object context) { Write(LogType.Log, message); }
-        public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
         public static void LogWarning(object message) { Write(LogType.Warning, message); }
         public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
-        public static void LogWarningFormat(string format, params object[] args) { Write(LogType.Warning, string.Format(format, args)); }
         public static void LogError(object message) { Write(LogType.Error, message); }
         public static void LogError(object message, Object context) { Write(LogType.Error, message); }
-        public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
         public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
         public static void LogException(Exception exception, Object context) { Write(LogType.Exception, exception); }
         public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed"); }
         public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, message); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
     }
 
     public static class Time
@@ -164,10 +147,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static float timeSinceLevelLoad { get; private set; }
-        public static float smoothDeltaTime { get { return deltaTime; } }
-        public static float fixedTime { get { return time; } }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float maximumDeltaTime { get; set; } = 0.333f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
         internal static void Advance(float dt)
@@ -190,7 +169,6 @@ namespace UnityEngine
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 rawPosition { get; set; }
         public Vector2 deltaPosition { get; set; }
         public float deltaTime { get; set; }
         public int tapCount { get; set; }
@@ -211,16 +189,12 @@ namespace UnityEngine
         public static readonly HashSet<int> mouseDown = new HashSet<int>(), mouseHeld = new HashSet<int>(), mouseUp = new HashSet<int>();
         public static readonly List<Touch> touchList = new List<Touch>();
         public static Vector3 mousePosition { get; set; }
-        public static Vector3 acceleration { get; set; }
-        public static bool multiTouchEnabled { get; set; } = true;
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
         public static bool GetKey(KeyCode key) { return keysHeld.Contains(key) || keysDown.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return mouseDown.Contains(button); }
         public static bool GetMouseButton(int button) { return mouseHeld.Contains(button) || mouseDown.Contains(button); }
         public static bool GetMouseButtonUp(int button) { return mouseUp.Contains(button); }
-        public static float GetAxis(string axisName) { return 0f; }
-        public static bool GetButtonDown(string buttonName) { return false; }
         public static int touchCount { get { return touchList.Count; } }
         public static Touch[] touches { get { return touchList.ToArray(); } }
         public static Touch GetTouch(int index) { return touchList[index]; }
@@ -231,38 +205,23 @@ namespace UnityEngine
     public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
     public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
 
-    public struct Resolution { public int width, height, refreshRate; }
-
     public static class Screen
     {
         public static int width { get; set; } = 1080;
         public static int height { get; set; } = 1920;
         public static float dpi { get; set; } = 420f;
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
-        public static bool autorotateToPortrait { get; set; }
-        public static bool autorotateToPortraitUpsideDown { get; set; }
-        public static bool autorotateToLandscapeLeft { get; set; }
-        public static bool autorotateToLandscapeRight { get; set; }
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
         public static bool fullScreen { get; set; } = true;
         public static Rect safeArea { get { return new Rect(0, 0, width, height); } }
-        public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
-        public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; fullScreen = fullscreen; }
     }
-
-    public enum DeviceType { Unknown, Handheld, Console, Desktop }
 
     public static class SystemInfo
     {
         public static string deviceModel { get; set; } = "Generic Android";
-        public static string deviceName { get; set; } = Environment.MachineName;
-        public static DeviceType deviceType { get; set; } = DeviceType.Handheld;
         public static string deviceUniqueIdentifier { get; set; } = Convert.ToHexString(System.Security.Cryptography.MD5.HashData(System.Text.Encoding.UTF8.GetBytes(Environment.MachineName))).ToLowerInvariant();
         public static int systemMemorySize { get; set; } = 4096;
-        public static int graphicsMemorySize { get; set; } = 1024;
-        public static int processorCount { get { return Environment.ProcessorCount; } }
         public static string operatingSystem { get; set; } = "Android OS 9 / API-28";
-        public static string graphicsDeviceName { get; set; } = "";
     }
 
     public static class JsonUtility

@@ -9,17 +9,12 @@ namespace UnityEngine
 {
     public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12, RGBA4444 = 13, BGRA32 = 14, ETC_RGB4 = 34, ETC2_RGBA8 = 47 }
     public enum TextureWrapMode { Repeat, Clamp, Mirror, MirrorOnce }
-    public enum FilterMode { Point, Bilinear, Trilinear }
-    public enum RenderTextureFormat { ARGB32, Depth, ARGBHalf, Shadowmap, RGB565, ARGB4444, ARGB1555, Default }
 
     public class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
         public TextureWrapMode wrapMode { get; set; }
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        public int anisoLevel { get; set; } = 1;
-        public float mipMapBias { get; set; }
     }
 
     public class Texture2D : Texture
@@ -27,7 +22,6 @@ namespace UnityEngine
         byte[] encoded;
         Color32[] pixels;
         public TextureFormat format { get; private set; }
-        public int mipmapCount { get { return 1; } }
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height, format, mipmap, false) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap, bool linear)
@@ -73,25 +67,7 @@ namespace UnityEngine
 
         Color32[] Pixels { get { return pixels ?? (pixels = new Color32[width * height]); } }
         public Color[] GetPixels() { return Pixels.Select(p => (Color)p).ToArray(); }
-        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
-        {
-            var r = new Color[blockWidth * blockHeight];
-            for (int j = 0; j < blockHeight; j++) for (int i = 0; i < blockWidth; i++) r[j * blockWidth + i] = GetPixel(x + i, y + j);
-            return r;
-        }
-        public Color32[] GetPixels32() { return (Color32[])Pixels.Clone(); }
         public void SetPixels(Color[] colors) { encoded = null; pixels = colors.Select(c => (Color32)c).ToArray(); }
-        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
-        {
-            for (int j = 0; j < blockHeight; j++) for (int i = 0; i < blockWidth; i++) SetPixel(x + i, y + j, colors[j * blockWidth + i]);
-        }
-        public void SetPixels32(Color32[] colors) { encoded = null; pixels = (Color32[])colors.Clone(); }
-        public Color GetPixel(int x, int y) { return Pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)]; }
-        public void SetPixel(int x, int y, Color color)
-        {
-            if (x < 0 || y < 0 || x >= width || y >= height) return;
-            Pixels[y * width + x] = color; encoded = null;
-        }
         public void ReadPixels(Rect source, int destX, int destY) { ReadPixels(source, destX, destY, false); }
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { encoded = null; }
         public void Apply() { }
@@ -99,8 +75,6 @@ namespace UnityEngine
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
         public bool Resize(int width, int height) { this.width = width; this.height = height; pixels = null; encoded = null; return true; }
         public bool Resize(int width, int height, TextureFormat format, bool hasMipMap) { this.format = format; return Resize(width, height); }
-        public byte[] GetRawTextureData() { return Pixels.SelectMany(p => new[] { p.r, p.g, p.b, p.a }).ToArray(); }
-        public void Compress(bool highQuality) { }
 
         public byte[] EncodeToPNG()
         {
@@ -127,8 +101,6 @@ namespace UnityEngine
             Chunk(ms, "IEND", new byte[0]);
             return ms.ToArray();
         }
-        public byte[] EncodeToJPG() { return EncodeToJPG(75); }
-        public byte[] EncodeToJPG(int quality) { return encoded != null && encoded[0] == 0xFF ? (byte[])encoded.Clone() : EncodeToPNG(); }
 
         static byte[] BE(int v) { return new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v }; }
         static void Chunk(Stream s, string type, byte[] data)
@@ -146,32 +118,21 @@ namespace UnityEngine
     {
         public static RenderTexture active { get; set; }
         public int depth { get; set; }
-        public RenderTextureFormat format { get; set; }
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; name = ""; }
-        public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth) { this.format = format; }
         public bool Create() { return true; }
-        public void Release() { }
-        public void DiscardContents() { }
     }
 
-    public enum SpriteMeshType { FullRect, Tight }
 
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
-        public Rect textureRect { get { return rect; } }
         public Vector2 pivot { get; private set; }
         public float pixelsPerUnit { get; private set; }
-        public Vector4 border { get; private set; }
-        public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0)); } }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100f); }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) { return Create(texture, rect, pivot, pixelsPerUnit, 0, SpriteMeshType.Tight, Vector4.zero); }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude) { return Create(texture, rect, pivot, pixelsPerUnit, extrude, SpriteMeshType.Tight, Vector4.zero); }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude, SpriteMeshType meshType) { return Create(texture, rect, pivot, pixelsPerUnit, extrude, meshType, Vector4.zero); }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude, SpriteMeshType meshType, Vector4 border)
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) 
         {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, border = border, name = texture != null ? texture.name : "" };
+            return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, name = texture != null ? texture.name : "" };
         }
     }
 
@@ -189,7 +150,6 @@ namespace UnityEngine
     public class Shader : Object
     {
         public static Shader Find(string name) { return new Shader { name = name }; }
-        public static int PropertyToID(string name) { return name.GetHashCode(); }
     }
 
     public class Material : Object
@@ -199,9 +159,7 @@ namespace UnityEngine
         public Material(Shader shader) { this.shader = shader; name = ""; }
         public Material(Material source) { shader = source.shader; name = source.name; props = new Dictionary<string, object>(source.props); }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
         T Get<T>(string n) { object v; return props.TryGetValue(n, out v) && v is T t ? t : default(T); }
-        public bool HasProperty(string name) { return props.ContainsKey(name); }
         public float GetFloat(string name) { return Get<float>(name); }
         public void SetFloat(string name, float value) { props[name] = value; }
         public int GetInt(string name) { return (int)Get<float>(name); }
@@ -267,15 +225,6 @@ namespace UnityEngine
             return cache[key] = o;
         }
 
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-        public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
-        public static Object[] LoadAll(string path, Type type)
-        {
-            var dir = root == null ? null : Path.Combine(root, path);
-            if (dir == null || !Directory.Exists(dir)) return new Object[0];
-            return Directory.GetFiles(dir).OrderBy(f => f, StringComparer.Ordinal).Select(f => FromFile(f, type)).Where(o => o != null).ToArray();
-        }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true, progress = 1f }; }
-        public static void UnloadAsset(Object assetToUnload) { }
     }
 }

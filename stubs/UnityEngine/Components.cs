@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): cameras, renderers, audio, animation, particles, physics, GUI and the Android bridge; they hold fields and change nothing.
+// Stand-in for the Unity engine (UnityEngine, UnityEngine.Analytics): cameras, renderers, audio, animation, particles, physics, GUI, the Android bridge and analytics; they hold fields and change nothing.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -6,60 +6,35 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
-
     public class Camera : Behaviour
     {
         public static Camera main { get { return Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera")); } }
         public RenderTexture targetTexture { get; set; }
-        public bool orthographic { get; set; }
-        public float orthographicSize { get; set; } = 5f;
-        public float fieldOfView { get; set; } = 60f;
-        public float depth { get; set; }
         public float aspect { get { return (float)Screen.width / Screen.height; } }
-        public int cullingMask { get; set; } = -1;
-        public Color backgroundColor { get; set; }
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
-        public int pixelWidth { get { return Screen.width; } }
-        public int pixelHeight { get { return Screen.height; } }
         public void Render() { }
-        public Ray ScreenPointToRay(Vector3 position) { return new Ray(ScreenToWorldPoint(position), transform.forward); }
+        public Ray ScreenPointToRay(Vector3 position) { return new Ray(ScreenToWorldPoint(position), transform.rotation * Vector3.forward); }
         public Vector3 ScreenToWorldPoint(Vector3 position) { return transform.position + new Vector3(position.x - Screen.width / 2f, position.y - Screen.height / 2f, position.z); }
-        public Vector3 WorldToScreenPoint(Vector3 position) { var p = position - transform.position; return new Vector3(p.x + Screen.width / 2f, p.y + Screen.height / 2f, p.z); }
-        public Vector3 ScreenToViewportPoint(Vector3 position) { return new Vector3(position.x / Screen.width, position.y / Screen.height, position.z); }
     }
 
     public class Renderer : Component
     {
         public bool enabled { get; set; } = true;
         public Material material { get; set; }
-        public Material sharedMaterial { get { return material; } set { material = value; } }
-        public Material[] materials { get; set; } = new Material[0];
         public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
-        public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
     }
 
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
         public Vector2 size { get; set; }
     }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 
     public class TextMesh : Component
     {
         public string text { get; set; } = "";
-        public Color color { get; set; } = Color.white;
-        public int fontSize { get; set; }
-        public float characterSize { get; set; } = 1f;
-        public TextAnchor anchor { get; set; }
     }
 
     public enum AudioType { UNKNOWN = 0, ACC = 1, AIFF = 2, IT = 10, MOD = 12, MPEG = 13, OGGVORBIS = 14, S3M = 17, WAV = 20, XM = 21, XMA = 22, VAG = 23, AUDIOQUEUE = 24 }
@@ -67,8 +42,6 @@ namespace UnityEngine
     public class AudioClip : Object
     {
         public float length { get; set; }
-        public int samples { get; set; }
-        public int channels { get; set; } = 1;
         public int frequency { get; set; } = 44100;
     }
 
@@ -76,22 +49,16 @@ namespace UnityEngine
     {
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
         public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
         public float time { get; set; }
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = clip != null; }
         public void Play(ulong delay) { Play(); }
-        public void PlayDelayed(float delay) { Play(); }
         public void PlayOneShot(AudioClip clip) { }
         public void PlayOneShot(AudioClip clip, float volumeScale) { }
         public void Stop() { isPlaying = false; }
         public void Pause() { isPlaying = false; }
-        public void UnPause() { Play(); }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
     }
 
     public class AudioListener : Behaviour
@@ -100,25 +67,17 @@ namespace UnityEngine
         public static bool pause { get; set; }
     }
 
-    public class RuntimeAnimatorController : Object { }
-
     public class Animator : Behaviour
     {
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         public float speed { get; set; } = 1f;
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public void Play(string stateName) { }
         public void Play(string stateName, int layer) { }
         public void Play(string stateName, int layer, float normalizedTime) { }
-        public void SetTrigger(string name) { parameters[name] = true; }
-        public void ResetTrigger(string name) { parameters.Remove(name); }
         public void SetBool(string name, bool value) { parameters[name] = value; }
         public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && v is bool b && b; }
         public void SetFloat(string name, float value) { parameters[name] = value; }
         public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) && v is float f ? f : 0f; }
-        public void SetInteger(string name, int value) { parameters[name] = value; }
-        public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) && v is int i ? i : 0; }
-        public void Rebind() { }
     }
 
     public class AnimationClip : Object { public float length { get; set; } }
@@ -126,12 +85,9 @@ namespace UnityEngine
     public class Animation : Behaviour, IEnumerable
     {
         public AnimationClip clip { get; set; }
-        public bool playAutomatically { get; set; } = true;
         public bool isPlaying { get; private set; }
         public bool Play() { isPlaying = clip != null; return isPlaying; }
         public bool Play(string animation) { return isPlaying = true; }
-        public void CrossFade(string animation) { isPlaying = true; }
-        public bool IsPlaying(string name) { return isPlaying; }
         public void Stop() { isPlaying = false; }
         public void Stop(string name) { isPlaying = false; }
         public IEnumerator GetEnumerator() { yield break; }
@@ -142,8 +98,6 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public bool isEmitting { get; private set; }
         public bool isPaused { get; private set; }
-        public bool isStopped { get { return !isPlaying && !isPaused; } }
-        public int particleCount { get { return 0; } }
         public void Play() { Play(true); }
         public void Play(bool withChildren) { isPlaying = isEmitting = true; isPaused = false; }
         public void Stop() { Stop(true); }
@@ -159,14 +113,10 @@ namespace UnityEngine
     {
         public bool emit { get; set; }
         public void Emit() { }
-        public void ClearParticles() { }
     }
 
     public class Collider : Component
     {
-        public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
-        public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
     }
 
     public class Tree : Component { }
@@ -176,7 +126,6 @@ namespace UnityEngine
         public Vector3 origin { get; set; }
         public Vector3 direction { get; set; }
         public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-        public Vector3 GetPoint(float distance) { return origin + direction * distance; }
     }
 
     public struct RaycastHit
@@ -198,17 +147,12 @@ namespace UnityEngine
     public static class Caching
     {
         public static bool ready { get { return true; } }
-        public static bool ClearCache() { return true; }
     }
 
     public static class GUI
     {
-        public static Color color { get; set; } = Color.white;
-        public static int depth { get; set; }
-        public static bool enabled { get; set; } = true;
         public static bool Button(Rect position, string text) { return false; }
         public static void Label(Rect position, string text) { }
-        public static void Box(Rect position, string text) { }
     }
 
     public class AndroidJavaObject : IDisposable
@@ -224,8 +168,6 @@ namespace UnityEngine
         public void Set<T>(string fieldName, T val) { }
         public T GetStatic<T>(string fieldName) { return Default<T>(); }
         public void SetStatic<T>(string fieldName, T val) { }
-        public IntPtr GetRawObject() { return IntPtr.Zero; }
-        public IntPtr GetRawClass() { return IntPtr.Zero; }
         public void Dispose() { }
         public override string ToString() { return className; }
     }
@@ -241,11 +183,6 @@ namespace UnityEngine
         public static IntPtr GetStaticFieldID(IntPtr clazz, string name, string sig) { return IntPtr.Zero; }
         public static int GetStaticIntField(IntPtr clazz, IntPtr fieldID) { return 0; }
     }
-
-    public static class Handheld
-    {
-        public static void Vibrate() { }
-    }
 }
 
 namespace UnityEngine.Analytics
@@ -255,10 +192,5 @@ namespace UnityEngine.Analytics
     public static class AnalyticsEvent
     {
         public static AnalyticsResult Custom(string eventName, IDictionary<string, object> eventData = null) { return AnalyticsResult.Ok; }
-    }
-
-    public static class Analytics
-    {
-        public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData = null) { return AnalyticsResult.Ok; }
     }
 }

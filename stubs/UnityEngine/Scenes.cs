@@ -16,8 +16,6 @@ namespace UnityEngine.SceneManagement
         public string path { get { return n == null ? null : "Assets/Scenes/" + n + ".unity"; } }
         public bool isLoaded { get { return n != null && SceneManager.loaded.Contains(n); } }
         public int buildIndex { get { return SceneManager.buildScenes.IndexOf(n); } }
-        public bool IsValid() { return isLoaded; }
-        public GameObject[] GetRootGameObjects() { return Engine.objects.Where(g => g.transform.parent == null).ToArray(); }
         public static bool operator ==(Scene a, Scene b) { return a.n == b.n; }
         public static bool operator !=(Scene a, Scene b) { return a.n != b.n; }
         public override bool Equals(object o) { return o is Scene s && s.n == n; }
@@ -35,14 +33,9 @@ namespace UnityEngine.SceneManagement
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
         public static event Action<Scene> sceneUnloaded;
-        public static event Action<Scene, Scene> activeSceneChanged;
 
-        public static int sceneCount { get { return loaded.Count; } }
-        public static int sceneCountInBuildSettings { get { return buildScenes.Count; } }
         public static Scene GetActiveScene() { return new Scene(active); }
         public static Scene GetSceneByName(string name) { return new Scene(name); }
-        public static Scene GetSceneAt(int index) { return new Scene(loaded[index]); }
-        public static bool SetActiveScene(Scene scene) { if (!scene.isLoaded) return false; Activate(scene.name); return true; }
 
         static string NameOf(int index) { return index >= 0 && index < buildScenes.Count ? buildScenes[index] : index.ToString(); }
         public static void LoadScene(string sceneName) { LoadSceneAsync(sceneName, LoadSceneMode.Single); }
@@ -72,15 +65,8 @@ namespace UnityEngine.SceneManagement
         {
             if (!loaded.Remove(name)) return false;
             sceneUnloaded?.Invoke(new Scene(name));
-            if (active == name) Activate(loaded.FirstOrDefault() ?? "");
+            if (active == name) active = loaded.FirstOrDefault() ?? "";
             return true;
-        }
-
-        static void Activate(string name)
-        {
-            var old = new Scene(active);
-            active = name;
-            activeSceneChanged?.Invoke(old, new Scene(name));
         }
 
         internal static void Apply()
@@ -99,7 +85,7 @@ namespace UnityEngine.SceneManagement
                     loaded.Clear();
                     foreach (var s in old) sceneUnloaded?.Invoke(new Scene(s));
                     loaded.Add(p.name);
-                    Activate(p.name);
+                    active = p.name;
                     Time.LevelLoaded();
                 }
                 p.op.progress = 1f;
