@@ -304,6 +304,7 @@ public class MainMenuScript : MonoBehaviour
 
     public void showSetting()
     {
+        GameMethods.loadAdditive("Settings");
     }
 
     public void ShowWonEventList()
@@ -400,6 +401,10 @@ public class MainMenuScript : MonoBehaviour
 
     public void checkAssetAvailable()
     {
+        if (!AssetDownloadHelper.assetsDownloaded)
+        {
+            GameMethods.loadAdditive("PopUp", "newContentAlert");
+        }
     }
 
     public void onUpdateButtonClick()
@@ -418,6 +423,7 @@ public class MainMenuScript : MonoBehaviour
 
     public void hideSettingsMenu()
     {
+        GameMethods.unloadAdditive("Settings");
     }
 
     public void hideUpdateAlert()
@@ -431,6 +437,7 @@ public class MainMenuScript : MonoBehaviour
 
     void addButtonToOnlineContest()
     {
+        ScrollerClass.instance.alignButtons(contentHolderStyleDiary, styleButtonPrefab, GameDatas.instance.xmls.Count, "styleEvent");
     }
 
     void addButtonToStyleDiary()
@@ -612,6 +619,7 @@ public class MainMenuScript : MonoBehaviour
 
     public void addVoteEvents()
     {
+        ScrollerClass.instance.alignButtons(contentHolderStyleDiary, voteButtonPrefab, GameDatas.instance.xmls.Count, "voting");
     }
 
     public void showPastEventList()
@@ -629,6 +637,7 @@ public class MainMenuScript : MonoBehaviour
 
     public void addPastEvents()
     {
+        ScrollerClass.instance.alignButtons(contentHolderStyleDiary, winnerButtonPrefab, GameDatas.instance.xmls.Count, "winner");
     }
 
     public void onClickOnlineEvents()

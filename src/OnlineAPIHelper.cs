@@ -272,6 +272,7 @@ public class OnlineAPIHelper : MonoBehaviour {
 
     public void callData()
     {
+        LoadVoteEventsData(string.Format("{0}/contest/vote_events?game_id={1}&lang={2}", RALVENIXGameConstants.BASE_URL, RALVENIXGameConstants._gameId, RALVENIXGameConstants.GameLanguage));
     }
 
     private void LoadVoteEventsData(string loadUrl)
@@ -389,6 +390,8 @@ public class OnlineAPIHelper : MonoBehaviour {
 
     public void getWins()
     {
+        StopCoroutine("announceWinner");
+        StartCoroutine("announceWinner", string.Format("{0}/contest/wins?user_id={1}&game_id={2}", RALVENIXGameConstants.BASE_URL, RALVENIXGameConstants.googlePlayerId, RALVENIXGameConstants._gameId));
     }
 
     /// <summary>
@@ -470,6 +473,7 @@ public class OnlineAPIHelper : MonoBehaviour {
 
     public void getVotingEventsList()
     {
+        LoadVoteEvents(string.Format("{0}/contest/vote_events?game_id={1}&lang={2}", RALVENIXGameConstants.BASE_URL, RALVENIXGameConstants._gameId, RALVENIXGameConstants.GameLanguage));
     }
 
     public void LoadVoteEvents(string loadUrl)
@@ -630,7 +634,7 @@ public class OnlineAPIHelper : MonoBehaviour {
                   action.Invoke();
               sharedThreadedWWW.Dispose();
           };
-        sharedThreadedWWW.Send();
+        ThreadedWWWManager.instance.AddToQueue(ThreadedWWWManager.NAME_GENERAL, sharedThreadedWWW);
     }
 
     /// <summary>
@@ -825,6 +829,7 @@ public class OnlineAPIHelper : MonoBehaviour {
 
     public void getpastEvenstList()
     {
+        LoadPastEvent(string.Format("{0}/contest/past_events?user_id={1}&game_id={2}&lang={3}", RALVENIXGameConstants.BASE_URL, RALVENIXGameConstants.googlePlayerId, RALVENIXGameConstants._gameId, RALVENIXGameConstants.GameLanguage));
     }
 
     /// <summary>
@@ -1044,6 +1049,7 @@ public class OnlineAPIHelper : MonoBehaviour {
 
     public void getPastBGS()
     {
+        LoadPastBGS(string.Format("{0}/contest/past_events?user_id={1}&game_id={2}&lang={3}", RALVENIXGameConstants.BASE_URL, RALVENIXGameConstants.googlePlayerId, RALVENIXGameConstants._gameId, RALVENIXGameConstants.GameLanguage));
     }
 
     private void LoadPastBGS(string loadUrl)

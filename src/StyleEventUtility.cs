@@ -434,6 +434,17 @@ public class StyleEventUtility : MonoBehaviour
 
     public void StartDownloadingEventHeader(int Index)
     {
+        string url = DownloadingContent.instance.EventHeaderURL[Index - 1];
+        string filePath = Application.persistentDataPath + "/online_images/promo/" + url.Substring(url.LastIndexOf('/') + 1);
+        ThreadedWWW www = ThreadedWWW.GetFile(url, filePath);
+        www.mainThreadDownloadHandler.OnDownloadComplete += () =>
+        {
+            mySprite.sprite = LoadPNG(filePath);
+            mySprite.SetNativeSize();
+            loadingText.gameObject.SetActive(false);
+            loadingAnim.SetActive(false);
+        };
+        ThreadedWWWManager.instance.AddToQueue(ThreadedWWWManager.NAME_GENERAL, www);
     }
     public Sprite LoadPNG(string filePath)
     {
