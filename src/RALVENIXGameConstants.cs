@@ -78,6 +78,7 @@ public static class RALVENIXGameConstants {
     public static string IngameCoinPackOrder = "store_budget,store_bargain,store_steal";
     public static string MainmenuPositionList = "singleplayer,multiplayer";
     public static string[] MainmenuPosition = new string[] { "singleplayer", "multiplayer" };
+    public static int SinglePlayerPos = 1, MultiPlayerPos = 2;
     public static string RewardCoinMultiplierList = "2";
     public static float[] RewardCoinMultiplier = new float[] { 2f };
     public static string RewardBoxCoinList = "100,150,200,250,300";
