@@ -1,0 +1,106 @@
+// The start: Unity's part for the Preloader scene, and no more. It creates the scene's objects,
+// gives them the fields the scene would, starts the server stand-in, points the game's URL settings
+// at it and steps frames until the game asks for the Intro scene.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class Host
+{
+    public static string baseUrl;
+
+    static void Main(string[] args)
+    {
+        string root = AppContext.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(root, "src", "Resources"))) root = Path.GetDirectoryName(root);
+        Application.persistentDataPath = args.Length > 0 ? Path.GetFullPath(args[0]) : Path.Combine(root, "run", "data");
+        Application.temporaryCachePath = Path.Combine(Application.persistentDataPath, "..", "cache");
+        bool returning = PlayerPrefs.HasKey("sessionCount");
+        Debug.echo = false;
+
+        var server = new GameServer.Server(Path.Combine(root, "stubs", "GameServer"), Path.Combine(root, "src", "Resources"));
+        PointAt(baseUrl = server.Start());
+
+        SceneManager.LoadScene("Preloader");
+        BuildPreloader();
+        bool intro = Engine.StepUntil(() => SceneManager.GetActiveScene().name == "Intro", 1800, 1f / 30f, 5);
+
+        Console.WriteLine(returning ? "== returning player" : "== new player");
+        Console.WriteLine("== log");
+        foreach (string l in Debug.logs) Console.WriteLine(l.Length > 300 ? l.Substring(0, 300) + "…" : l);
+        Console.WriteLine("== server requests");
+        foreach (var r in server.Requests.ToList()) Console.WriteLine(r.Method + " " + r.Path);
+        Console.WriteLine("== scene asked for: " + SceneManager.GetActiveScene().name + (intro ? "" : " (Intro not reached)"));
+        Console.WriteLine("== files in " + Application.persistentDataPath);
+        foreach (string f in Directory.GetFiles(Application.persistentDataPath, "*", SearchOption.AllDirectories))
+            Console.WriteLine(Path.GetRelativePath(Application.persistentDataPath, f) + " (" + new FileInfo(f).Length + " bytes)");
+        Console.WriteLine("== coins " + RALVENIXGameConstants.coinBalance + ", sessions " + RALVENIXGameConstants.sessionCount);
+        server.Stop();
+        Environment.Exit(intro ? 0 : 1);
+    }
+
+    public static void PointAt(string b)
+    {
+        RALVENIXGameConstants.BASE_URL = b;
+        RALVENIXGameConstants.interstitialLink = b + "/links";
+        RALVENIXGameConstants.DownloadableContentURL = b + "/packs/";
+        foreach (var f in typeof(RALVENIXGameConstants).GetFields().Where(f => f.Name.EndsWith("DataURL")))
+            f.SetValue(null, b + "/data/" + Path.GetFileName(new Uri((string)f.GetValue(null)).AbsolutePath));
+        GameData.requestURL = b + "/games/init?game_id=0";
+        GameData.feedbackURL = b + "/feedback/submit";
+    }
+
+    static T Add<T>(string name) where T : Component, new() { return new GameObject(name).AddComponent<T>(); }
+
+    static TextAsset Text(string name) { return Resources.Load<TextAsset>(name); }
+
+    // GameDatas with the TextAssets the Preloader scene gives it.
+    public static GameDatas Datas()
+    {
+        var data = Add<GameDatas>("GameDatas");
+        data.dbFile = Text("starFD");
+        data.singleplayer_levelOrder_text = Text("Scene/levelOrder");
+        data.multiplayer_bg_map_text = Text("Scene/bgMap");
+        data.dressCoordsText = Text("Scene/dressCoords");
+        data.itemLayerText = Text("Scene/itemLayer");
+        data.itemCoinageText = Text("LockedItemCoin");
+        data.coinMultiplierText = Text("CoinMultiplier");
+        data.multiplayerCoinMultiplierText = Text("MultiplayerCoinMultiplier");
+        data.offlineOutFitCategoryText = Text("OutFitCategory");
+        data.multiplayerOutFitCategoryText = Text("MultiplayerOutfitCategory");
+        data.specialEventDataText = Text("SpecialEventScoring");
+        data.scoreMultiplierText = Text("ScoreMultiplier");
+        data.multiplayerScoreMultiplierText = Text("multiplayer_score_multiplier");
+        data.multiplayerOfflineScoreMapText = Text("MultiplayerOfflineScoreMapping");
+        return data;
+    }
+
+    public static void BuildPreloader()
+    {
+        var sound = new GameObject("SoundManager");
+        sound.AddComponent<AudioSource>();
+        sound.AddComponent<SoundManager>();
+        var pre = Add<PreloaderScript>("Preloader");
+        pre.progressBar = Add<Slider>("ProgressBar");
+        pre.progressBar.maxValue = 100;
+        Datas();
+        Add<BroadCastMessage>("BroadCastMessage");
+        Add<MessengerHelper>("MessengerHelper");
+        Add<RemoteConfigHelper>("RemoteConfigHelper");
+        Add<LoadDynamicData>("LoadDynamicData");
+        Add<FetchInterstitialLinkData>("FetchInterstitialLinkData");
+        Add<DownloadingContent>("DownloadingContent");
+        Add<AssetDownloadHelper>("AssetDownloadHelper");
+        Add<OnlineAPIHelper>("OnlineAPIHelper");
+        Add<WebRequestHandler>("WebRequestHandler");
+        Add<RALVENIXYoYocaching>("RALVENIXYoYocaching");
+        Add<PromoCaching>("PromoCaching");
+        Add<LocalNotificationManager>("LocalNotificationManager");
+        Add<RewardSystem>("RewardSystem").worldClockUrl = baseUrl + "/clock";
+        Add<PNSManager>("PNSManager");
+        Add<BackButtonScript>("BackButtonScript");
+    }
+}
