@@ -24,9 +24,10 @@ public static class Host
         var server = new GameServer.Server(Path.Combine(root, "stubs", "GameServer"), Path.Combine(root, "src", "Resources"));
         PointAt(baseUrl = server.Start());
 
-        SceneManager.LoadScene("Preloader");
+        Engine.Reset("Preloader");
         BuildPreloader();
         bool intro = Engine.StepUntil(() => SceneManager.GetActiveScene().name == "Intro", 1800, 1f / 30f, 5);
+        Engine.StepUntil(() => false, 60, 1f / 30f, 5); // the background downloads finish
 
         Console.WriteLine(returning ? "== returning player" : "== new player");
         Console.WriteLine("== log");
@@ -51,6 +52,8 @@ public static class Host
             f.SetValue(null, b + "/data/" + Path.GetFileName(new Uri((string)f.GetValue(null)).AbsolutePath));
         GameData.requestURL = b + "/games/init?game_id=0";
         GameData.feedbackURL = b + "/feedback/submit";
+        Firebase.RemoteConfig.FirebaseRemoteConfig.serverValues["promotion_sequence_data"] =
+            PromotionsManager.PromotionSequenceData.Replace("http://cdn.promotions.example/international_fashion_stylist/promotions", b + "/images");
     }
 
     static T Add<T>(string name) where T : Component, new() { return new GameObject(name).AddComponent<T>(); }
@@ -92,7 +95,9 @@ public static class Host
         Add<RemoteConfigHelper>("RemoteConfigHelper");
         Add<LoadDynamicData>("LoadDynamicData");
         Add<FetchInterstitialLinkData>("FetchInterstitialLinkData");
-        Add<DownloadingContent>("DownloadingContent");
+        var content = Add<DownloadingContent>("DownloadingContent");
+        content.EventHeaderURL = new System.Collections.Generic.List<string>();
+        content.BGURL = new System.Collections.Generic.List<string>();
         Add<AssetDownloadHelper>("AssetDownloadHelper");
         Add<OnlineAPIHelper>("OnlineAPIHelper");
         Add<WebRequestHandler>("WebRequestHandler");

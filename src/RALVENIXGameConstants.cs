@@ -29,7 +29,7 @@ public static class RALVENIXGameConstants {
     public static string feedbackGameId = "fashion_diva_android";
     public static string gamePlatform = "android";
     public static string DownloadedFolderName = "allAssets_v1";
-    public static int AssetUploadedVersion = 1;
+    public static int AssetUploadedVersion = 2;
     public static string pnsID = "YOUR_PNS_APP_ID";
     public static string mopubBannerPhoneID = "YOUR_MOPUB_PHONE_BANNER_ID";
     public static string mopubBannerTabID = "YOUR_MOPUB_TAB_BANNER_ID";
