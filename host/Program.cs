@@ -31,17 +31,26 @@ public static class Host
 
         Console.WriteLine(returning ? "== returning player" : "== new player");
         Console.WriteLine("== log");
-        foreach (string l in Debug.logs) Console.WriteLine(l.Length > 300 ? l.Substring(0, 300) + "…" : l);
+        foreach (string l in Debug.logs) Console.WriteLine(Short(l, 300));
         Console.WriteLine("== server requests");
         foreach (var r in server.Requests.ToList()) Console.WriteLine(r.Method + " " + r.Path);
         Console.WriteLine("== scene asked for: " + SceneManager.GetActiveScene().name + (intro ? "" : " (Intro not reached)"));
         Console.WriteLine("== files in " + Application.persistentDataPath);
         foreach (string f in Directory.GetFiles(Application.persistentDataPath, "*", SearchOption.AllDirectories))
             Console.WriteLine(Path.GetRelativePath(Application.persistentDataPath, f) + " (" + new FileInfo(f).Length + " bytes)");
+        Console.WriteLine("== PlayerPrefs");
+        foreach (var kv in System.Text.Json.JsonSerializer.Deserialize<System.Collections.Generic.Dictionary<string, string>>(File.ReadAllText(Path.Combine(Application.persistentDataPath, "playerprefs.json"))))
+            Console.WriteLine(kv.Key + " = " + Short(kv.Value.Substring(2).Replace("\n", " "), 100));
+        if (GameDatas.instance.dresses != null)
+            Console.WriteLine("== starFD.db: " + GameDatas.instance.dresses.Count() + " dresses, " + GameDatas.instance.dresses.Count(d => d.lockState == "unlocked") + " unlocked");
+        string details = Path.Combine(Application.persistentDataPath, "onlineDetails.txt");
+        if (File.Exists(details)) Console.WriteLine("== onlineDetails.txt\n" + File.ReadAllText(details));
         Console.WriteLine("== coins " + RALVENIXGameConstants.coinBalance + ", sessions " + RALVENIXGameConstants.sessionCount);
         server.Stop();
         Environment.Exit(intro ? 0 : 1);
     }
+
+    static string Short(string s, int n) { return s.Length > n ? s.Substring(0, n) + "…" : s; }
 
     public static void PointAt(string b)
     {
@@ -83,13 +92,13 @@ public static class Host
 
     public static void BuildPreloader()
     {
+        Datas();
         var sound = new GameObject("SoundManager");
         sound.AddComponent<AudioSource>();
         sound.AddComponent<SoundManager>();
         var pre = Add<PreloaderScript>("Preloader");
         pre.progressBar = Add<Slider>("ProgressBar");
         pre.progressBar.maxValue = 100;
-        Datas();
         Add<BroadCastMessage>("BroadCastMessage");
         Add<MessengerHelper>("MessengerHelper");
         Add<RemoteConfigHelper>("RemoteConfigHelper");
@@ -105,7 +114,12 @@ public static class Host
         Add<PromoCaching>("PromoCaching");
         Add<LocalNotificationManager>("LocalNotificationManager");
         Add<RewardSystem>("RewardSystem").worldClockUrl = baseUrl + "/clock";
-        Add<PNSManager>("PNSManager");
+        var push = new GameObject("PNSManager");
+        push.SetActive(false);
+        var pns = push.AddComponent<PNS>();
+        pns.enabled = false;
+        push.AddComponent<PNSManager>().pnsScript = pns;
+        push.SetActive(true);
         Add<BackButtonScript>("BackButtonScript");
     }
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using System.Threading.Tasks;
 using System;
 using System.Collections.Generic;
@@ -130,10 +131,16 @@ public class RemoteConfigHelper : MonoBehaviour
 
     public void FetchValues()
     {
-        // The continuation runs once the task ends, whether it was canceled, faulted or completed.
-        // FetchComplete therefore always runs and applies values in every case.
+        // FetchComplete runs on the main thread once the task ends, whether it was canceled,
+        // faulted or completed, so it always runs and applies values in every case.
         Task fetchTask = FirebaseRemoteConfig.FetchAsync(cacheTime);
-        fetchTask.ContinueWith(FetchComplete);
+        StartCoroutine(FetchWhenDone(fetchTask));
+    }
+
+    IEnumerator FetchWhenDone(Task fetchTask)
+    {
+        yield return new WaitUntil(() => fetchTask.IsCompleted);
+        FetchComplete(fetchTask);
     }
 
     /// <summary>

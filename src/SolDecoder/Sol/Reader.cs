@@ -102,7 +102,7 @@ namespace SolDecoder.Sol
                     string myString = ob1.Replace("[ ", "{\"offlineScore\":{");
                     string myString1 = myString.Replace("]", "}}");
                     string myString2 = myString1.Replace("True", "true");
-                    string myString3 = myString2.Replace("Frue", "false");
+                    string myString3 = myString2.Replace("False", "false");
                     Debug.Log("<color=yellow>OOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOO#######***********************************************</color>" + myString3);
 
                     JSONNode myNode = JSON.Parse(myString3);
@@ -125,7 +125,7 @@ namespace SolDecoder.Sol
                     string myString = ob1.Replace("[ ", "{\"offlineLevelCompleted\":{");
                     string myString1 = myString.Replace("]", "}}");
                     string myString2 = myString1.Replace("True", "true");
-                    string myString3 = myString2.Replace("Frue", "false");
+                    string myString3 = myString2.Replace("False", "false");
                     Debug.Log("<color=yellow>OOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOO#######***********************************************</color>" + myString3);
 
                     JSONNode myNode = JSON.Parse(myString3);

@@ -1,0 +1,299 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using Firebase.Analytics;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// The Preloader scene and the app-wide background jobs (jobs.md sections 1 and 20).
+public class BootTests : GameTest
+{
+    static string Data(string file) { return Path.Combine(Application.persistentDataPath, file); }
+
+    static string Resource(string name)
+    {
+        return File.ReadAllText(Path.Combine(AppContext.BaseDirectory.Substring(0, AppContext.BaseDirectory.IndexOf("tests")), "src", "Resources", name + ".json"));
+    }
+
+    static bool Requested(string path) { lock (Server) return Server.Requests.Any(r => r.Path == path); }
+
+    static void AssertNoException() { Assert.DoesNotContain(Debug.logs, l => l.StartsWith("Exception")); }
+
+    static T Add<T>(string name) where T : Component, new() { return new GameObject(name).AddComponent<T>(); }
+
+    // J1 + J55: a fresh install boots, counts the session, opens the bundled database and asks for Intro.
+    [Fact]
+    public void NewPlayerBootsToIntro()
+    {
+        FirebaseAnalytics.loggedEvents.Clear();
+        Host.BuildPreloader();
+        Assert.True(StepUntil(() => SceneManager.GetActiveScene().name == "Intro"));
+
+        AssertNoException();
+        Assert.Equal(1, RALVENIXGameConstants.sessionCount);
+        Assert.Equal(1, PlayerPrefs.GetInt("NEWUSER"));
+        Assert.Equal(1, PlayerPrefs.GetInt("InstallDate" + Application.version));
+        Assert.Equal(DateTime.Now.Date.ToBinary().ToString(), PlayerPrefs.GetString("lastSavedDateString"));
+        Assert.Equal(DateTime.Now.Date, DateTime.FromBinary(long.Parse(PlayerPrefs.GetString("installDay"))).Date);
+        Assert.Equal(1, PlayerPrefs.GetInt("isFirstDatabase"));
+        Assert.Equal(3, GameDatas.instance.dresses.Count());
+        Assert.True(PreloaderScript.instance.progressBar.value >= 100);
+        Assert.Equal(new[] { "Intro" }, SceneManager.requested);
+        Assert.Equal("1", FirebaseAnalytics.userProperties["session_count"]);
+        Assert.Contains(FirebaseAnalytics.loggedEvents, e => e.Key == "app_open");
+    }
+
+    // J1: an install of an older version gets the bundled database with its coin unlocks re-applied,
+    // and a play on the next day extends the streak.
+    [Fact]
+    public void OlderInstallUpgradesDatabase()
+    {
+        RALVENIXGameConstants.V1_3_ContentUpdated = true;
+        PlayerPrefs.SetInt("NEWUSER", 1);
+        RALVENIXGameConstants.INSTALLED_VERSION = 0.5f;
+        RALVENIXGameConstants.sessionCount = 4;
+        RALVENIXGameConstants.ConsecutiveDay = 2;
+        PlayerPrefs.SetString("lastSavedDateString", DateTime.Now.Date.AddDays(-1).ToBinary().ToString());
+        Prime31.P31Prefs.setBool("dress_2", true);
+
+        Host.BuildPreloader();
+        Assert.True(StepUntil(() => SceneManager.GetActiveScene().name == "Intro"));
+
+        AssertNoException();
+        Assert.Equal(5, RALVENIXGameConstants.sessionCount);
+        Assert.Equal(3, RALVENIXGameConstants.ConsecutiveDay);
+        Assert.Equal(DateTime.Now.Date.ToBinary().ToString(), PlayerPrefs.GetString("lastSavedDateString"));
+        Assert.Equal(float.Parse(Application.version), RALVENIXGameConstants.INSTALLED_VERSION);
+        Assert.True(RALVENIXGameConstants.SinglePlayerUnlocked);
+        Assert.Equal(100, RALVENIXGameConstants.totalClosetValue);
+        Assert.Equal("dress_2", RALVENIXGameConstants.unlockedOutfits[0]);
+        using (var db = new SQLite.SQLiteConnection(Data("starFD.db")))
+            Assert.Equal("unlocked", db.Table<DressTable>().First(d => d.label == "DRES_2").lockState);
+    }
+
+    // J1: the old Flash app's save (AMF3 .sol), read as handleFlashUpdateScenario reads it, moves its
+    // unlocks, score and finished levels into the game. The scenario itself looks for the file at a
+    // fixed absolute Android path, so the decoder is called here on a file of the test's own.
+    [Fact]
+    public void FlashSaveMovesIntoPrefs()
+    {
+        Directory.CreateDirectory(Application.persistentDataPath);
+        string sol = Data("international_fashion.sol");
+        File.WriteAllBytes(sol, Sol(
+            ("votingUnlocked", new byte[] { 3 }),
+            ("multiPlayerUnlocked", new byte[] { 3 }),
+            ("totalScore", new byte[] { 4, 0x89, 0x30 }),
+            ("offlineScore", Array(Double(72.3), Double(-1))),
+            ("offlineLevelCompleted", Array(new byte[] { 3 }, new byte[] { 3 }, new byte[] { 3 }, new byte[] { 2 }))));
+
+        new SolDecoder.Decoder().Decode(sol, true);
+
+        Assert.True(RALVENIXGameConstants.votingUnlocked);
+        Assert.True(RALVENIXGameConstants.multiPlayerUnlocked);
+        Assert.Equal(1200, RALVENIXGameConstants.totalScore);
+        Assert.Equal(73f, PlayerPrefs.GetFloat("Score-StyleDiary-0"));
+        Assert.False(PlayerPrefs.HasKey("Score-StyleDiary-1"));
+        Assert.Equal(2, RALVENIXGameConstants.LevelsPlayed);
+        Assert.Equal(1, PlayerPrefs.GetInt("isCracked-StyleDiary-1"));
+        Assert.False(PlayerPrefs.HasKey("isCracked-StyleDiary-2"));
+        Assert.True(RALVENIXGameConstants.V1_3_ContentUpdated);
+    }
+
+    // A .sol file: header, "TCSO", the object name, AMF3, then name/value pairs each followed by a pad byte.
+    static byte[] Sol(params (string name, byte[] value)[] pairs)
+    {
+        var body = new List<byte>(Encoding.ASCII.GetBytes("TCSO")) { 0, 4, 0, 0, 0, 0, 0, 21 };
+        body.AddRange(Encoding.ASCII.GetBytes("international_fashion"));
+        body.AddRange(new byte[] { 0, 0, 0, 3 });
+        foreach (var p in pairs)
+        {
+            body.Add((byte)(p.name.Length << 1 | 1));
+            body.AddRange(Encoding.ASCII.GetBytes(p.name));
+            body.AddRange(p.value);
+            body.Add(0);
+        }
+        return new byte[] { 0, 0xBF }.Concat(BitConverter.GetBytes(body.Count).Reverse()).Concat(body).ToArray();
+    }
+
+    static byte[] Double(double d) { return new byte[] { 5 }.Concat(BitConverter.GetBytes(d).Reverse()).ToArray(); }
+
+    static byte[] Array(params byte[][] items) { return new byte[] { 9, (byte)(items.Length << 1 | 1), 1 }.Concat(items.SelectMany(i => i)).ToArray(); }
+
+    // J2: remote config applied, the nine tables downloaded into the json_* cache (the bundled table
+    // when a download fails, over a stale cache), and the link config's version and daily rewards.
+    [Fact]
+    public void RemoteConfigAndTablesLoad()
+    {
+        string coinage = RALVENIXGameConstants.LockedItemCoinDataURL;
+        RALVENIXGameConstants.LockedItemCoinDataURL = Server.BaseUrl + "/data/Missing";
+        Firebase.RemoteConfig.FirebaseRemoteConfig.serverValues["grace_plays"] = 3;
+        RALVENIXGameConstants.isCoinageDataLoaded = false;
+        RALVENIXGameConstants.latest_version = 2.6f;
+        LoadDynamicData.json_item_coinage = "{\"version\": 0}";
+        try
+        {
+            Host.Datas();
+            Add<RemoteConfigHelper>("RemoteConfigHelper");
+            Add<LoadDynamicData>("LoadDynamicData");
+            Add<FetchInterstitialLinkData>("FetchInterstitialLinkData");
+            Assert.True(StepUntil(() => RALVENIXGameConstants.isCoinageDataLoaded && PlayerPrefs.HasKey("DailyRewards")));
+        }
+        finally
+        {
+            RALVENIXGameConstants.LockedItemCoinDataURL = coinage;
+            Firebase.RemoteConfig.FirebaseRemoteConfig.serverValues.Remove("grace_plays");
+        }
+
+        AssertNoException();
+        Assert.Equal(3, RALVENIXGameConstants.GracePlay);
+        Assert.True(Requested("/data/Missing"));
+        Assert.Equal(Resource("LockedItemCoin"), LoadDynamicData.json_item_coinage);
+        Assert.Equal(100, GameDatas.instance.itemCoinage["dress_2"]["coins"].AsInt);
+        foreach (string table in new[] { "CoinMultiplier", "ScoreMultiplier", "multiplayer_score_multiplier", "OutFitCategory", "MultiplayerOutfitCategory", "SpecialEventScoring", "MultiplayerCoinMultiplier", "MultiplayerOfflineScoreMapping" })
+            Assert.True(Requested("/data/" + table), table);
+        Assert.Equal(Resource("CoinMultiplier"), PlayerPrefs.GetString("json_coin_multiplier"));
+        Assert.Equal(1.0f, RALVENIXGameConstants.latest_version);
+        Assert.Equal(new[] { "50", "100", "150", "200", "250", "300", "350" }, PlayerPrefsX.GetStringArray("DailyRewards", "", 0));
+    }
+
+    // J3: at boot the contest schedule is written to onlineDetails.txt and its promo images are saved.
+    [Fact]
+    public void ContestScheduleDownloads()
+    {
+        DownloadingContent.onlineContestLoaded = false;
+        Host.BuildPreloader();
+        Assert.True(StepUntil(() => DownloadingContent.onlineContestLoaded && GameDatas.instance.OnlinelevelHeaderImageArr.All(s => s != null)));
+
+        AssertNoException();
+        string details = File.ReadAllText(Data("onlineDetails.txt"));
+        Assert.Contains("<assignment>Red Carpet</assignment>", details);
+        Assert.Contains("<assignment>Street Style</assignment>", details);
+        Assert.Contains("<prize1>500</prize1>", details);
+        Assert.Contains("<PromoImg>" + Data("online_images/") + "promo/promo_1.png</PromoImg>", details);
+        Assert.True(File.Exists(Data("online_images/promo/promo_2.png")));
+        Assert.Equal(2, DownloadingContent.totalMultiplayerEventCount);
+    }
+
+    // J4: both outfit packs are downloaded and unzipped into one folder.
+    [Fact]
+    public void OutfitPacksDownload()
+    {
+        Add<AssetDownloadHelper>("AssetDownloadHelper");
+        Assert.True(StepUntil(() => AssetDownloadHelper.assetsDownloaded));
+
+        AssertNoException();
+        Assert.True(File.Exists(Data("allAssets_v1/top/top_3.png.bytes")));
+        Assert.True(File.Exists(Data("allAssets_v1/dress/dress_3.png.bytes")));
+        Assert.Equal(2, PlayerPrefs.GetInt("allAssets_v1_status"));
+        Assert.Equal(2, PlayerPrefs.GetInt("allAssets_v2_status"));
+        Assert.Equal(2, AssetDownloadHelper.CurrentPackVersion);
+        Assert.False(RALVENIXGameConstants.isLoading);
+    }
+
+    // J4: a download that stalls for 10 s is stopped by the watchdog; where the disk cannot take the
+    // packs the server announces, the game says so instead of reporting a lost connection.
+    [Fact]
+    public void StalledPackDownloadFindsNoSpace()
+    {
+        var stall = new TcpListener(IPAddress.Loopback, 0);
+        stall.Start();
+        string packs = RALVENIXGameConstants.DownloadableContentURL;
+        RALVENIXGameConstants.DownloadableContentURL = "http://127.0.0.1:" + ((IPEndPoint)stall.LocalEndpoint).Port + "/packs/";
+        try
+        {
+            Add<AssetDownloadHelper>("AssetDownloadHelper");
+            Engine.Steps(2);
+            Assert.True(RALVENIXGameConstants.isLoading);
+            // The pack count is raised past the disk only now, or Start would queue every pack.
+            RALVENIXGameConstants.AssetUploadedVersion = 1 << 26;
+            Engine.Steps(11, 1f);
+        }
+        finally
+        {
+            RALVENIXGameConstants.AssetUploadedVersion = 2;
+            RALVENIXGameConstants.DownloadableContentURL = packs;
+            stall.Stop();
+        }
+
+        AssertNoException();
+        Assert.False(RALVENIXGameConstants.isLoading);
+        Assert.Equal(new[] { "PopUp" }, SceneManager.requested);
+        Assert.Equal("NotEnoughSpace", GameMethods.activePanel);
+        Assert.False(File.Exists(Data("allAssets_v1/top/top_3.png.bytes")));
+    }
+
+    // J53: after four levels push is switched on; the device registers and keeps its id, and the next
+    // launch switches push on again by itself.
+    [Fact]
+    public void PushRegistersAfterEnable()
+    {
+        Prime31.GoogleCloudMessaging.registrationId = "device-1";
+        Host.BuildPreloader();
+        Engine.Step();
+        PNSManager.instance.EnablePNSScript();
+        Engine.Steps(3);
+
+        Assert.Equal(1, PNSManager.PNSActivated);
+        Assert.Equal("device-1", RALVENIXGameConstants.PNSRegistrationID);
+        Assert.Contains("YOUR_GCM_SENDER_ID", Prime31.GoogleCloudMessaging.registeredSenderIds);
+
+        Engine.Reset("Preloader");
+        Host.BuildPreloader();
+        Assert.True(PNSManager.instance.pnsScript.enabled);
+    }
+
+    // J54: the banner follows its toggle, and an interstitial shows at most once per interstitial timer
+    // once play has started.
+    [Fact]
+    public void AdsFollowTimer()
+    {
+        MoPub.calls.Clear();
+        // Time restarts with each test: run it past an interstitial shown by an earlier one.
+        Engine.Step(3600f);
+        RALVENIXAdHelper.ToggleBanner(true);
+        RALVENIXAdHelper.ToggleBanner(false);
+        RALVENIXAdHelper.isIngameTimeStarted = true;
+        RALVENIXAdHelper.CheckForInterstitial();
+        Engine.Step(RALVENIXGameConstants.InterstitialTimer - 1);
+        RALVENIXAdHelper.CheckForInterstitial();
+        Engine.Step(2f);
+        RALVENIXAdHelper.CheckForInterstitial();
+        RALVENIXAdHelper.isIngameTimeStarted = false;
+
+        Assert.Equal(2, MoPub.calls.Count(c => c.StartsWith("showBanner ")));
+        Assert.EndsWith(" True", MoPub.calls.First(c => c.StartsWith("showBanner ")));
+        Assert.EndsWith(" False", MoPub.calls.Last(c => c.StartsWith("showBanner ")));
+        Assert.Equal(2, MoPub.calls.Count(c => c.StartsWith("showInterstitialAd ")));
+    }
+
+    // J56: the boot's promo caches save the in-game promos and the promotion creatives; the main
+    // menu's also-play panel shows the server's games and opens their store link.
+    [Fact]
+    public void PromoImagesCache()
+    {
+        Host.BuildPreloader();
+        Assert.True(StepUntil(() => SceneManager.GetActiveScene().name == "Intro" && File.Exists(Data("yoyoImg_1.yoyo")) && File.Exists(Data("promoImg_7.promo"))));
+        var panel = new GameObject("AlsoPlay");
+        panel.SetActive(false);
+        var alsoPlay = panel.AddComponent<DynamicAlsoPlay>();
+        alsoPlay.alsoPlayImg01 = Add<RawImage>("Img01");
+        alsoPlay.alsoPlayImg02 = Add<RawImage>("Img02");
+        alsoPlay.alsoPlayImg03 = Add<RawImage>("Img03");
+        panel.SetActive(true);
+        Assert.True(StepUntil(() => DynamicAlsoPlay.bDataLoad));
+        alsoPlay.promoClick1();
+
+        AssertNoException();
+        Assert.Equal(2, PlayerPrefs.GetInt("yoyoCount"));
+        Assert.Equal(Server.BaseUrl + "/store/game_2", PlayerPrefs.GetString("yoyo_click_url1"));
+        Assert.Equal(Server.BaseUrl + "/images/iap_seq/iap_seq_coinpack6.png", PlayerPrefs.GetString("promo_url_promoImg_1.promo"));
+        Assert.NotNull(alsoPlay.alsoPlayImg02.texture);
+        Assert.Equal(new[] { Server.BaseUrl + "/store/game_1" }, Application.openedURLs);
+    }
+}
