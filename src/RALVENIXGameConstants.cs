@@ -7,7 +7,7 @@ public static class RALVENIXGameConstants {
     // The host or a test points these at a server of its own. Paths are appended to BASE_URL
     // with "?" or "&" as their query start, e.g. BASE_URL + "/player_progress&game_id=...".
     public static string BASE_URL = "http://api.example";
-    public static string interstitialLink = "http://api.example/links?game_id=fashion_diva_android";
+    public static string interstitialLink = "http://api.example/links";
     public static string DownloadableContentURL = "http://api.example/packs/";
     public static string LockedItemCoinDataURL = "http://api.example/data/LockedItemCoin";
     public static string CoinMultiplierDataURL = "http://api.example/data/CoinMultiplier";
@@ -18,15 +18,15 @@ public static class RALVENIXGameConstants {
     public static string SpecialEventDataURL = "http://api.example/data/SpecialEventScoring";
     public static string MultiplayerCoinMultiplierDataURL = "http://api.example/data/MultiplayerCoinMultiplier";
     public static string MultiplayerScoreMappingDataURL = "http://api.example/data/MultiplayerOfflineScoreMapping";
-    public static string AppRateURL = "http://store.example/apps/details?id=com.ralnovan.fashiondiva";
-    public static string UpdateUrl = "http://store.example/apps/details?id=com.ralnovan.fashiondiva&referrer=utm_source%3Dupdate_popup";
-    public static string UpdateiOSUrl = "http://store.example/ios/app/fashiondiva";
-    public static string MoreGamesURL = "http://store.example/developer?id=ralnovan";
+    public static string AppRateURL = "http://store.example/apps/details?id=com.example.game";
+    public static string UpdateUrl = "http://store.example/apps/details?id=com.example.game&referrer=utm_source%3Dupdate_popup";
+    public static string UpdateiOSUrl = "http://store.example/ios/app/game";
+    public static string MoreGamesURL = "http://store.example/developer?id=studio";
     public static string PrivacyPolicyUrl = "http://www.studio.example/privacy";
     public static string PrivacyPolicyUrliOS = "http://www.studio.example/privacy_ios";
     public static string ShowCaseBrandURL = "http://www.studio.example/showcase";
-    public static string _gameId = "fashion_diva_android";
-    public static string feedbackGameId = "fashion_diva_android";
+    public static string _gameId = "game_android";
+    public static string feedbackGameId = "game_android";
     public static string gamePlatform = "android";
     public static string DownloadedFolderName = "allAssets_v1";
     public static int AssetUploadedVersion = 1;
