@@ -98,11 +98,11 @@ namespace SolDecoder.Sol
                     string ob1 = obj.ToString();
                     Debug.Log("<color=yellow>OOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOO***********************************************</color>" + ob1);
                     // The array's text form is rewritten into a JSON object keyed by
-                    // "offlineScore", with lowercase true, so SimpleJSON can parse it.
+                    // "offlineScore", with lowercase true and false, so SimpleJSON can parse it.
                     string myString = ob1.Replace("[ ", "{\"offlineScore\":{");
                     string myString1 = myString.Replace("]", "}}");
                     string myString2 = myString1.Replace("True", "true");
-                    string myString3 = myString2.Replace("Frue", "false");
+                    string myString3 = myString2.Replace("False", "false");
                     Debug.Log("<color=yellow>OOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOO#######***********************************************</color>" + myString3);
 
                     JSONNode myNode = JSON.Parse(myString3);
@@ -125,7 +125,7 @@ namespace SolDecoder.Sol
                     string myString = ob1.Replace("[ ", "{\"offlineLevelCompleted\":{");
                     string myString1 = myString.Replace("]", "}}");
                     string myString2 = myString1.Replace("True", "true");
-                    string myString3 = myString2.Replace("Frue", "false");
+                    string myString3 = myString2.Replace("False", "false");
                     Debug.Log("<color=yellow>OOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOOO#######***********************************************</color>" + myString3);
 
                     JSONNode myNode = JSON.Parse(myString3);
