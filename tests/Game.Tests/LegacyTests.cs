@@ -1,0 +1,206 @@
+using System;
+using System.IO;
+using System.Linq;
+using Prime31;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// The older version's screens, through their own entries: theme selection, the store with coins and
+// billing, level selection with energy, a level played to its stars, the old config and feedback.
+public class LegacyTests : GameTest
+{
+    public LegacyTests() : base("ThemeSelection")
+    {
+        EtceteraAndroid.alerts.Clear();
+        EtceteraAndroid.toasts.Clear();
+        PlayGameServices.unlockedAchievements.Clear();
+        IAP.succeedNextPurchase = false;
+    }
+
+    static GameObject Panel(string name, bool active = false) { var go = new GameObject(name); go.SetActive(active); return go; }
+    static T Add<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }
+    static Text Localized(string name) { var t = Add<Text>(name); t.gameObject.AddComponent<TextLocalize>(); return t; }
+    static GameObject[] Panels(int n) { return Enumerable.Range(0, n).Select(i => Panel("Panel" + i)).ToArray(); }
+    static void NoExceptions() { Assert.False(Debug.logs.Any(l => l.StartsWith("Exception") || l.StartsWith("Error")), string.Join("\n", Debug.logs)); }
+    static bool Asked(string scene) { return SceneManager.requested.Contains(scene); }
+    static int[] Order() { return PlayerPrefsX.GetIntArray("ThemeOrder", 1, 1); }
+
+    // The level XML GameData parses in its Start (the scene gives it levels.xml as ta).
+    static void LevelXml()
+    {
+        var root = Panel("GameData");
+        root.AddComponent<GameData>().ta = Resources.Load<TextAsset>("Scene/levels");
+        root.SetActive(true);
+        Engine.Step();
+    }
+
+    // The ThemeSelection scene's objects that its Awake, Start, Update and handlers touch.
+    static ThemeSelection Themes()
+    {
+        new GameObject("GridViewContainer");
+        var root = Panel("Theme Selection UI");
+        var ts = root.AddComponent<ThemeSelection>();
+        ts.purchaseVal1 = Add<Text>("PurchaseVal1");
+        ts.purchaseVal2 = Add<Text>("PurchaseVal2");
+        ts.purchaseBtn1 = Panel("PurchaseBtn1");
+        ts.purchaseBtn2 = Panel("PurchaseBtn2");
+        ts.rateBtn = Panel("RateBtn");
+        ts.freecoins = Panel("FreeCoins");
+        ts.storyScreen = Panel("StoryIntro");
+        ts.judgeScreen = Panel("JudgeIntro");
+        ts.optionMenu = Panel("OptionsPanel");
+        ts.feedback = Panel("Feedback");
+        ts.exitPopUp = Panel("ExitPopUp");
+        ts.updatePopup = Panel("UpdatePopup");
+        ts.permissionPopup = Panel("PermissionPopup");
+        ts.googleBtn = Add<Image>("GoogleBtn");
+        ts.totalStars = Add<Text>("TotalStars");
+        ts.totalCoins = Add<Text>("TotalCoins");
+        ts.judgeIcon = Add<Image>("JudgeIcon");
+        ts.ThemeLockedPopup = Panel("ThemeLockedPopup");
+        ts.themeUnlockable = Panel("ThemeUnlockable");
+        ts.themeNotUnlockable = Panel("ThemeNotUnlockable");
+        ts.sequenceUnlockable = Panel("SequenceUnlockable");
+        ts.themeLockedStarsNeededText = Add<Text>("StarsNeeded");
+        root.SetActive(true);
+        Engine.Step();
+        return ts;
+    }
+
+    // The Store scene's objects StoreUI's Start, Update and handlers touch, with the persistent AudioManager.
+    static StoreUI Store()
+    {
+        var audio = new GameObject("AudioManager");
+        audio.AddComponent<AudioSource>();
+        new GameObject("BGM", typeof(AudioSource)).transform.SetParent(audio.transform);
+        audio.AddComponent<AudioManager>();
+        var root = Panel("Store UI");
+        var s = root.AddComponent<StoreUI>();
+        s.removeAdsBtn = Panel("RemoveAdsBtn", true);
+        s.removeAdsBtn1 = Panel("RemoveAdsBtn1", true);
+        s.adsPopup = Panel("AdsPopup", true);
+        s.adsPopup.AddComponent<Animator>();
+        s.unlockAllBtn = Panel("UnlockAllBtn", true);
+        s.unlockAllBtn.AddComponent<Button>();
+        s.ratePanel = Panel("RatePanel");
+        s.unlockAll = Panel("GetAllPanel");
+        s.prices = s.prices2 = s.purchase = new Text[0];
+        s.scrollpanels = Panels(2);
+        s.themeMandate = Panels(7);
+        s.coinText = Add<Text>("CoinText");
+        s.removeads = Add<Text>("RemoveAdsCoins");
+        root.SetActive(true);
+        Engine.Step();
+        return s;
+    }
+
+    [Fact]
+    public void ThemeUnlocksWithStarsAndRecordsAchievements()
+    {
+        Add<PlayServiceHelper>("PlayServiceHelper");
+        PlayGameServices.authenticate();
+        PlayerPrefsX.SetIntArray("ThemeOrder", GameData.themeUnlockFlow.Take(9).ToArray());
+        var ts = Themes();
+
+        ts.ChooseTheme(2);
+        Assert.True(ts.themeNotUnlockable.activeSelf);
+        Assert.Equal(GameData.costProgression[9].ToString(), ts.themeLockedStarsNeededText.text);
+
+        for (int t = 1; t <= 9; t++)
+            for (int l = 1; l <= 5; l++) PlayerPrefs.SetInt("Stars" + t + l, 3);
+        ts.ChooseTheme(2);
+        Assert.True(StepUntil(() => Asked("LevelSelection")));
+
+        Assert.Equal(GameData.themeUnlockFlow, Order());
+        Assert.Equal(2, PlayerPrefs.GetInt("LastThemeNum"));
+        Assert.Contains("YOUR_ACHIEVEMENT_ID_FASHION_UNIVERSE", PlayGameServices.unlockedAchievements);
+        Assert.Contains("YOUR_ACHIEVEMENT_ID_STYLE_WHIZKID", PlayGameServices.unlockedAchievements);
+        Assert.Equal(1, PlayerPrefs.GetInt("Choice Couture!"));
+        NoExceptions();
+    }
+
+    [Fact]
+    public void RatingUnlocksAThemeAndGrantsTheRatingCoins()
+    {
+        var ts = Themes();
+        int coins = CoinHandler.CoinCount;
+        ts.ChooseTheme(10);
+        Assert.True(ts.ThemeLockedPopup.activeSelf);
+
+        ts.rateUs();
+        Assert.Contains("market://details?id=com.example.fashiondiva", Application.openedURLs);
+        Assert.Equal(new[] { 1, 10 }, Order());
+        Assert.Equal(coins + GameData.rate_us_coins, CoinHandler.CoinCount);
+        Assert.False(ts.ThemeLockedPopup.activeSelf);
+
+        ts.Store(1);
+        Assert.True(Asked("Store"));
+        var store = Store();
+        store.incentivisedrating(0);
+        Assert.Equal(new[] { 1, 10, 8 }, Order());
+        Assert.Equal(coins + 2 * GameData.rate_us_coins, CoinHandler.CoinCount);
+        Assert.Equal(2, Application.openedURLs.Count);
+        Engine.Step();
+        NoExceptions();
+    }
+
+    [Fact]
+    public void StoreBuysCoinsRemoveAdsAndGetAllThroughBilling()
+    {
+        StoreUI.allAdvantages = new int[3];  // as IntroductionUI.Start leaves it
+        GameData.isBillingSupported = true;  // as IAP.init's billingSupportedEvent leaves it
+        var store = Store();
+        int coins = CoinHandler.CoinCount;
+
+        store.BuyCoins(2);
+        Engine.Steps(2);
+        Assert.Equal("Purchase Failed!", EtceteraAndroid.alerts.Last()[0]);
+        Assert.Equal(coins, CoinHandler.CoinCount);
+        Assert.False(Asked("ThemeSelection"));
+
+        IAP.succeedNextPurchase = true;
+        store.BuyCoins(1);
+        IAP.succeedNextPurchase = true;
+        store.RemoveAdsWithPurchase();
+        IAP.succeedNextPurchase = true;
+        store.purchaseGetAll();
+        Engine.Steps(2);
+
+        string[] ids = GameData.purchaseIDs;
+        Assert.Equal(new[] { ids[1], ids[0], ids[4], ids[5] }, IAP.purchaseRequests.TakeLast(4));
+        Assert.Equal(coins + YoyoImageCache.PurchaseVal[0] + 5000, CoinHandler.CoinCount);
+        Assert.Equal(1, PlayerPrefs.GetInt("AdsRemoved"));
+        Assert.Equal(1, PlayerPrefs.GetInt("GotAll"));
+        Assert.Equal(30, InventoryHandler.TimeBoosterCount);
+        Assert.Equal(GameData.themeUnlockFlow, Order());
+        Assert.True(Asked("ThemeSelection"));
+        NoExceptions();
+    }
+
+    [Fact]
+    public void StoreSpendsCoinsAndRefusesWithoutThem()
+    {
+        StoreUI.allAdvantages = new int[3];  // as IntroductionUI.Start leaves it
+        var store = Store();
+        CoinHandler.CoinCount = 6100;
+
+        store.BuyPowerups(1);
+        store.BuyColor(1);
+        store.BuyBundle(2);
+        store.RemoveAdsWithCoins();
+        Assert.Equal(50, CoinHandler.CoinCount);
+        Assert.Equal(new[] { 10, 5, 5 }, new[] { InventoryHandler.TimeBoosterCount, InventoryHandler.ColorBoosterCount, InventoryHandler.EnergyBoosterCount });
+        Assert.Equal(GameData.themeUnlockFlow, Order());
+        Assert.Equal(1, PlayerPrefs.GetInt("AdsRemoved"));
+
+        store.BuyBundle(3);
+        store.BuyPowerups(2);
+        Assert.Equal(50, CoinHandler.CoinCount);
+        Assert.Equal(new[] { 10, 5, 5 }, new[] { InventoryHandler.TimeBoosterCount, InventoryHandler.ColorBoosterCount, InventoryHandler.EnergyBoosterCount });
+        Assert.Equal("50", store.coinText.text);
+        Engine.Step();
+        NoExceptions();
+    }
+}
