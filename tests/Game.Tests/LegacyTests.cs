@@ -96,6 +96,38 @@ public class LegacyTests : GameTest
         return s;
     }
 
+    // The LevelSelection scene's objects, with the energy bar (EnergyUpdate) and EnergyHandler beside it.
+    static LevelSelection Levels(out EnergyUpdate bar)
+    {
+        Add<EnergyHandler>("EnergyHandler");
+        var root = Panel("Level Selection UI");
+        var ls = root.AddComponent<LevelSelection>();
+        ls.cost1 = Add<Text>("Cost1");
+        ls.cost2 = Add<Text>("Cost2");
+        ls.bg = Add<Image>("Bg");
+        ls.levels = Add<CanvasGroup>("Levels");
+        ls.backBtn = Panel("BackBtn");
+        ls.star = Panel("Star");
+        ls.themeText = Add<Text>("ThemeText");
+        ls.themeIntros = Panels(10);
+        ls.themeIntroTitle = Add<Image>("ThemeIntroTitle");
+        ls.themeIntroText = Localized("ThemeIntroText");
+        ls.themeIntro = Panel("ThemeIntro");
+        ls.totalStars = Add<Text>("TotalStars");
+        ls.totalCoins = Add<Text>("TotalCoins");
+        ls.totalCoinsOnPopup = Add<Text>("TotalCoinsOnPopup");
+        ls.insufficientCoinsPopup = Panel("InsufficientCoinsPopup");
+        ls.energyNotFullPopup = Panel("EnergyNotFull");
+        bar = root.AddComponent<EnergyUpdate>();
+        bar.bars = Panels(10);
+        foreach (var b in bar.bars) b.AddComponent<Animator>();
+        bar.energyTimer = Add<Text>("EnergyTimer");
+        bar.energyButton = Add<Button>("EnergyButton");
+        root.SetActive(true);
+        Engine.Step();
+        return ls;
+    }
+
     [Fact]
     public void ThemeUnlocksWithStarsAndRecordsAchievements()
     {
@@ -201,6 +233,52 @@ public class LegacyTests : GameTest
         Assert.Equal(new[] { 10, 5, 5 }, new[] { InventoryHandler.TimeBoosterCount, InventoryHandler.ColorBoosterCount, InventoryHandler.EnergyBoosterCount });
         Assert.Equal("50", store.coinText.text);
         Engine.Step();
+        NoExceptions();
+    }
+
+    [Fact]
+    public void LevelIsPlayedForEnergyAndEnergyIsBoughtWithCoins()
+    {
+        LevelXml();
+        LevelData.themeNumber = 1;
+        var ls = Levels(out EnergyUpdate bar);
+        // The level button of the scene: the energy bar pays the level's cost, the screen starts the level.
+        var level = Add<Button>("Level1");
+        level.onClick.AddListener(bar.ReduceEnergy);
+        level.onClick.AddListener(() => ls.Level(1));
+
+        level.onClick.Invoke();
+        Assert.True(StepUntil(() => Asked("Gameplay")));
+        Assert.Equal(10 - LevelData.getLevelEnergyCost(), EnergyHandler.EnergyCount);
+        Assert.Equal(InventoryHandler.LevelTime[0], LevelData.time);
+        Assert.Equal(1, LevelData.levelDresses.GetItemByID(1).theme);
+        Assert.Equal(1, PlayerPrefs.GetInt("gamePlayCount"));
+
+        Engine.Step();
+        SceneManager.requested.Clear();
+        EnergyHandler.EnergyCount = 0;
+        ls = Levels(out bar);
+        int coins = CoinHandler.CoinCount = InventoryHandler.Energy1Cost + 20;
+        ls.BuyEnergy(1);
+        Assert.Equal(5, EnergyHandler.EnergyCount);
+        Assert.Equal(20, CoinHandler.CoinCount);
+        Assert.True(StepUntil(() => Asked("Gameplay")));
+        NoExceptions();
+    }
+
+    [Fact]
+    public void EnergyTimerRestartsItsCountdownButAddsNoEnergy()
+    {
+        EnergyHandler.EnergyCount = 4;
+        PlayerPrefsX.SetLong("LastEnergy", DateTime.Now.AddSeconds(-GameData.energy_timer_value - 5).ToBinary());
+        Levels(out EnergyUpdate bar);
+        Engine.Steps(2);
+
+        Assert.True(DateTime.Now - DateTime.FromBinary(PlayerPrefsX.GetLong("LastEnergy", 0)) < TimeSpan.FromSeconds(5));
+        Assert.Equal(4, EnergyHandler.EnergyCount);
+        Engine.Steps(31);
+        int left = GameData.energy_timer_value;
+        Assert.Equal((left / 60).ToString("00") + " : " + (left % 60).ToString("00"), bar.energyTimer.text);
         NoExceptions();
     }
 }
