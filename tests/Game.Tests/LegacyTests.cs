@@ -25,6 +25,12 @@ public class LegacyTests : GameTest
     static GameObject[] Panels(int n) { return Enumerable.Range(0, n).Select(i => Panel("Panel" + i)).ToArray(); }
     static void NoExceptions() { Assert.False(Debug.logs.Any(l => l.StartsWith("Exception") || l.StartsWith("Error")), string.Join("\n", Debug.logs)); }
     static bool Asked(string scene) { return SceneManager.requested.Contains(scene); }
+    static Dropdown Options(string name, params string[] options)
+    {
+        var d = Add<Dropdown>(name);
+        d.AddOptions(options.Select(o => new Dropdown.OptionData { text = o }).ToList());
+        return d;
+    }
     static int[] Order() { return PlayerPrefsX.GetIntArray("ThemeOrder", 1, 1); }
 
     // The level XML GameData parses in its Start (the scene gives it levels.xml as ta).
@@ -126,6 +132,100 @@ public class LegacyTests : GameTest
         root.SetActive(true);
         Engine.Step();
         return ls;
+    }
+
+    // The Gameplay scene's objects: Level UI and its panels, the wardrobe (SelectionScript, PopulateMenu),
+    // the timer, the welcome panel and the end panel with its flavour text.
+    static LevelUI Gameplay(out PopulateMenu menu)
+    {
+        var lui = Add<LevelUI>("Level UI");
+        lui.tutorialPopup = Panel("TutorialPopup");
+        lui.wardrobe = Panel("Wardrobe");
+        lui.modelsPanel = Panel("ModelsPanel", true);
+        lui.judgesPanel = Panel("JudgesPanel", true);
+        lui.endPanel = Panel("EndPanel");
+        lui.endPanel1 = Panel("EndPanel1");
+        lui.endPanel2 = Panel("EndPanel2");
+        lui.doneBtn = Add<Button>("DoneBtn");
+        lui.doneBtn.interactable = false;
+        lui.timer = Add<TimerScript>("Timer");
+        lui.timer.t = Add<Text>("TimerText");
+
+        var ss = Add<ScrollRect>("Wardrobe Items").gameObject.AddComponent<SelectionScript>();
+        ss.lui = lui;
+        ss.slots = Enumerable.Range(0, 20).Select(i => Add<RawImage>("Slot" + i)).ToArray();
+        ss.pe = Add<ParticleEmitter>("Sparkles");
+        ss.slider = Add<SliderScript>("HueSlider");
+        ss.slider.s = Add<Slider>("Slider");
+
+        var root = Panel("Items");
+        menu = root.AddComponent<PopulateMenu>();
+        menu.ss = ss;
+        menu.lui = lui;
+        menu.itemPrefab = new GameObject("Item", typeof(RawImage), typeof(Button));
+        menu.fillButtons = Enumerable.Range(0, 7).Select(i => Add<Animator>("Fill" + i)).ToArray();
+        menu.buttons = Panels(7);
+        menu.arrow = new GameObject("Arrow").transform;
+        menu.girlAnim = Add<Animator>("Girl");
+        root.SetActive(true);
+
+        var welcome = Panel("WelcomePanel");
+        var w = welcome.AddComponent<WelcomeScript>();
+        w.NormThemeText = Localized("NormThemeText");
+        w.welcomeText = Localized("WelcomeText");
+        w.themeName = Localized("ThemeName");
+        w.themeDescription = Localized("ThemeDescription");
+        w.noOfGirls = Add<Text>("NoOfGirls");
+        w.noOfGirlsChallenge = Add<Text>("NoOfGirlsChallenge");
+        w.timePerModel = Add<Text>("TimePerModel");
+        w.themesTitle = Add<Text>("ThemesTitle");
+        w.themesTitle2 = Add<Text>("ThemesTitle2");
+        w.challengeTitle = Add<Text>("ChallengeTitle");
+        w.themes = Add<Text>("Themes");
+        w.levelNos = new Sprite[5];
+        w.levelNo = Add<Image>("LevelNo");
+        w.levelNoChallenge = Add<Image>("LevelNoChallenge");
+        w.judgeLogo = Add<Image>("JudgeLogo");
+        w.judgeLogoChallenge = Add<Image>("JudgeLogoChallenge");
+        w.panel = Panel("NormalPanel", true);
+        w.ChallengePanel = Panel("ChallengePanel");
+        welcome.SetActive(true);
+
+        var end = lui.endPanel.AddComponent<EndFlavorText>();
+        end.lui = lui;
+        end.loseText = Localized("LoseText");
+        end.coinText = Add<Text>("EndCoins");
+        end.winText = Add<Image>("WinText");
+        end.timeBonusImg = Add<Image>("TimeBonus");
+        end.winFlavor = Panels(6);
+        Engine.Step();
+        return lui;
+    }
+
+    [Fact]
+    public void IntroRestoresOwnedPurchasesAndContinuesToThemeSelection()
+    {
+        IAP.androidPurchasedItems.Clear();
+        IAP.androidPurchasedItems.Add(new GooglePurchase { productId = GameData.purchaseIDs[4] });
+        IAP.androidPurchasedItems.Add(new GooglePurchase { productId = GameData.purchaseIDs[5] });
+        var root = Panel("Intro");
+        var intro = root.AddComponent<IntroductionUI>();
+        intro.exitPopUp = Panel("ExitPopUp");
+        intro.defaultAd = Panel("DefaultAd");
+        Add<SendEmailData>("Managers").submitUrl = Host.baseUrl + "/submit";
+        root.SetActive(true);
+        Engine.Steps(3);
+        IAP.androidPurchasedItems.Clear();
+
+        Assert.Equal(1, PlayerPrefs.GetInt("AdsRemoved"));
+        Assert.Equal(1, PlayerPrefs.GetInt("GotAll"));
+        Assert.Equal(GameData.themeUnlockFlow, Order());
+        Assert.True(GameData.isBillingSupported);
+
+        intro.Continue();
+        Assert.Equal(new[] { "ThemeSelection" }, SceneManager.requested);
+        // Ad_ID reads the advertising id through JNI, which only an Android device answers.
+        Assert.False(Debug.logs.Any(l => l.StartsWith("Exception") && !l.Contains("IntroductionUI.Ad_ID")), string.Join("\n", Debug.logs));
     }
 
     [Fact]
@@ -279,6 +379,122 @@ public class LegacyTests : GameTest
         Engine.Steps(31);
         int left = GameData.energy_timer_value;
         Assert.Equal((left / 60).ToString("00") + " : " + (left % 60).ToString("00"), bar.energyTimer.text);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void LevelIsDressedFromTheLevelXmlAndEndsWithStars()
+    {
+        LevelXml();
+        LevelData.themeNumber = 1;
+        LevelData.SetLevelConstants(1);  // as LevelSelection.Level leaves it
+        var lui = Gameplay(out PopulateMenu menu);
+        Assert.Equal(LevelData.time.ToString(), lui.timer.t.text);
+        Assert.False(lui.doneBtn.interactable);
+
+        lui.FashionStart();
+        var dress = Assert.Single(menu.listOfButtons);
+        dress.GetComponent<Button>().onClick.Invoke();
+        Assert.Equal(1, lui.girlToClothe.clothes[7].element);
+        Assert.NotNull(menu.ss.slots[7].texture);
+        Assert.True(lui.doneBtn.interactable);
+
+        lui.Results();
+        Assert.Equal(10, lui.girlToClothe.score);
+        lui.Final();
+        Engine.Step();
+        Assert.Equal(5, PlayerPrefs.GetInt("Stars11"));
+        Assert.Equal(5, StarHandler.StarCount);
+        Assert.True(lui.endPanel.activeSelf);
+        Assert.True(lui.endPanel.GetComponent<EndFlavorText>().winFlavor[4].activeSelf);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void OldConfigComesFromGamesInit()
+    {
+        Add<YoyoImageCache>("YoyoImageCache");
+        string promo = Path.Combine(Application.persistentDataPath, "yoyoImg_0.yoyo");
+        Assert.True(StepUntil(() => YoyoImageCache.image3loaded && PlayerPrefs.HasKey("PurchaseVal") && File.Exists(promo)));
+
+        lock (Server) Assert.Equal(2, Server.Requests.Count(r => r.Path == "/games/init"));
+        Assert.Equal(new[] { 0, 10, 20, 30, 40, 50, 60, 70, 80, 90 }, InventoryHandler.UnlockCosts);
+        Assert.Equal(new[] { 1, 1, 2, 2, 2, 3, 3 }, InventoryHandler.ThemeEnergyCost);
+        Assert.Equal(30, InventoryHandler.LevelTime.Length);
+        Assert.Equal(100, InventoryHandler.Energy1Cost);
+        Assert.Equal(300, GameData.energy_timer_value);
+        Assert.Equal(100, GameData.rate_us_coins);
+        Assert.Equal(500, PlayerPrefs.GetInt("InitialCoins"));
+        Assert.EndsWith("/store/game_3", YoyoImageCache.clickURL3);
+        Assert.EndsWith("/images/game_1.png", PlayerPrefs.GetString("yoyo_image_url0"));
+        NoExceptions();
+    }
+
+    [Fact]
+    public void OldFeedbackFormPostsToTheFeedbackUrl()
+    {
+        var ts = Themes();
+        var form = Panel("Feedback");
+        form.AddComponent<Animator>();
+        var fb = form.AddComponent<FeedbackScript>();
+        fb.feedbackText = Add<InputField>("FeedbackText");
+        fb.submit = Add<Button>("Submit");
+        fb.submit.onClick.AddListener(fb.feedback);
+        fb.txtAge = Add<Text>("TxtAge");
+        fb.txtGender = Add<Text>("TxtGender");
+        fb.gender = Options("Gender", "Choose", "Female", "Male");
+        fb.age = Options("Age", "Choose", "Below 13", "13-17", "17-21", "Above 21");
+        ts.feedback = form;
+        ts.Feedback();
+        Engine.Step();
+
+        fb.feedbackText.text = "   ";
+        fb.textFieldUpdation();
+        Engine.Steps(3);
+        Assert.False(fb.submit.interactable);
+        fb.feedbackText.text = "More themes please";
+        fb.textFieldUpdation();
+        Engine.Steps(3);
+        Assert.True(fb.submit.interactable);
+
+        fb.gender.value = 1;
+        fb.age.value = 3;
+        fb.submit.onClick.Invoke();
+        Assert.True(StepUntil(() => EtceteraAndroid.toasts.Contains("Thanks for the feedback!")));
+        lock (Server)
+        {
+            var post = Assert.Single(Server.Requests, r => r.Path == "/feedback/submit");
+            Assert.Equal("POST", post.Method);
+            Assert.Equal("More themes please", post.Form["feedback"]);
+            Assert.Equal(new[] { "F", "17-21", "fashion_diva_android", "2.2" }, new[] { post.Form["gender"], post.Form["age_group"], post.Form["game_id"], post.Form["v"] });
+        }
+        Assert.True(StepUntil(() => !form.activeSelf));
+        NoExceptions();
+    }
+
+    [Fact]
+    public void ThemeSelectionButtonsOpenTheirScenesAndPages()
+    {
+        LevelXml();
+        Add<PlayServiceHelper>("PlayServiceHelper");
+        PlayGameServices.signedIn = false;
+        PlayerPrefs.SetInt("Fashion Freeze!", 1);
+        var ts = Themes();
+
+        ts.Tutorial();
+        ts.Store(1);
+        ts.updateGame();
+        ts.PP();
+        ts.MoreGames();
+        ts.Achievements();
+
+        Assert.Equal(new[] { "Gameplay", "Store" }, SceneManager.requested);
+        Assert.True(LevelData.fromTutorial);
+        Assert.Equal(new[] { GameData.UpdateGameUrl, "http://www.publisher.example/corporate/privacy-policy-mobile.asp",
+            "http://www.moregames.example/?utm_source=game&utm_medium=fashion_diva_android&utm_campaign=android_more_games" }, Application.openedURLs);
+        Assert.True(PlayGameServices.isSignedIn());
+        Assert.Equal(new[] { "YOUR_ACHIEVEMENT_ID_01" }, PlayGameServices.unlockedAchievements);
+        Engine.Step();
         NoExceptions();
     }
 }
