@@ -26,6 +26,9 @@ public class AppRaterHelper : MonoBehaviour
 
 	public void onRateClick(){
 		if (EventButtonUtility.NetworkAvailable(true,"Please connect to the network and try again.","OK")){
+			RALVENIXGameConstants.RateUsDone = true;
+			Application.OpenURL(RALVENIXGameConstants.AppRateURL);
+			BackButtonScript.instance.backButtonPressed ();
 		}
 	}
 

@@ -8,9 +8,11 @@ public class XMLParser
 	public XMLNode Parse(string content)
 	{
 		XmlDocument doc = new XmlDocument();
-		doc.LoadXml(content);
+		doc.LoadXml("<root>" + content + "</root>");
 		XMLNode root = new XMLNode();
-		AddElement(root, doc.DocumentElement);
+		foreach (XmlNode child in doc.DocumentElement.ChildNodes)
+			if (child is XmlElement)
+				AddElement(root, (XmlElement)child);
 		return root;
 	}
 
