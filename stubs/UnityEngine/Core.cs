@@ -140,6 +140,7 @@ namespace UnityEngine
             Check();
             if (typeof(Transform).IsAssignableFrom(type)) return transform;
             var c = (Component)Activator.CreateInstance(type);
+            Engine.InitSerialized(c);
             Attach(c);
             (c as MonoBehaviour)?.Sync();
             return c;

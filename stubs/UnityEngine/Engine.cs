@@ -210,6 +210,21 @@ namespace UnityEngine
             return false;
         }
 
+        // As a scene would hold a new script: null serialized strings, arrays, Lists, events and
+        // [Serializable] classes come up empty.
+        internal static void InitSerialized(object c)
+        {
+            for (var t = c.GetType(); t.Assembly != typeof(Engine).Assembly; t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    var ft = f.FieldType;
+                    if (f.GetValue(c) != null || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || !Serialized(ft) || typeof(Object).IsAssignableFrom(ft)) continue;
+                    if (ft == typeof(string)) f.SetValue(c, "");
+                    else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+                    else if (ft.IsClass && ft.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(ft));
+                }
+        }
+
         static bool Serialized(Type t)
         {
             if (t.IsArray) return t.GetArrayRank() == 1 && !t.GetElementType().IsArray && Serialized(t.GetElementType());
