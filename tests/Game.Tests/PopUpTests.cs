@@ -1,0 +1,370 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using Prime31;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// The PopUp, Settings and Tutorial scenes over the main menu.
+public class PopUpTests : GameTest
+{
+    public PopUpTests() : base("MainMenu")
+    {
+        EtceteraAndroid.toasts.Clear();
+        EtceteraAndroid.alerts.Clear();
+    }
+
+    // A scene object: its fields are set before it wakes, as the scene file would set them.
+    static T Build<T>(string name, Action<T> fields) where T : MonoBehaviour
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        var c = go.AddComponent<T>();
+        fields(c);
+        go.SetActive(true);
+        return c;
+    }
+
+    static T Ui<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }
+
+    static GameObject Hidden(string name)
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        return go;
+    }
+
+    static bool Loaded(string scene) { return SceneManager.GetSceneByName(scene).isLoaded; }
+
+    // GameDatas.Start's layer XML (several top-level elements) is read by the boot branch's XMLParser, not yet in main.
+    static void NoExceptions() { Assert.DoesNotContain(Debug.logs, l => l.StartsWith("Exception") && !l.Contains("at XMLParser.Parse")); }
+
+    // The app-wide objects the PopUp leans on; the asset download is finished (its Start does not run).
+    static void AppObjects()
+    {
+        Host.Datas();
+        new GameObject("AssetDownloadHelper").AddComponent<AssetDownloadHelper>().enabled = false;
+    }
+
+    // The form's address is a private field of the PopUp with a placeholder host; here the server stand-in.
+    static void PostTo(PopUp popup, string path)
+    {
+        typeof(PopUp).GetField("uploadurl", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(popup, Host.baseUrl + path);
+    }
+
+    static PopUp FeedbackPopUp()
+    {
+        AppObjects();
+        GameMethods.loadAdditive("PopUp", "feedBack");
+        var popup = Build<PopUp>("PopUp", p =>
+        {
+            p.feedBack = Hidden("feedBack");
+            p.gender = Ui<Dropdown>("gender");
+            p.age = Ui<Dropdown>("age");
+            p.feedbackText = Ui<InputField>("feedbackText");
+            p.submitButton = Ui<Button>("submit");
+            p.feedbackButtonText = Ui<Text>("feedbackButtonText");
+            p.feedbackPoupText = Ui<Text>("feedbackPoupText");
+            p.totalCoin = Ui<Text>("totalCoin");
+        });
+        PostTo(popup, "/feedback/submit");
+        Engine.Steps(2);
+        Assert.True(popup.feedBack.activeSelf);
+        return popup;
+    }
+
+    [Fact]
+    public void FeedbackFromThePopUpReachesTheServerAndClosesIt()
+    {
+        var popup = FeedbackPopUp();
+        popup.feedbackText.text = "   ";
+        Engine.Step();
+        Assert.False(popup.submitButton.interactable);
+        popup.feedbackText.text = "Love the dresses";
+        Engine.Step();
+        Assert.True(popup.submitButton.interactable);
+        popup.gender.value = 1;
+        popup.age.value = 2;
+
+        popup.feedbacSubmitClick();
+        Assert.True(StepUntil(() => !Loaded("PopUp")));
+
+        var r = Server.Requests.Single(x => x.Path == "/feedback/submit");
+        Assert.Equal("POST", r.Method);
+        Assert.Equal(RALVENIXGameConstants.feedbackGameId, r.Form["game_id"]);
+        Assert.Equal("Love the dresses", r.Form["feedback"]);
+        Assert.Equal("F", r.Form["gender"]);
+        Assert.Equal("13-16", r.Form["age_group"]);
+        Assert.Contains("Your Feedback was submitted.", EtceteraAndroid.toasts);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void FeedbackWithoutNetworkOrWithAServerErrorLeavesThePopUpOpen()
+    {
+        var popup = FeedbackPopUp();
+        popup.feedbackText.text = "Hello";
+        Application.internetReachability = NetworkReachability.NotReachable;
+        popup.feedbacSubmitClick();
+        Engine.Steps(3);
+        Assert.Equal(new[] { "No Internet Connection" }, EtceteraAndroid.toasts);
+
+        // Reachable, but the server does not take it: the form stays, emptied.
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        PostTo(popup, "/feedback/missing");
+        popup.feedbacSubmitClick();
+        Assert.True(StepUntil(() => popup.feedbackText.text == string.Empty));
+        Assert.True(Loaded("PopUp"));
+        Assert.DoesNotContain(Server.Requests, x => x.Path == "/feedback/submit");
+        NoExceptions();
+    }
+
+    // The older form: a panel of the older menu (ThemeSelection.Feedback shows it) posting to GameData.feedbackURL.
+    [Fact]
+    public void OlderFeedbackFormSendsOnlyWrittenText()
+    {
+        var form = Build<FeedbackScript>("Feedback", f =>
+        {
+            f.feedbackText = Ui<InputField>("feedbackText");
+            f.submit = Ui<Button>("submit");
+            f.txtAge = Ui<Text>("txtAge");
+            f.txtGender = Ui<Text>("txtGender");
+            f.gender = Ui<Dropdown>("gender");
+            f.age = Ui<Dropdown>("age");
+            f.gameObject.AddComponent<Animator>();
+            foreach (var d in new[] { f.gender, f.age })
+                d.AddOptions(new[] { "Choose", "1", "2", "3", "4" }.Select(t => new Dropdown.OptionData { text = t }).ToList());
+        });
+        Engine.Step();
+        form.feedbackText.text = "  ";
+        form.textFieldUpdation();
+        Engine.Steps(3);
+        Assert.False(form.submit.interactable);
+        form.feedbackText.text = "More themes please";
+        form.textFieldUpdation();
+        Engine.Steps(3);
+        Assert.True(form.submit.interactable);
+
+        form.gender.value = 2;
+        form.age.value = 3;
+        form.feedback();
+        Assert.True(StepUntil(() => !form.gameObject.activeSelf));
+
+        var r = Server.Requests.Single(x => x.Path == "/feedback/submit");
+        Assert.Equal(("More themes please", "M", "17-21", "---"), (r.Form["feedback"], r.Form["gender"], r.Form["age_group"], r.Form["email_id"]));
+        Assert.Equal(new[] { "Sending...", "Thanks for the feedback!" }, EtceteraAndroid.toasts);
+        NoExceptions();
+    }
+
+    // The PopUp scene shows the one panel its opener asked for.
+    [Fact]
+    public void PopUpShowsThePanelAskedFor()
+    {
+        AppObjects();
+        foreach (string panel in new[] { "needNetwork", "gracePlayPanel", "NoContestPanel" })
+        {
+            GameMethods.loadAdditive("PopUp", panel);
+            var popup = Build<PopUp>("PopUp", p =>
+            {
+                p.needNetwork = Hidden("needNetwork");
+                p.gracePlayPanel = Hidden("gracePlayPanel");
+                p.NoContestPanel = Hidden("NoContestPanel");
+                p.feedBack = Hidden("feedBack");
+                p.totalCoin = Ui<Text>("totalCoin");
+            });
+            Engine.Steps(2);
+            Assert.Equal(panel, new[] { popup.needNetwork, popup.gracePlayPanel, popup.NoContestPanel }.Single(g => g.activeSelf).name);
+            GameMethods.unloadAdditive("PopUp");
+            Engine.Step();
+        }
+        Assert.Equal(1, PlayerPrefs.GetInt("GRACEPLAY_SHOWN"));
+        NoExceptions();
+    }
+
+    static readonly string[] Languages = { "English", "Français", "Italiano", "Español", "Português", "Deutsch", "Indonesia", "Русский", "Türkçe", "日本語", "中文" };
+
+    static Sprite NewSprite() { return Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero); }
+
+    // The Settings scene, loaded over the main menu as MainMenuScript loads it.
+    static Settings OpenSettings()
+    {
+        GameMethods.loadAdditive("Settings");
+        Engine.Step();
+        return Build<Settings>("Settings", s =>
+        {
+            s.languageSelected = Ui<Dropdown>("language");
+            s.languageSelected.captionText = Ui<Text>("Label");
+            s.languageSelected.AddOptions(Languages.Select(t => new Dropdown.OptionData { text = t }).ToList());
+            s.feedbackButtonText = Ui<Text>("feedbackButtonText");
+            s.icloudText = new GameObject("icloudText");
+            s.btnRestore = new GameObject("btnRestore");
+            s.playServicesButton = Ui<Image>("playServices");
+            s.settingsBG = new GameObject("settingsBG").GetComponent<RectTransform>();
+            s.commonSettingsGroup = new GameObject("commonSettingsGroup").GetComponent<RectTransform>();
+        });
+    }
+
+    [Fact]
+    public void ChangingTheLanguageRetranslatesFetchesContestsAndReloadsTheMenu()
+    {
+        Host.Datas();
+        new GameObject("DownloadingContent").AddComponent<DownloadingContent>();
+        var label = Ui<Text>("noAds");
+        label.gameObject.AddComponent<TextLocalize>().key = "noads";
+        var settings = OpenSettings();
+        Assert.True(StepUntil(() => Server.Requests.Any(r => r.Path == "/contest_schedules")));
+        Assert.Equal("English", settings.languageSelected.captionText.text);
+        string english = label.text;
+
+        settings.languageSelected.value = 1;
+        settings.changelanguage(settings.languageSelected.captionText);
+
+        Assert.Equal(1, RALVENIXGameConstants.currentLanguage);
+        Assert.Equal("fr", RALVENIXGameConstants.GameLanguage);
+        Assert.True(RALVENIXGameConstants.changedLanguage);
+        Assert.Equal("SANS PUB", label.text);
+        Assert.NotEqual(english, label.text);
+        Assert.Equal("MainMenu", SceneManager.requested.Last());
+        Assert.True(StepUntil(() => Server.Requests.Any(r => r.Path == "/contest_schedules" && r.Query["lang"] == "fr")));
+        NoExceptions();
+    }
+
+    [Fact]
+    public void SettingsLinksOpenTheirPagesAndCloseUnloadsSettings()
+    {
+        Host.Datas();
+        var settings = OpenSettings();
+        PlayGameServices.signedIn = true;
+        settings.onMoreGamesClick();
+        settings.onRateUsClick();
+        settings.openPrivacy();
+        settings.showAchievements();
+        PlayGameServices.signedIn = false;
+        Assert.Equal(new[] { RALVENIXGameConstants.MoreGamesURL, RALVENIXGameConstants.AppRateURL, RALVENIXGameConstants.PrivacyPolicyUrl }, Application.openedURLs);
+        Assert.Contains("Show Achievements", Debug.logs);
+
+        settings.Close();
+        Engine.Step();
+        Assert.False(Loaded("Settings"));
+        NoExceptions();
+    }
+
+    [Fact]
+    public void TutorialReplaysFromSettingsToTheEndOrASkip()
+    {
+        Host.Datas();
+        // The main menu beneath (its own scene, built by its tests): here only the panel the tutorial hides.
+        var menu = Hidden("MainMenu").AddComponent<MainMenuScript>();
+        menu.mainMenuPanel = Hidden("mainMenuPanel");
+        MainMenuScript.instance = menu;
+        var settings = OpenSettings();
+        settings.onClickStartTutorial();
+        Engine.Step();
+        Assert.True(Loaded("Tutorial"));
+        Assert.False(UserPrefs.isFirstRun());
+
+        var sprites = Enumerable.Range(0, 6).Select(_ => NewSprite()).ToArray();
+        var tutorial = Build<TutorialHandler>("Tutorial", t =>
+        {
+            t.panel1 = Hidden("panel1"); t.panel2 = Hidden("panel2"); t.panel3 = Hidden("panel3");
+            t.panel3_1 = Hidden("panel3_1"); t.panel4 = Hidden("panel4"); t.panel5 = Hidden("panel5");
+            foreach (var p in new[] { t.panel1, t.panel2, t.panel3, t.panel3_1, t.panel4, t.panel5 }) p.AddComponent<Image>();
+            t.finalScreen = Hidden("finalScreen");
+            t.iPadSprites = t.iPhoneSprites = sprites;
+        });
+        Engine.Step();
+        Assert.True(RALVENIXGameConstants.tutorialVisible);
+        Assert.True(tutorial.panel1.activeSelf);
+        tutorial.panel1Tapped();
+        tutorial.panel2Tapped();
+        tutorial.panel3Tapped();
+        tutorial.panel3_1Tapped();
+        Assert.True(tutorial.panel4.activeSelf);
+        tutorial.panel4Tapped();
+        tutorial.panel5Tapped();
+        Assert.True(tutorial.finalScreen.activeSelf);
+        Assert.False(tutorial.gameObject.activeSelf);
+        tutorial.finalPressed();
+        Engine.Step();
+        Assert.True(menu.mainMenuPanel.activeSelf);
+        Assert.False(RALVENIXGameConstants.tutorialVisible);
+        Assert.False(Loaded("Tutorial"));
+
+        // Again, skipped from its second panel.
+        settings.onClickStartTutorial();
+        Engine.Step();
+        tutorial.gameObject.SetActive(true);
+        Assert.True(tutorial.panel1.activeSelf);
+        tutorial.panel1Tapped();
+        tutorial.skipPressed();
+        Engine.Step();
+        Assert.False(RALVENIXGameConstants.tutorialVisible);
+        Assert.False(Loaded("Tutorial"));
+        NoExceptions();
+    }
+
+    [Fact]
+    public void SoundButtonTurnsTheMusicOffAndOnAndTheChoiceIsKept()
+    {
+        var manager = new GameObject("SoundManager");
+        var music = manager.AddComponent<AudioSource>();
+        manager.AddComponent<SoundManager>();
+        Sprite on = NewSprite(), off = NewSprite();
+        var button = Build<SoundScript>("SoundButton", b =>
+        {
+            b.soundOn = on;
+            b.soundOff = off;
+            b.gameObject.AddComponent<Image>();
+            b.gameObject.AddComponent<Button>();
+        });
+        Engine.Step();
+        var icon = button.GetComponent<Image>();
+        Assert.Same(on, icon.sprite);
+
+        button.toggleSound();
+        Assert.Equal((false, 0f), (RALVENIXGameConstants.isSoundOn, music.volume));
+        Assert.Same(off, icon.sprite);
+        PlayerPrefs.Reload();
+        Assert.False(RALVENIXGameConstants.isSoundOn);
+
+        button.toggleSound();
+        Assert.Equal((true, 1f), (RALVENIXGameConstants.isSoundOn, music.volume));
+        Assert.Same(on, icon.sprite);
+        NoExceptions();
+    }
+
+    // The older sound button, with the older AudioManager (music on its first child).
+    [Fact]
+    public void OlderSoundButtonMutesBothSourcesAndSavesTheChoice()
+    {
+        var manager = Build<AudioManager>("AudioManager", a =>
+        {
+            a.gameObject.AddComponent<AudioSource>();
+            var bgm = new GameObject("BGM");
+            bgm.AddComponent<AudioSource>();
+            bgm.transform.SetParent(a.transform);
+        });
+        Sprite on = NewSprite(), off = NewSprite();
+        var button = Build<AudioButton>("AudioButton", b =>
+        {
+            b.soundOn = on;
+            b.soundOff = off;
+            b.gameObject.AddComponent<Image>();
+        });
+        Engine.Step();
+
+        button.FlipSound();
+        Assert.Same(off, button.GetComponent<Image>().sprite);
+        Assert.Equal(0f, manager.GetComponent<AudioSource>().volume);
+        Assert.Equal(0f, manager.transform.GetChild(0).GetComponent<AudioSource>().volume);
+        PlayerPrefs.Reload();
+        Assert.Equal((0, 0), (PlayerPrefs.GetInt("Sound"), PlayerPrefs.GetInt("VolumeSave")));
+        Assert.False(AudioManager.SoundState);
+
+        button.FlipSound();
+        Assert.Equal((1, 1f), (PlayerPrefs.GetInt("VolumeSave"), manager.GetComponent<AudioSource>().volume));
+        NoExceptions();
+    }
+}
