@@ -215,8 +215,7 @@ public class PopUpTests : GameTest
         label.gameObject.AddComponent<TextLocalize>().key = "noads";
         var settings = OpenSettings();
         Assert.True(StepUntil(() => Server.Requests.Any(r => r.Path == "/contest_schedules")));
-        Assert.Equal("English", settings.languageSelected.captionText.text);
-        string english = label.text;
+        Assert.Equal(("English", "NO ADS"), (settings.languageSelected.captionText.text, label.text));
 
         settings.languageSelected.value = 1;
         settings.changelanguage(settings.languageSelected.captionText);
@@ -225,10 +224,10 @@ public class PopUpTests : GameTest
         Assert.Equal("fr", RALVENIXGameConstants.GameLanguage);
         Assert.True(RALVENIXGameConstants.changedLanguage);
         Assert.Equal("SANS PUB", label.text);
-        Assert.NotEqual(english, label.text);
         Assert.Equal("MainMenu", SceneManager.requested.Last());
         Assert.True(StepUntil(() => Server.Requests.Any(r => r.Path == "/contest_schedules" && r.Query["lang"] == "fr")));
         NoExceptions();
+        TextLocalization.SelectLanguage("English");
     }
 
     [Fact]
