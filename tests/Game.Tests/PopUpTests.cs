@@ -92,11 +92,7 @@ public class PopUpTests : GameTest
         Assert.True(StepUntil(() => !Loaded("PopUp")));
 
         var r = Server.Requests.Single(x => x.Path == "/feedback/submit");
-        Assert.Equal("POST", r.Method);
-        Assert.Equal(RALVENIXGameConstants.feedbackGameId, r.Form["game_id"]);
-        Assert.Equal("Love the dresses", r.Form["feedback"]);
-        Assert.Equal("F", r.Form["gender"]);
-        Assert.Equal("13-16", r.Form["age_group"]);
+        Assert.Equal(("POST", RALVENIXGameConstants.feedbackGameId, "Love the dresses", "F", "13-16"), (r.Method, r.Form["game_id"], r.Form["feedback"], r.Form["gender"], r.Form["age_group"]));
         Assert.Contains("Your Feedback was submitted.", EtceteraAndroid.toasts);
         NoExceptions();
     }
@@ -123,7 +119,7 @@ public class PopUpTests : GameTest
 
     // The older form: a panel of the older menu (ThemeSelection.Feedback shows it) posting to GameData.feedbackURL.
     [Fact]
-    public void OlderFeedbackFormSendsOnlyWrittenText()
+    public void OlderFeedbackFormTakesWrittenTextAndSendsIt()
     {
         var form = Build<FeedbackScript>("Feedback", f =>
         {
