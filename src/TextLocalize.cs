@@ -4,7 +4,7 @@ using UnityEngine.UI;
 // Puts the translation of key on the Text beside it, now and whenever the language changes.
 public class TextLocalize : MonoBehaviour
 {
-	string _key;
+	[SerializeField] string _key;
 
 	public string key
 	{

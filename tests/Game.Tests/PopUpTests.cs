@@ -38,8 +38,7 @@ public class PopUpTests : GameTest
 
     static bool Loaded(string scene) { return SceneManager.GetSceneByName(scene).isLoaded; }
 
-    // GameDatas.Start's layer XML (several top-level elements) is read by the boot branch's XMLParser, not yet in main.
-    static void NoExceptions() { Assert.DoesNotContain(Debug.logs, l => l.StartsWith("Exception") && !l.Contains("at XMLParser.Parse")); }
+    static void NoExceptions() { Assert.DoesNotContain(Debug.logs, l => l.StartsWith("Exception")); }
 
     // The app-wide objects the PopUp leans on; the asset download is finished (its Start does not run).
     static void AppObjects()
