@@ -9,7 +9,7 @@ using Xunit;
 
 // The older version's screens, through their own entries: theme selection, the store with coins and
 // billing, level selection with energy, a level played to its stars, the old config and feedback.
-public class LegacyTests : GameTest
+public class LegacyTests : GameTest, IDisposable
 {
     public LegacyTests() : base("ThemeSelection")
     {
@@ -17,6 +17,12 @@ public class LegacyTests : GameTest
         EtceteraAndroid.toasts.Clear();
         PlayGameServices.unlockedAchievements.Clear();
         IAP.succeedNextPurchase = false;
+    }
+
+    public void Dispose()
+    {
+        PlayGameServices.signedIn = false;
+        IAP.androidPurchasedItems.Clear();
     }
 
     static GameObject Panel(string name, bool active = false) { var go = new GameObject(name); go.SetActive(active); return go; }
@@ -215,7 +221,6 @@ public class LegacyTests : GameTest
         Add<SendEmailData>("Managers").submitUrl = Host.baseUrl + "/submit";
         root.SetActive(true);
         Engine.Steps(3);
-        IAP.androidPurchasedItems.Clear();
 
         Assert.Equal(1, PlayerPrefs.GetInt("AdsRemoved"));
         Assert.Equal(1, PlayerPrefs.GetInt("GotAll"));
@@ -477,7 +482,6 @@ public class LegacyTests : GameTest
     {
         LevelXml();
         Add<PlayServiceHelper>("PlayServiceHelper");
-        PlayGameServices.signedIn = false;
         PlayerPrefs.SetInt("Fashion Freeze!", 1);
         var ts = Themes();
 
