@@ -157,6 +157,7 @@ public class YoyoImageCache : MonoBehaviour {
 				, int.Parse(themeEnergy ["5"].ToString())
 				, int.Parse(themeEnergy ["6"].ToString())
 				, int.Parse(themeEnergy ["7"].ToString())});
+			LevelData.energyCosts = InventoryHandler.ThemeEnergyCost;
 
 			Dictionary<string,object> energyPowerup = extras ["cost_energy_powerup"] as Dictionary<string, object>;
 			PlayerPrefs.SetInt ("Energy1Price", int.Parse(energyPowerup ["1"].ToString()));

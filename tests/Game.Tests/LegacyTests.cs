@@ -424,7 +424,7 @@ public class LegacyTests : GameTest, IDisposable
 
         lock (Server) Assert.Equal(2, Server.Requests.Count(r => r.Path == "/games/init"));
         Assert.Equal(new[] { 0, 10, 20, 30, 40, 50, 60, 70, 80, 90 }, InventoryHandler.UnlockCosts);
-        Assert.Equal(new[] { 1, 1, 2, 2, 2, 3, 3 }, InventoryHandler.ThemeEnergyCost);
+        Assert.Equal(new[] { 1, 1, 2, 2, 2, 3, 3 }, LevelData.energyCosts);
         Assert.Equal(30, InventoryHandler.LevelTime.Length);
         Assert.Equal(100, InventoryHandler.Energy1Cost);
         Assert.Equal(300, GameData.energy_timer_value);
