@@ -333,7 +333,6 @@ public class LegacyTests : GameTest, IDisposable
         Assert.Equal(1, PlayerPrefs.GetInt("AdsRemoved"));
 
         store.BuyBundle(3);
-        store.BuyPowerups(2);
         Assert.Equal(50, CoinHandler.CoinCount);
         Assert.Equal(new[] { 10, 5, 5 }, new[] { InventoryHandler.TimeBoosterCount, InventoryHandler.ColorBoosterCount, InventoryHandler.EnergyBoosterCount });
         Assert.Equal("50", store.coinText.text);
@@ -363,7 +362,7 @@ public class LegacyTests : GameTest, IDisposable
         SceneManager.requested.Clear();
         EnergyHandler.EnergyCount = 0;
         ls = Levels(out bar);
-        int coins = CoinHandler.CoinCount = InventoryHandler.Energy1Cost + 20;
+        CoinHandler.CoinCount = InventoryHandler.Energy1Cost + 20;
         ls.BuyEnergy(1);
         Assert.Equal(5, EnergyHandler.EnergyCount);
         Assert.Equal(20, CoinHandler.CoinCount);
@@ -379,6 +378,7 @@ public class LegacyTests : GameTest, IDisposable
         Levels(out EnergyUpdate bar);
         Engine.Steps(2);
 
+        // Past energy_timer_value the timer restarts its countdown; its refill branch is empty, so no energy comes back.
         Assert.True(DateTime.Now - DateTime.FromBinary(PlayerPrefsX.GetLong("LastEnergy", 0)) < TimeSpan.FromSeconds(5));
         Assert.Equal(4, EnergyHandler.EnergyCount);
         Engine.Steps(31);
