@@ -353,6 +353,7 @@ public class AssetPurchase : MonoBehaviour
                 }
                 break;
             case "pant":
+            case "bottoms":
                 foreach (PantTable pants in GameDatas.instance.pants)
                 {
                     if (pants.scoreMap.Equals(GameDatas.currentItem))
@@ -375,6 +376,7 @@ public class AssetPurchase : MonoBehaviour
                 }
                 break;
             case "jewellery":
+            case "jewelry":
                 foreach (JewelleryTable jewellery in GameDatas.instance.jewelleries)
                 {
                     if (jewellery.scoreMap.Equals(GameDatas.currentItem))
@@ -408,6 +410,7 @@ public class AssetPurchase : MonoBehaviour
                 }
                 break;
             case "beach":
+            case "swim":
                 foreach (BeachTable beach in GameDatas.instance.beachwears)
                 {
                     if (beach.scoreMap.Equals(GameDatas.currentItem))

@@ -48,7 +48,9 @@ public static class RALVENIXGameConstants {
     public static string[] purchaseIDs = new string[] { "com.ralnovan.fashiondiva.unlockall", "com.ralnovan.fashiondiva.coinpack1",
         "com.ralnovan.fashiondiva.coinpack2", "com.ralnovan.fashiondiva.coinpack3", "com.ralnovan.fashiondiva.coinpack4",
         "com.ralnovan.fashiondiva.coinpack5", "com.ralnovan.fd.removeads", "com.ralnovan.fashiondiva.unlockmode",
-        "com.ralnovan.fashiondiva.coinpack6", "com.ralnovan.fashiondiva.coinpack7" };
+        "com.ralnovan.fashiondiva.coinpack6", "com.ralnovan.fashiondiva.coinpack7", "com.ralnovan.fashiondiva.offers1",
+        "com.ralnovan.fashiondiva.offers2", "com.ralnovan.fashiondiva.offers3", "com.ralnovan.fashiondiva.offers4",
+        "com.ralnovan.fashiondiva.offers5", "com.ralnovan.fashiondiva.offers6" };
     public static string[] DynamicPrices = new string[] { "$2.99", "$0.99", "$1.99", "$3.99", "$6.99", "$9.99", "$0.99", "$2.99",
         "$19.99", "$39.99", "$4.99", "$4.99", "$4.99", "$4.99", "$4.99", "$4.99" };
     #endregion

@@ -361,6 +361,7 @@ public class Store : MonoBehaviour
 		RALVENIXGameConstants.IAP_VIEW_COUNT ++;
 		if(EventButtonUtility.NetworkAvailable(true, "Please connect to the network and try again.", "OK"))
 		{
+			currentOfferId = "com.ralnovan.fd.removeads";
 			UnityIAPManager.instance.BuyProductID("com.ralnovan.fd.removeads");
 		}
 	}
@@ -732,6 +733,12 @@ public class Store : MonoBehaviour
 		GAHelper.LogEvent ("Buy In-App Purchase", "Tap");
 		switch(currentOfferId)
 		{
+		case "com.ralnovan.fduds.removeads":
+		case "com.ralnovan.fd.removeads":
+			if(isValid)
+				MangeRemoveAds ();
+			break;
+
 		case "com.ralnovan.fdus.coinpack1":
 		case "com.ralnovan.fashiondiva.coinpack1":
 			GAHelper.LogRichEvent ("Get IAP Budget");

@@ -79,8 +79,10 @@ public class UnityIAPManager : MonoBehaviour, IStoreListener
 				return promotions.UpdateSpecialOfferInventory;
 			return promotions.UpdatePromotionInventory;
 		}
-		if (CoinPackHandler.instance != null && CoinPackHandler.instance.currentOfferId == productId)
-			return CoinPackHandler.instance.UpdateInventory;
+		// Each pack button of the level holds its own id; CoinPackHandler.instance is only the last one started.
+		CoinPackHandler coinPack = Array.Find(FindObjectsOfType<CoinPackHandler>(), c => c.currentOfferId == productId);
+		if (coinPack != null)
+			return coinPack.UpdateInventory;
 		EndScreenOffer endScreenOffer = EndScreenOffer.instance;
 		if (endScreenOffer != null && endScreenOffer.currentOfferId == productId)
 			return (item, isValid) => { if (isValid) endScreenOffer.UpdateInventory(item); };

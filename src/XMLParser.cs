@@ -8,9 +8,12 @@ public class XMLParser
 	public XMLNode Parse(string content)
 	{
 		XmlDocument doc = new XmlDocument();
-		doc.LoadXml(content);
+		// The layer and level files hold several top-level elements, each read by its own path.
+		doc.LoadXml("<xml>" + content + "</xml>");
 		XMLNode root = new XMLNode();
-		AddElement(root, doc.DocumentElement);
+		foreach (XmlNode child in doc.DocumentElement.ChildNodes)
+			if (child is XmlElement)
+				AddElement(root, (XmlElement)child);
 		return root;
 	}
 

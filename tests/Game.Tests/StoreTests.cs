@@ -1,0 +1,84 @@
+using System;
+using System.IO;
+using System.Linq;
+using SimpleJSON;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.UI;
+using Xunit;
+
+// The store, the promotions and the purchases (J24, J34 end-screen offer, J35, J36, J40, J41): billing
+// answers unpaid unless the test approves the next purchase; coins, ad removal and grace plays land in
+// PlayerPrefs, bought items in persistentDataPath/starFD.db.
+public class StoreTests : GameTest
+{
+    // The scene's object: each public field of an engine type gets an object of its own under it.
+    static T Build<T>(Action<T> scene = null) where T : MonoBehaviour
+    {
+        var root = new GameObject(typeof(T).Name);
+        root.SetActive(false);
+        var c = root.AddComponent<T>();
+        foreach (var f in typeof(T).GetFields().Where(f => !f.IsStatic && f.GetValue(c) == null && f.FieldType.Namespace?.StartsWith("UnityEngine") == true))
+        {
+            var go = new GameObject(f.Name);
+            go.transform.SetParent(root.transform);
+            if (f.FieldType == typeof(GameObject)) f.SetValue(c, go);
+            else if (typeof(Transform).IsAssignableFrom(f.FieldType)) f.SetValue(c, go.transform);
+            else if (typeof(Component).IsAssignableFrom(f.FieldType)) f.SetValue(c, go.AddComponent(f.FieldType));
+        }
+        scene?.Invoke(c);
+        root.SetActive(true);
+        return c;
+    }
+
+    // What Remote Config delivers: one special offer (pack 6's coins at the offers1 price) running for
+    // an hour, its images on the server stand-in; a promotion of pack 3, then an "also play" ad.
+    static void RemoteOffers()
+    {
+        string img = Host.baseUrl + "/images/promo_1.png";
+        PromotionsManager.UpsellIAPData = "{\"1\": {\"promoted_iap\": \"store_buyall\", \"promoted_iap_id\": \"com.ralnovan.fashiondiva.coinpack6\", \"promoted_iap_cost\": \"com.ralnovan.fashiondiva.offers1\", \"offer_end_time\": \""
+            + DateTime.Now.AddHours(1).ToString("yyyy-MM-dd HH:mm:ss") + "\", \"creative_url\": \"" + img + "\", \"offer_button_url\": \"" + img + "\", \"ingame_offer_button_url\": \"" + img + "\"}}";
+        PromotionsManager.UpsellSequence = JSON.Parse(PromotionsManager.UpsellIAPData);
+        PromotionsManager.PromotionSequenceData = "{\"1\": {\"promotion_type\": \"IAP\", \"creative_url\": \"" + img + "\", \"promoted_iap\": \"store_steal\", \"promoted_iap_id\": \"com.ralnovan.fashiondiva.coinpack3\"},"
+            + " \"2\": {\"promotion_type\": \"AlsoPlay\", \"creative_url\": \"" + img + "\", \"promotion_url\": \"http://store.example/apps/details?id=also\"}}";
+        PromotionsManager.FirebaseShowUpsellInStore = 1;
+        RALVENIXGameConstants.PromoteUpsellCoinpack = 1;
+    }
+
+    static void NoExceptions() { string e = string.Join("\n", Debug.logs.Where(l => l.StartsWith("Exception"))); Assert.True(e == "", e); }
+
+    [Fact]
+    public void StoreCreditsPacksOfferAndRemoveAdsOnlyWhenPaid()
+    {
+        RemoteOffers();
+        Host.Datas();
+        var store = Build<Store>();
+        var shuffle = Build<StoreShuffle>(s => { s.allSlotPositions = new Vector2[9]; s.noAdsTextArray = new Text[0]; });
+        Engine.Steps(2);
+        Assert.True(shuffle.special_offer.gameObject.activeSelf);
+        Assert.StartsWith("00:59:", store.timerText.text);
+        int coins = RALVENIXGameConstants.coinBalance;
+
+        store.BuyNoAds();
+        Assert.False(RALVENIXGameConstants.removeAds);
+
+        UnityPurchasing.ApproveNextPurchase();
+        store.buyProduct(1);
+        Assert.Equal(coins += RALVENIXGameConstants.CoinPack_1, RALVENIXGameConstants.coinBalance);
+        Assert.True(RALVENIXGameConstants.removeAds);
+        Assert.Equal(10, RALVENIXGameConstants.GracePlay);
+
+        UnityPurchasing.ApproveNextPurchase();
+        store.BuyNoAds();
+        Assert.Equal(coins, RALVENIXGameConstants.coinBalance);
+        Assert.Equal(1000, RALVENIXGameConstants.GracePlay);
+        Assert.Equal("Purchased", store.LocalizedPrizeRemoveAd.text);
+
+        UnityPurchasing.ApproveNextPurchase();
+        store.buyProduct(10);
+        Assert.Equal(coins += RALVENIXGameConstants.CoinPack_6, RALVENIXGameConstants.coinBalance);
+        Assert.Equal(RALVENIXGameConstants.CoinPack_1 + RALVENIXGameConstants.CoinPack_6, RALVENIXGameConstants.BoughtCoin);
+        Assert.Equal(coins.ToString(), store.coinText.text);
+        NoExceptions();
+    }
+}
