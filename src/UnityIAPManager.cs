@@ -14,7 +14,8 @@ public class UnityIAPManager : MonoBehaviour, IStoreListener
 		new string[] { "com.ralnovan.fashiondiva.unlockall", "com.ralnovan.fashiondiva.coinpack1", "com.ralnovan.fashiondiva.coinpack2", "com.ralnovan.fashiondiva.coinpack3", "com.ralnovan.fashiondiva.coinpack4", "com.ralnovan.fashiondiva.coinpack5", "com.ralnovan.fduds.removeads", "com.ralnovan.fashiondiva.unlockmode",
 			"com.ralnovan.fashiondiva.coinpack6", "com.ralnovan.fashiondiva.coinpack7", "com.ralnovan.fashiondiva.offers1", "com.ralnovan.fashiondiva.offers2", "com.ralnovan.fashiondiva.offers3", "com.ralnovan.fashiondiva.offers4", "com.ralnovan.fashiondiva.offers5", "com.ralnovan.fashiondiva.offers6" }
 	};
-	Action<string, bool> purchaseHandler;
+	// Shared: the store reports to the listener it was first initialized with.
+	static Action<string, bool> purchaseHandler;
 
 	public static UnityIAPManager instance
 	{

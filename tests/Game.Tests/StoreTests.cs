@@ -81,4 +81,48 @@ public class StoreTests : GameTest
         Assert.Equal(coins.ToString(), store.coinText.text);
         NoExceptions();
     }
+
+    [Fact]
+    public void LevelSellsTheCoinPackTappedWhenCoinsRunShort()
+    {
+        var data = Host.Datas();
+        var tab = new GameObject("Tops");
+        tab.AddComponent<Button>();
+        data.sideCanvasSelected = tab.AddComponent<CanvasOptions>();
+        var pack = Build<CoinPackHandler>();
+        var coinStore = Build<IngameCoinStore>(s => s.coinPackPrefab = pack.gameObject);
+        Engine.Step();
+        int coins = RALVENIXGameConstants.coinBalance;
+
+        coinStore.displayCoinPack();
+        Engine.Step();
+        var packs = coinStore.ingameStorePatch.GetComponentsInChildren<CoinPackHandler>();
+        Assert.Equal(new[] { "1,500", "3,000", "10,000" }, packs.Select(p => p.coinPack.text));
+        UnityPurchasing.ApproveNextPurchase();
+        packs[1].buyProduct();
+        Assert.Equal(coins + RALVENIXGameConstants.CoinPack_2, RALVENIXGameConstants.coinBalance);
+        Assert.True(RALVENIXGameConstants.removeAds);
+        Assert.Equal(10, RALVENIXGameConstants.GracePlay);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void EndScreenOfferCreditsThePromotedPack()
+    {
+        RemoteOffers();
+        Host.Datas();
+        // The end screen's Awake only: its Start (J30) is not on this path.
+        var score = Build<ScoreHandlerScript>(s => s.enabled = false);
+        var offer = Build<EndScreenOffer>();
+        Engine.Steps(2);
+        Assert.StartsWith("00:59:", offer.timerTextOffline.text);
+        int coins = RALVENIXGameConstants.coinBalance;
+
+        UnityPurchasing.ApproveNextPurchase();
+        offer.buyProduct();
+        Assert.Equal(coins + RALVENIXGameConstants.CoinPack_6, RALVENIXGameConstants.coinBalance);
+        Assert.Equal(1000, RALVENIXGameConstants.GracePlay);
+        Assert.Equal(RALVENIXGameConstants.coinBalance.ToString(), score.totalCoin.text);
+        NoExceptions();
+    }
 }
