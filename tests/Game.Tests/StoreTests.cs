@@ -125,4 +125,90 @@ public class StoreTests : GameTest
         Assert.Equal(RALVENIXGameConstants.coinBalance.ToString(), score.totalCoin.text);
         NoExceptions();
     }
+
+    [Fact]
+    public void PromotionPopUpSellsItsPromotionsAndUpsellFromTheCachedImages()
+    {
+        RemoteOffers();
+        Host.Datas();
+        new GameObject("PromoCaching").AddComponent<PromoCaching>();
+        string dir = Application.persistentDataPath;
+        Assert.True(StepUntil(() => File.Exists(dir + "/promoImg_2.promo") && File.Exists(dir + "/upsellIngameofferbuttonImg_1.upsell")));
+        PromotionsManager popup = null;
+        Action show = () =>
+        {
+            if (popup != null) UnityEngine.Object.DestroyImmediate(popup.gameObject);
+            popup = Build<PromotionsManager>(p =>
+            {
+                foreach (var panel in new[] { p.iap_panel, p.also_play_panel, p.upsell_panel, p.multipleUpsellOffers_panel }) panel.SetActive(false);
+                var offer = new GameObject("offer");
+                offer.SetActive(false);
+                p.multipleOffers = new[] { offer };
+                p.multipleOfferImage = new[] { new GameObject("image").AddComponent<RawImage>() };
+                p.multipleOfferImage[0].transform.SetParent(offer.transform);
+                p.multipleOfferTimeText = new[] { new GameObject("time").AddComponent<Text>() };
+            });
+            Engine.Steps(2);
+        };
+        int coins = RALVENIXGameConstants.coinBalance;
+
+        show();
+        Assert.True(popup.iap_panel.activeSelf);
+        Assert.Equal(RALVENIXGameConstants.CoinPack_3.ToString(), popup.IAPCOIN.text);
+        UnityPurchasing.ApproveNextPurchase();
+        popup.BuyPromotionOffer();
+        Assert.Equal(coins += RALVENIXGameConstants.CoinPack_3, RALVENIXGameConstants.coinBalance);
+        Assert.Equal(1000, RALVENIXGameConstants.GracePlay);
+
+        show();
+        Assert.True(popup.also_play_panel.activeSelf);
+        popup.openPromotedApp();
+        Assert.Equal(new[] { "http://store.example/apps/details?id=also" }, Application.openedURLs);
+
+        PromotionsManager.isUpsellPopup = true;
+        show();
+        Assert.True(popup.multipleOffers[0].activeSelf);
+        Assert.StartsWith("00:59:", popup.multipleOfferTimeText[0].text);
+        UnityPurchasing.ApproveNextPurchase();
+        popup.BuySpecialOffer(popup.multipleOfferImage[0].gameObject);
+        Assert.Equal(coins + RALVENIXGameConstants.CoinPack_6, RALVENIXGameConstants.coinBalance);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void MoreDesignsItemIsBoughtWithCoinsOnlyWhenTheyCoverIt()
+    {
+        Host.Datas();
+        new GameObject("OnlineAPIHelper").AddComponent<OnlineAPIHelper>();
+        var profile = Build<ProfilePage>(p => p.xmlFile = Resources.Load<TextAsset>("Scene/offlineEvents"));
+        Engine.Step();
+        profile.styleDiaryName.text = "Weekend Picnic";
+        profile.MoreDesigns();
+        var designs = Build<ProfilePageMoreDesigns>();
+        Engine.Step();
+        Assert.Equal("Weekend Picnic", designs.eventName.text);
+        designs.onClickRightArrow();
+        designs.onClickRightArrow();
+        Assert.NotNull(designs.pantSkirtSprite.sprite);
+        designs.buyOpponentAssets();
+
+        var thumb = Build<BuyBotLook>(b => { b.gameObject.AddComponent<Button>(); b.selectionPatch.name = "selection"; });
+        var purchase = Build<AssetPurchase>(a => a.lockedItemPrefab = thumb.gameObject);
+        Engine.Step();
+        var pant = purchase.thumbnailsGameObject[1].GetComponent<BuyBotLook>();
+        Assert.Equal("100", pant.coins.text);
+        pant.GetComponent<Button>().onClick.Invoke();
+        Assert.False(purchase.buyNowButton.activeSelf);
+        RALVENIXGameConstants.coinBalance = 150;
+        pant.GetComponent<Button>().onClick.Invoke();
+        Assert.True(purchase.buyNowButton.activeSelf);
+        purchase.unlockSpecificItem();
+
+        Assert.Equal(50, RALVENIXGameConstants.coinBalance);
+        Assert.Equal("bottoms_2", RALVENIXGameConstants.unlockedOutfits[0]);
+        using (var db = new SQLite.SQLiteConnection(Application.persistentDataPath + "/starFD.db"))
+            Assert.Equal("unlocked", db.ExecuteScalar<string>("select lockState from PantTable where label = ?", "PANT_2"));
+        Assert.True(StepUntil(() => Server.Requests.Any(r => r.Path == "/update_inventory")));
+        NoExceptions();
+    }
 }
