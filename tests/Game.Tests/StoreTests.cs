@@ -35,14 +35,22 @@ public class StoreTests : GameTest
     // an hour, its images on the server stand-in; a promotion of pack 3, then an "also play" ad.
     static void RemoteOffers()
     {
-        string img = Host.baseUrl + "/images/promo_1.png";
+        string img = Host.baseUrl + "/images/promo_1.png", offer = Host.baseUrl + "/images/offer_1.png";
         PromotionsManager.UpsellIAPData = "{\"1\": {\"promoted_iap\": \"store_buyall\", \"promoted_iap_id\": \"com.ralnovan.fashiondiva.coinpack6\", \"promoted_iap_cost\": \"com.ralnovan.fashiondiva.offers1\", \"offer_end_time\": \""
-            + DateTime.Now.AddHours(1).ToString("yyyy-MM-dd HH:mm:ss") + "\", \"creative_url\": \"" + img + "\", \"offer_button_url\": \"" + img + "\", \"ingame_offer_button_url\": \"" + img + "\"}}";
+            + DateTime.Now.AddHours(1).ToString("yyyy-MM-dd HH:mm:ss") + "\", \"creative_url\": \"" + offer + "\", \"offer_button_url\": \"" + offer + "\", \"ingame_offer_button_url\": \"" + offer + "\"}}";
         PromotionsManager.UpsellSequence = JSON.Parse(PromotionsManager.UpsellIAPData);
         PromotionsManager.PromotionSequenceData = "{\"1\": {\"promotion_type\": \"IAP\", \"creative_url\": \"" + img + "\", \"promoted_iap\": \"store_steal\", \"promoted_iap_id\": \"com.ralnovan.fashiondiva.coinpack3\"},"
             + " \"2\": {\"promotion_type\": \"AlsoPlay\", \"creative_url\": \"" + img + "\", \"promotion_url\": \"http://store.example/apps/details?id=also\"}}";
         PromotionsManager.FirebaseShowUpsellInStore = 1;
         RALVENIXGameConstants.PromoteUpsellCoinpack = 1;
+    }
+
+    // PromoCaching, as the Preloader starts it, caches the offers' images from the server stand-in.
+    static void CacheOffers()
+    {
+        new GameObject("PromoCaching").AddComponent<PromoCaching>();
+        string dir = Application.persistentDataPath;
+        Assert.True(StepUntil(() => File.Exists(dir + "/promoImg_2.promo") && File.Exists(dir + "/upsellIngameofferbuttonImg_1.upsell")));
     }
 
     static void NoExceptions() { string e = string.Join("\n", Debug.logs.Where(l => l.StartsWith("Exception"))); Assert.True(e == "", e); }
@@ -85,7 +93,9 @@ public class StoreTests : GameTest
     [Fact]
     public void LevelSellsTheCoinPackTappedWhenCoinsRunShort()
     {
+        RemoteOffers();
         var data = Host.Datas();
+        CacheOffers();
         var tab = new GameObject("Tops");
         tab.AddComponent<Button>();
         data.sideCanvasSelected = tab.AddComponent<CanvasOptions>();
@@ -97,12 +107,18 @@ public class StoreTests : GameTest
         coinStore.displayCoinPack();
         Engine.Step();
         var packs = coinStore.ingameStorePatch.GetComponentsInChildren<CoinPackHandler>();
-        Assert.Equal(new[] { "1,500", "3,000", "10,000" }, packs.Select(p => p.coinPack.text));
+        Assert.Equal(new[] { "", "3,000", "10,000" }, packs.Select(p => p.coinPack.text));
+        Assert.True(packs[0].ingameOfferRawImage.gameObject.activeSelf);
         UnityPurchasing.ApproveNextPurchase();
         packs[1].buyProduct();
-        Assert.Equal(coins + RALVENIXGameConstants.CoinPack_2, RALVENIXGameConstants.coinBalance);
+        Assert.Equal(coins += RALVENIXGameConstants.CoinPack_2, RALVENIXGameConstants.coinBalance);
         Assert.True(RALVENIXGameConstants.removeAds);
         Assert.Equal(10, RALVENIXGameConstants.GracePlay);
+
+        UnityPurchasing.ApproveNextPurchase();
+        packs[0].buyProduct();
+        Assert.Equal(coins + RALVENIXGameConstants.CoinPack_6, RALVENIXGameConstants.coinBalance);
+        Assert.Equal(1000, RALVENIXGameConstants.GracePlay);
         NoExceptions();
     }
 
@@ -131,9 +147,7 @@ public class StoreTests : GameTest
     {
         RemoteOffers();
         Host.Datas();
-        new GameObject("PromoCaching").AddComponent<PromoCaching>();
-        string dir = Application.persistentDataPath;
-        Assert.True(StepUntil(() => File.Exists(dir + "/promoImg_2.promo") && File.Exists(dir + "/upsellIngameofferbuttonImg_1.upsell")));
+        CacheOffers();
         PromotionsManager popup = null;
         Action show = () =>
         {
