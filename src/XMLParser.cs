@@ -8,8 +8,7 @@ public class XMLParser
 	public XMLNode Parse(string content)
 	{
 		XmlDocument doc = new XmlDocument();
-		// The layer and level files hold several top-level elements, each read by its own path.
-		doc.LoadXml("<xml>" + content + "</xml>");
+		doc.LoadXml("<root>" + content + "</root>");
 		XMLNode root = new XMLNode();
 		foreach (XmlNode child in doc.DocumentElement.ChildNodes)
 			if (child is XmlElement)
