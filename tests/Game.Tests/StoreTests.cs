@@ -166,6 +166,7 @@ public class StoreTests : GameTest
         };
         int coins = RALVENIXGameConstants.coinBalance;
 
+        PromotionsManager.isUpsellPopup = false;
         show();
         Assert.True(popup.iap_panel.activeSelf);
         Assert.Equal(RALVENIXGameConstants.CoinPack_3.ToString(), popup.IAPCOIN.text);
