@@ -61,9 +61,10 @@ public class StoreTests : GameTest
         RemoteOffers();
         Host.Datas();
         var store = Build<Store>();
-        var shuffle = Build<StoreShuffle>(s => { s.allSlotPositions = new Vector2[9]; s.noAdsTextArray = new Text[0]; });
+        var shuffle = Build<StoreShuffle>(s => { s.allSlotPositions = Enumerable.Range(0, 9).Select(i => new Vector2(0, -100 * i)).ToArray(); s.noAdsTextArray = new Text[0]; });
         Engine.Steps(2);
         Assert.True(shuffle.special_offer.gameObject.activeSelf);
+        Assert.Equal(-550f, shuffle.slot_budget.anchoredPosition.y);
         Assert.StartsWith("00:59:", store.timerText.text);
         int coins = RALVENIXGameConstants.coinBalance;
 
