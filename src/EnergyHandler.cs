@@ -71,6 +71,7 @@ public class EnergyHandler : MonoBehaviour
 						lastEnergy = PlayerPrefsX.GetLong("LastEnergy", System.DateTime.Now.ToBinary());
 						PlayerPrefs.SetInt("Energy", energyCount);
 						if (EnergyCount < 10) {
+								EnergyCount++;
 						}
 				}
 		}

@@ -371,16 +371,16 @@ public class LegacyTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void EnergyTimerRestartsItsCountdownButAddsNoEnergy()
+    public void EnergyComesBackOneAtATimeOnTheTimer()
     {
         EnergyHandler.EnergyCount = 4;
         PlayerPrefsX.SetLong("LastEnergy", DateTime.Now.AddSeconds(-GameData.energy_timer_value - 5).ToBinary());
         Levels(out EnergyUpdate bar);
         Engine.Steps(2);
 
-        // Past energy_timer_value the timer restarts its countdown; its refill branch is empty, so no energy comes back.
+        // Past energy_timer_value one energy comes back and the timer restarts its countdown.
         Assert.True(DateTime.Now - DateTime.FromBinary(PlayerPrefsX.GetLong("LastEnergy", 0)) < TimeSpan.FromSeconds(5));
-        Assert.Equal(4, EnergyHandler.EnergyCount);
+        Assert.Equal(5, EnergyHandler.EnergyCount);
         Engine.Steps(31);
         int left = GameData.energy_timer_value;
         Assert.Equal((left / 60).ToString("00") + " : " + (left % 60).ToString("00"), bar.energyTimer.text);
