@@ -2,15 +2,17 @@ using System.Xml;
 
 // Builds the XMLNode tree that XMLNode.GetValue reads: each element is an XMLNode in an
 // XMLNodeList under its parent's key (the tag name), its text under "_text" and each attribute
-// under "@name". Several top-level elements may stand side by side.
+// under "@name".
 public class XMLParser
 {
 	public XMLNode Parse(string content)
 	{
-		XmlDocumentFragment doc = new XmlDocument().CreateDocumentFragment();
-		doc.InnerXml = content;
+		// A file may hold several top-level elements (itemLayer.xml, levels.xml): each one is read
+		// under the root like the single top element of other files.
+		XmlDocument doc = new XmlDocument();
+		doc.LoadXml("<root>" + content + "</root>");
 		XMLNode root = new XMLNode();
-		foreach (XmlNode child in doc.ChildNodes)
+		foreach (XmlNode child in doc.DocumentElement.ChildNodes)
 			if (child is XmlElement)
 				AddElement(root, (XmlElement)child);
 		return root;
