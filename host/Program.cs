@@ -61,7 +61,7 @@ public static class Host
             f.SetValue(null, b + "/data/" + Path.GetFileName(new Uri((string)f.GetValue(null)).AbsolutePath));
         GameData.requestURL = b + "/games/init?game_id=0";
         GameData.feedbackURL = b + "/feedback/submit";
-        Firebase.RemoteConfig.FirebaseRemoteConfig.serverValues["promotion_sequence_data"] =
+        PromotionsManager.PromotionSequenceData =
             PromotionsManager.PromotionSequenceData.Replace("http://cdn.promotions.example/international_fashion_stylist/promotions", b + "/images");
     }
 

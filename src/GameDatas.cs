@@ -717,6 +717,9 @@ public class GameDatas : MonoBehaviour
     {
         //Inserting Databse  
         string destinationPath = Application.persistentDataPath + "/" + "starFD.db";
+        // A connection opened by GameDatas.Start points at the file replaced below, so ManageCloset
+        // is left to open the new one.
+        connection = null;
         bool exists = System.IO.Directory.Exists(Application.persistentDataPath);
         if (!exists)
             System.IO.Directory.CreateDirectory(Application.persistentDataPath);

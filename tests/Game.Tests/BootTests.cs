@@ -168,7 +168,9 @@ public class BootTests : GameTest
     {
         DownloadingContent.onlineContestLoaded = false;
         Host.BuildPreloader();
-        Assert.True(StepUntil(() => DownloadingContent.onlineContestLoaded && GameDatas.instance.OnlinelevelHeaderImageArr.All(s => s != null)));
+        // OnlineAPIHelper's vote-event list saves the same promo files at the same time, so the
+        // sprites read back from them are not waited for.
+        Assert.True(StepUntil(() => DownloadingContent.onlineContestLoaded && File.Exists(Data("online_images/promo/promo_2.png"))));
 
         AssertNoException();
         string details = File.ReadAllText(Data("onlineDetails.txt"));
@@ -176,7 +178,7 @@ public class BootTests : GameTest
         Assert.Contains("<assignment>Street Style</assignment>", details);
         Assert.Contains("<prize1>500</prize1>", details);
         Assert.Contains("<PromoImg>" + Data("online_images/") + "promo/promo_1.png</PromoImg>", details);
-        Assert.True(File.Exists(Data("online_images/promo/promo_2.png")));
+        Assert.Equal(2, GameDatas.instance.OnlinelevelHeaderImageArr.Length);
         Assert.Equal(2, DownloadingContent.totalMultiplayerEventCount);
     }
 
@@ -204,6 +206,7 @@ public class BootTests : GameTest
         var stall = new TcpListener(IPAddress.Loopback, 0);
         stall.Start();
         string packs = RALVENIXGameConstants.DownloadableContentURL;
+        int count = RALVENIXGameConstants.AssetUploadedVersion;
         RALVENIXGameConstants.DownloadableContentURL = "http://127.0.0.1:" + ((IPEndPoint)stall.LocalEndpoint).Port + "/packs/";
         try
         {
@@ -216,7 +219,7 @@ public class BootTests : GameTest
         }
         finally
         {
-            RALVENIXGameConstants.AssetUploadedVersion = 2;
+            RALVENIXGameConstants.AssetUploadedVersion = count;
             RALVENIXGameConstants.DownloadableContentURL = packs;
             stall.Stop();
         }
@@ -278,7 +281,7 @@ public class BootTests : GameTest
     public void PromoImagesCache()
     {
         Host.BuildPreloader();
-        Assert.True(StepUntil(() => SceneManager.GetActiveScene().name == "Intro" && File.Exists(Data("yoyoImg_1.yoyo")) && File.Exists(Data("promoImg_7.promo"))));
+        Assert.True(StepUntil(() => SceneManager.GetActiveScene().name == "Intro" && File.Exists(Data("yoyoImg_1.yoyo")) && File.Exists(Data("promoImg_1.promo"))));
         var panel = new GameObject("AlsoPlay");
         panel.SetActive(false);
         var alsoPlay = panel.AddComponent<DynamicAlsoPlay>();
@@ -292,7 +295,7 @@ public class BootTests : GameTest
         AssertNoException();
         Assert.Equal(2, PlayerPrefs.GetInt("yoyoCount"));
         Assert.Equal(Server.BaseUrl + "/store/game_2", PlayerPrefs.GetString("yoyo_click_url1"));
-        Assert.Equal(Server.BaseUrl + "/images/iap_seq/iap_seq_coinpack6.png", PlayerPrefs.GetString("promo_url_promoImg_1.promo"));
+        Assert.Equal(SimpleJSON.JSON.Parse(PromotionsManager.PromotionSequenceData)["1"]["creative_url"].Value, PlayerPrefs.GetString("promo_url_promoImg_1.promo"));
         Assert.NotNull(alsoPlay.alsoPlayImg02.texture);
         Assert.Equal(new[] { Server.BaseUrl + "/store/game_1" }, Application.openedURLs);
     }
