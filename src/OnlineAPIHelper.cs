@@ -614,6 +614,7 @@ public class OnlineAPIHelper : MonoBehaviour {
         if (sharedThreadedWWW != null)
         {
             sharedThreadedWWW.Abort();
+            sharedThreadedWWW.mainThreadDownloadHandler.Dispose();
         }
     }
 
@@ -1117,6 +1118,7 @@ public class OnlineAPIHelper : MonoBehaviour {
 
     void Update()
     {
-
+        if (sharedThreadedWWW != null)
+            progressVal = sharedThreadedWWW.downloadProgress;
     }
 }

@@ -391,6 +391,7 @@ public class ScrollerClass : MonoBehaviour
 				if (eventId > 0)
 				{
 					VoteButtonUtility style_button = butt.GetComponent<VoteButtonUtility>();
+					MainMenuScript.instance.eventsList.Add(butt);
 
 					style_button.initVoteEvents(GameDatas.instance.xmls[i].ChildNodes);
 

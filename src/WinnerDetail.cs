@@ -37,6 +37,7 @@ public class WinnerDetail : MonoBehaviour {
         putbg();
         loadWinner ();
 		currentPage = 1;
+        setDetails(GameDatas.instance.xmls[currentPage - 1].ChildNodes);
 
         // toggleButton needs at least as many entries as onlineWinner, or this throws.
         for (int i = 0; i < GameDatas.instance.onlineWinner.Count; i++)

@@ -633,14 +633,15 @@ public sealed class ThreadedWWW : IDisposable
 
 
 	/// <summary>
-	/// An error without a message is not recorded. Returns true when any error has been stored.
+	/// An error without a message is not recorded. Returns true when any error has been stored, or
+	/// when the request was cancelled, whose result cannot be read.
 	/// </summary>
 	bool CheckError( System.ComponentModel.AsyncCompletedEventArgs e )
 	{
 		if( e.Error != null && !string.IsNullOrEmpty( e.Error.Message ) )
 			error = e.Error.Message;
 
-		return isError;
+		return isError || e.Cancelled;
 	}
 
 
