@@ -41,6 +41,11 @@ public class TimerScript : MonoBehaviour
 
     private void TimeUpdate()
     {
+        if (timer > 0)
+            timer--;
+        t.text = timer.ToString();
+        if (timer == 0)
+            PauseTimer();
     }
 
     public static void ResetTime()
