@@ -24,15 +24,14 @@ public class ServerJobTests : GameTest, System.IDisposable
 
     static T Add<T>(string name, Transform parent = null) where T : Component, new()
     {
-        var go = new GameObject(name);
+        var go = Go(name);
         if (parent != null) go.transform.SetParent(parent);
         return go.AddComponent<T>();
     }
 
     static Text Label(string name, Transform parent = null) { return Add<Text>(name, parent); }
 
-    // GameDatas.Start's parse of the item layers (Scene/itemLayer.xml) is another job's and fails.
-    static void NoExceptions() { Assert.DoesNotContain(Debug.logs, l => l.StartsWith("Exception") && !l.Contains("GameDatas.Start")); }
+    static void NoExceptions() { Assert.DoesNotContain(Debug.logs, l => l.StartsWith("Exception")); }
 
     // An entry as the contest submission sends it: PUT uploads/add with a 600x875 PNG.
     static void Submit(string contest, string user, float score)
@@ -47,14 +46,6 @@ public class ServerJobTests : GameTest, System.IDisposable
         PlayGameServices.signedIn = true;
         RALVENIXGameConstants.googlePlayerId = id;
         RALVENIXGameConstants.googlePlayerName = "Player " + id;
-    }
-
-    // The persistent objects of the Preloader scene these jobs lean on.
-    static void Persistent()
-    {
-        Host.Datas();
-        Add<AssetDownloadHelper>("AssetDownloadHelper");
-        Add<OnlineAPIHelper>("OnlineAPIHelper");
     }
 
     static GameObject Go(string name) { return new GameObject(name); }
@@ -91,14 +82,10 @@ public class ServerJobTests : GameTest, System.IDisposable
     // A prefab is an asset: it outlives the scenes and runs nothing until instantiated.
     static GameObject Prefab(GameObject go)
     {
-        var assets = GameObject.Find("Assets");
-        if (assets == null)
-        {
-            assets = Go("Assets");
-            assets.SetActive(false);
-            Object.DontDestroyOnLoad(assets);
-        }
-        go.transform.SetParent(assets.transform);
+        var asset = Go(go.name + " asset");
+        asset.SetActive(false);
+        Object.DontDestroyOnLoad(asset);
+        go.transform.SetParent(asset.transform);
         return go;
     }
 
@@ -122,7 +109,7 @@ public class ServerJobTests : GameTest, System.IDisposable
         card.AddComponent<RectTransform>();
         var w = card.AddComponent<WinnerButtonUtility>();
         w.eventHeader = Add<Image>("Header", card.transform);
-        w.rankPatch = new GameObject("RankPatch");
+        w.rankPatch = Go("RankPatch");
         w.rankPatch.transform.SetParent(card.transform);
         w.eventNameText = Label("Event", card.transform);
         w.rankText = Label("Rank", w.rankPatch.transform);
@@ -135,7 +122,7 @@ public class ServerJobTests : GameTest, System.IDisposable
     {
         OnlineEventsListsManager.screenNumber = screen;
         var scroll = Add<ScrollerClass>("Scroller");
-        var root = new GameObject("OnlineEventsLists");
+        var root = Go("OnlineEventsLists");
         root.SetActive(false);
         var m = root.AddComponent<OnlineEventsListsManager>();
         m.scroll = scroll;
@@ -151,9 +138,9 @@ public class ServerJobTests : GameTest, System.IDisposable
         m.headTxtWinner.gameObject.AddComponent<TextLocalize>();
         m.totalCoinsEvents = Label("CoinsEvents");
         m.totalCoinsVoteWin = Label("CoinsVoteWin");
-        m.voteWinnersPanel = new GameObject("VoteWinnersPanel");
+        m.voteWinnersPanel = Go("VoteWinnersPanel");
         m.voteWinnersPanel.SetActive(false);
-        m.onlinePlayPanel = new GameObject("OnlinePlayPanel");
+        m.onlinePlayPanel = Go("OnlinePlayPanel");
         m.googlePlayerImage = Add<Image>("PlayerImage");
         root.SetActive(true);
         return m;
@@ -170,10 +157,13 @@ public class ServerJobTests : GameTest, System.IDisposable
             http.PostAsync(Host.baseUrl + "/submit", new FormUrlEncodedContent(new Dictionary<string, string> { ["contestMode"] = "register", ["googleId"] = id, ["googleName"] = name })).Result.EnsureSuccessStatusCode();
     }
 
-    // The boot: the persistent objects, and OnlineAPIHelper.Start fetching the vote events.
+    // The boot: the Preloader's persistent objects these jobs lean on, and OnlineAPIHelper.Start
+    // fetching the vote events.
     static void Boot()
     {
-        Persistent();
+        Host.Datas();
+        Add<AssetDownloadHelper>("AssetDownloadHelper");
+        Add<OnlineAPIHelper>("OnlineAPIHelper");
         Assert.True(StepUntil(() => File.Exists(Data("VotingDetails.txt"))));
     }
 
@@ -211,7 +201,7 @@ public class ServerJobTests : GameTest, System.IDisposable
         var lists = Lists(2);
         var cards = lists.contentHolderWinner.GetComponentsInChildren<VoteButtonUtility>();
         Assert.Equal(new[] { "Red Carpet", "Street Style" }, cards.Select(c => c.eventText.text));
-        Assert.Equal("5", cards[0].rewardCoin.ToString());
+        Assert.Equal(5, cards[0].rewardCoin);
         Engine.Step(1000f);
         Engine.Step();
         cards = lists.contentHolderWinner.GetComponentsInChildren<VoteButtonUtility>();
