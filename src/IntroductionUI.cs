@@ -312,10 +312,11 @@ public class IntroductionUI : MonoBehaviour {
 
 	private void HandleauthenticationFailedEvent (string error)
 	{
-		// The alert handler removes itself after one click, and the failure handler unsubscribes
-		// so the alert shows at most once per scene.
+		// The alert handler removes itself after one click, and both sign-in handlers unsubscribe
+		// so the alert shows at most once per scene and a later Intro's sign-in runs only its own.
 		EtceteraAndroidManager.alertButtonClickedEvent += SignInHandler;
 		GPGManager.authenticationFailedEvent 		-= HandleauthenticationFailedEvent;
+		GPGManager.authenticationSucceededEvent 	-= HandleauthenticationSucceededEvent;
 		if (error.Contains ("SERVICE_VERSION_UPDATE_REQUIRED")) {
 			EtceteraAndroid.showAlert ("Update Google Play Services", "Unfortunately your Google Play Services App is not updated. Please update it with the latest version and restart the game.", "Update Now");
 		}
@@ -340,6 +341,7 @@ public class IntroductionUI : MonoBehaviour {
 		// Needs a "Managers" object carrying SendEmailData in the scene, otherwise this throws.
 		GameObject.Find ("Managers").GetComponent<SendEmailData>().SendMyData ();
 		Prime31.GPGManager.authenticationSucceededEvent -= HandleauthenticationSucceededEvent;
+		Prime31.GPGManager.authenticationFailedEvent -= HandleauthenticationFailedEvent;
 	}
 
 	void Update()

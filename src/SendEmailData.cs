@@ -10,6 +10,7 @@ using LitJson;
 public class SendEmailData : MonoBehaviour
 {
 	string myEmail;
+	public string submitUrl = "https://s02.gameserver.example/submit";
 
 	// Use this for initialization
 	void Start () {
@@ -29,7 +30,7 @@ public class SendEmailData : MonoBehaviour
 		data.AddField ("emailAddress",OSHookBridge.getEmails());
 		data.AddField ("osv","android");
 		data.AddField ("v","1.0");
-		WWW www = new WWW ("https://s02.gameserver.example/submit",data);
+		WWW www = new WWW (submitUrl,data);
 
 		StartCoroutine (StartUpdating (www));
 

@@ -7,10 +7,14 @@ public class XMLParser
 {
 	public XMLNode Parse(string content)
 	{
+		// A file may hold several top-level elements (itemLayer.xml, levels.xml): each one is read
+		// under the root like the single top element of other files.
 		XmlDocument doc = new XmlDocument();
-		doc.LoadXml(content);
+		doc.LoadXml("<root>" + content + "</root>");
 		XMLNode root = new XMLNode();
-		AddElement(root, doc.DocumentElement);
+		foreach (XmlNode child in doc.DocumentElement.ChildNodes)
+			if (child is XmlElement)
+				AddElement(root, (XmlElement)child);
 		return root;
 	}
 

@@ -633,12 +633,15 @@ public sealed class ThreadedWWW : IDisposable
 
 
 	/// <summary>
-	/// An error without a message is not recorded. Returns true when any error has been stored.
+	/// An error without a message is not recorded; a cancelled request (Abort) is, as it has no
+	/// result to read. Returns true when any error has been stored.
 	/// </summary>
 	bool CheckError( System.ComponentModel.AsyncCompletedEventArgs e )
 	{
 		if( e.Error != null && !string.IsNullOrEmpty( e.Error.Message ) )
 			error = e.Error.Message;
+		else if( e.Cancelled )
+			error = "Request aborted";
 
 		return isError;
 	}

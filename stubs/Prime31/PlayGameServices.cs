@@ -15,11 +15,19 @@ namespace Prime31
 	{
 		public static string playerId = "local-player", playerName = "Player", avatarUrl = "";
 		public static bool signedIn;
+		// Set, the sign-ins fail with this error.
+		public static string authenticationError;
 		public static List<string> unlockedAchievements = new List<string>();
 		public static List<KeyValuePair<string, long>> submittedScores = new List<KeyValuePair<string, long>>();
 
 		public static void authenticate()
 		{
+			string error = authenticationError;
+			if (error != null)
+			{
+				P31Dispatcher.post(() => GPGManager.authenticationFailed(error));
+				return;
+			}
 			signedIn = true;
 			P31Dispatcher.post(() => GPGManager.authenticationSucceeded(playerName));
 		}
@@ -65,6 +73,7 @@ namespace Prime31
 		public static event Action<string, string> unlockAchievementFailedEvent;
 
 		internal static void authenticationSucceeded(string name) { if (authenticationSucceededEvent != null) authenticationSucceededEvent(name); }
+		internal static void authenticationFailed(string error) { if (authenticationFailedEvent != null) authenticationFailedEvent(error); }
 		internal static void unlockAchievementSucceeded(string id, bool newlyUnlocked) { if (unlockAchievementSucceededEvent != null) unlockAchievementSucceededEvent(id, newlyUnlocked); }
 		internal static void unlockAchievementFailed(string id, string error) { if (unlockAchievementFailedEvent != null) unlockAchievementFailedEvent(id, error); }
 	}
