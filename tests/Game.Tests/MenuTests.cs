@@ -64,6 +64,45 @@ public class MenuTests : GameTest, System.IDisposable
         return m;
     }
 
+    // The PopUp scene's objects for the unlock, not-enough-coins and prize panels.
+    static PopUp PopUpScene()
+    {
+        var root = Panel("PopUp");
+        var p = root.AddComponent<PopUp>();
+        p.totalCoin = UI<Text>("TotalCoin");
+        p.feedBack = Panel("feedBack");
+        p.unlockStyleEvent = Panel("unlockStyleEvent");
+        p.coinPanel = Panel("CoinPanel");
+        p.okayButton = Panel("OkayButton");
+        p.playnowButton = Panel("PlayNowButton");
+        p.unlockButton = Panel("UnlockButton");
+        p.styleEventUnlockCoin = UI<Text>("StyleEventUnlockCoin");
+        p.styleDiaryunlocked = UI<Text>("StyleDiaryUnlocked");
+        p.styleEventunlocked = UI<Text>("StyleEventUnlocked");
+        p.unlockNowButton = UI<Button>("UnlockNow");
+        p.PlayNowButton = UI<Button>("PlayNow");
+        p.notEnoughCoin = Panel("notEnoughCoin");
+        p.styleDiaryBtn = Panel("StyleDiaryBtn");
+        p.styleEventBtn = Panel("StyleEventBtn");
+        p.styleEventText1 = UI<Text>("StyleEventText1");
+        p.styleEventText2 = UI<Text>("StyleEventText2");
+        p.notEnoughCoinText = UI<Text>("NotEnoughCoinText");
+        p.unlockVote = Panel("unlockVote");
+        p.voteCoin = UI<Text>("VoteCoin");
+        p.voteUnlockCoin = UI<Text>("VoteUnlockCoin");
+        p.winnerList = Panel("WinnersList");
+        p.resultHolder = Panel("ResultHolder", true);
+        var row = Panel("ResultRow", true);
+        row.AddComponent<Button>();
+        var result = row.AddComponent<ResultButtonUtility>();
+        result.eventNameText = UI<Text>("EventName");
+        result.coinText = UI<Text>("Coins");
+        p.resultPrefab = row;
+        Add<ScrollerClass>("Scroller");
+        root.SetActive(true);
+        return p;
+    }
+
     static void NoExceptions() { Assert.False(Debug.logs.Any(l => l.StartsWith("Exception")), string.Join("\n", Debug.logs)); }
 
     [Fact]
@@ -71,7 +110,8 @@ public class MenuTests : GameTest, System.IDisposable
     {
         Persistent();
         var privacy = Add<PrivacyPolicyScript>("PrivacyPolicy");
-        Assert.True(StepUntil(() => DownloadingContent.onlineContestLoaded));
+        DownloadingContent.onlineContestLoaded = false;
+        Assert.True(StepUntil(() => DownloadingContent.onlineContestLoaded && File.Exists(Path.Combine(Application.persistentDataPath, "VotingDetails.txt"))));
         lock (Server) Server.Requests.Clear();
         MoPub.calls.Clear();
 
@@ -123,6 +163,90 @@ public class MenuTests : GameTest, System.IDisposable
         Assert.Contains("market://details?id=com.google.android.gms", Application.openedURLs);
         lock (Server) Assert.DoesNotContain(Server.Requests, r => r.Path == "/submit");
         NoExceptionsButJni();
+    }
+
+    static void Back() { Input.keysDown.Add(KeyCode.Escape); Engine.Step(); }
+
+    [Fact]
+    public void BackKeyOnIntroTogglesTheExitPopupAndQuits()
+    {
+        var intro = Intro();
+        Engine.Step();
+        MoPub.calls.Clear();
+        Back();
+        Assert.True(intro.exitPopUp.activeSelf);
+        Assert.Equal("showBanner " + (DeviceSize.isPhone() ? GameData.mopubExitBannerID_Phone : GameData.mopubExitBannerID_Tab) + " True", MoPub.calls.Last());
+        Back();
+        Assert.False(intro.exitPopUp.activeSelf);
+        Application.internetReachability = NetworkReachability.NotReachable;
+        Back();
+        Assert.False(intro.exitPopUp.activeSelf);
+        Assert.True(intro.defaultAd.activeSelf);
+        intro.CloseGame(intro.exitPopUp);
+        Assert.True(Application.quitRequested);
+        NoExceptionsButJni();
+    }
+
+    [Fact]
+    public void StyleDiaryOpensItsLevelList()
+    {
+        Persistent();
+        var menu = Menu();
+        Engine.Step();
+        menu.onClickStyleDiary();
+        Engine.Step();
+        Assert.Equal("OfflineEventsLists", SceneManager.GetActiveScene().name);
+        Assert.True(GameDatas.instance.xmls.Count > 0);
+        Assert.False(GameDatas.instance.onlineContest);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void LockedStyleEventsAreBoughtWithCoinsThroughThePopUp()
+    {
+        Persistent();
+        var menu = Menu();
+        Engine.Step();
+        RALVENIXGameConstants.coinBalance = 1200;
+        menu.onClickOnlineEvents();
+        Assert.Equal("unlockStyleEvent", GameMethods.activePanel);
+        Engine.Step();
+        Assert.True(SceneManager.GetSceneByName("PopUp").isLoaded);
+        var popUp = PopUpScene();
+        Engine.Step();
+        Assert.True(popUp.unlockStyleEvent.activeSelf);
+
+        popUp.unlockNowButton.onClick.Invoke();
+        Assert.Equal(1200 - RALVENIXGameConstants.multiplayerUnlock, RALVENIXGameConstants.coinBalance);
+        Assert.True(RALVENIXGameConstants.multiPlayerUnlocked);
+        Assert.Equal("200", menu.totalCoinsEvents.text);
+        Assert.False(menu.onlineLockpatch.activeSelf);
+        Assert.Equal(1, OnlineEventsListsManager.screenNumber);
+        Assert.Equal("Loading", SceneManager.requested.Last());
+        NoExceptions();
+    }
+
+    [Fact]
+    public void WithoutTheCoinsALockedModeOffersTheStore()
+    {
+        Persistent();
+        var menu = Menu();
+        Engine.Step();
+        menu.onClickVote();
+        Assert.Equal("notEnoughCoin", GameMethods.activePanel);
+        Engine.Step();
+        var popUp = PopUpScene();
+        Engine.Step();
+        Assert.True(popUp.notEnoughCoin.activeSelf);
+        Assert.StartsWith("You've 500 coins.\nYou need " + RALVENIXGameConstants.votingUnlock + " coins", popUp.notEnoughCoinText.text);
+        Assert.Equal(500, RALVENIXGameConstants.coinBalance);
+        Assert.False(RALVENIXGameConstants.votingUnlocked);
+
+        popUp.openStore();
+        Engine.Step();
+        Assert.True(SceneManager.GetSceneByName("Store").isLoaded);
+        Assert.False(SceneManager.GetSceneByName("PopUp").isLoaded);
+        NoExceptions();
     }
 
     public void Dispose()
