@@ -42,7 +42,8 @@ namespace Prime31
 		}
 
 		public static void setToastSettings(GPGToastPlacement placement) { }
-		public static void showAchievements() { }
+		public static bool achievementsShown;
+		public static void showAchievements() { achievementsShown = true; }
 		public static void showLeaderboard(string leaderboardId) { }
 
 		public static void unlockAchievement(string achievementId, bool showsCompletionNotification)

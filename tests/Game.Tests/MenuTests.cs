@@ -41,6 +41,7 @@ public class MenuTests : GameTest, System.IDisposable
         m.totalCoinMainMenu = UI<Text>("TotalCoin");
         m.totalCoinsEvents = UI<Text>("TotalCoinEvents");
         m.mainMenuPanel = Panel("MainMenuPanel", true);
+        m.offlinePlayPanel = Panel("OfflinePlayPanel");
         m.permissionPopup = Panel("PermissionPoup");
         m.updatePanel = Panel("UpdateAlertPopUp");
         m.IAPUpsellYOYO = Panel("UpsellYOYO");
@@ -249,8 +250,104 @@ public class MenuTests : GameTest, System.IDisposable
         NoExceptions();
     }
 
+    [Fact]
+    public void MenuButtonsOpenTheirScenesLinksAndAchievements()
+    {
+        Persistent();
+        var menu = Menu();
+        Engine.Step();
+        int before = SceneManager.requested.Count;
+        menu.onClickSettingBtn();
+        menu.openProfile();
+        menu.openStore();
+        menu.openFeedBack();
+        Assert.Equal(new[] { "Settings", "Loading", "Store", "PopUp" }, SceneManager.requested.Skip(before));
+        Assert.True(RALVENIXGameConstants.openProfile);
+        Assert.Equal("feedBack", GameMethods.activePanel);
+
+        menu.openPrivacy();
+        menu.onMoreGamesClick();
+        menu.onRateUsClick();
+        Assert.Equal(new[] { RALVENIXGameConstants.PrivacyPolicyUrl, RALVENIXGameConstants.MoreGamesURL, RALVENIXGameConstants.AppRateURL }, Application.openedURLs);
+
+        Prime31.PlayGameServices.signedIn = true;
+        Prime31.PlayGameServices.achievementsShown = false;
+        menu.showAchievements();
+        Assert.True(Prime31.PlayGameServices.achievementsShown);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void OfflineTheMenuLinksOpenNothingAndSayWhy()
+    {
+        Persistent();
+        var menu = Menu();
+        Engine.Step();
+        Application.internetReachability = NetworkReachability.NotReachable;
+        Prime31.EtceteraAndroid.alerts.Clear();
+        Prime31.EtceteraAndroid.toasts.Clear();
+        menu.openPrivacy();
+        menu.onRateUsClick();
+        menu.showAchievements();
+        Assert.Empty(Application.openedURLs);
+        Assert.Equal(2, Prime31.EtceteraAndroid.alerts.Count(a => a[0] == "NO INTERNET CONNECTION."));
+        Assert.Equal("No Internet Connection", Assert.Single(Prime31.EtceteraAndroid.toasts));
+        NoExceptions();
+    }
+
+    [Fact]
+    public void ANewerVersionIsPromptedAtMostThreeTimes()
+    {
+        Persistent();
+        RALVENIXGameConstants.latest_version = 0;
+        Add<FetchInterstitialLinkData>("FetchInterstitialLinkData");
+        Assert.True(StepUntil(() => RALVENIXGameConstants.latest_version > 0));
+        Application.version = "0.9";
+        RALVENIXGameConstants.UpdateAlertShown = false;
+        var menu = Menu();
+        Engine.Step();
+        Assert.True(menu.updatePanel.activeSelf);
+        Assert.Equal(1, RALVENIXGameConstants.UpdateAlertCount);
+        menu.onUpdateButtonClick();
+        Assert.Equal(RALVENIXGameConstants.UpdateUrl, Assert.Single(Application.openedURLs));
+
+        menu.updatePanel.SetActive(false);
+        RALVENIXGameConstants.UpdateAlertCount = 3;
+        RALVENIXGameConstants.UpdateAlertShown = false;
+        menu.checkUpdateAlert();
+        Assert.False(menu.updatePanel.activeSelf);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void TheCachedUpsellOfferShowsItsButtonAndOpensThePromotion()
+    {
+        Persistent();
+        string upsell = Path.Combine(Application.persistentDataPath, "upsellYoYoImg_1.upsell");
+        using (var png = new System.Net.Http.HttpClient()) File.WriteAllBytes(upsell, png.GetByteArrayAsync(Host.baseUrl + "/images/promo_1.png").Result);
+        PromoCaching.upsellLoaded = true;
+        RALVENIXGameConstants.sessionCount = 2;
+        var menu = Menu();
+        Assert.True(PromotionsManager.showUpsellPopUp);
+        Assert.Equal("PromotionPopUp", SceneManager.requested.Last());
+        Assert.True(menu.IAPUpsellYOYO.activeSelf);
+        Assert.NotNull(menu.upsellYOYORawImage.texture);
+
+        menu.openUpsellPopup();
+        Assert.True(PromotionsManager.isUpsellPopup && RALVENIXGameConstants.isFloating);
+        Assert.Equal(2, SceneManager.requested.Count(r => r == "PromotionPopUp"));
+
+        File.Delete(upsell);
+        menu.handleUpsellPopup();
+        Assert.False(menu.IAPUpsellYOYO.activeSelf);
+        NoExceptions();
+    }
+
     public void Dispose()
     {
+        Application.version = "1.0";
+        RALVENIXGameConstants.latest_version = 2.6f;
+        PromoCaching.upsellLoaded = PromotionsManager.showUpsellPopUp = PromotionsManager.isUpsellPopup = RALVENIXGameConstants.isFloating = false;
         Prime31.PlayGameServices.authenticationError = null;
         Prime31.PlayGameServices.signedIn = false;
     }
