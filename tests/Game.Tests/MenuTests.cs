@@ -10,11 +10,10 @@ using Xunit;
 // the update prompt, the upsell, consent, contest prizes and the back key.
 public class MenuTests : GameTest, System.IDisposable
 {
-    public MenuTests() : base("Intro") { }
+    public MenuTests() : base("MainMenu") { }
 
     static T Add<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }
     static GameObject Panel(string name, bool active = false) { var go = new GameObject(name); go.SetActive(active); return go; }
-    static T UI<T>(string name) where T : Component { return Add<T>(name); }
 
     // The persistent objects the Preloader leaves behind.
     static void Persistent()
@@ -28,9 +27,9 @@ public class MenuTests : GameTest, System.IDisposable
         contests.EventHeaderURL = new List<string>();
         contests.BGURL = new List<string>();
         Add<BackButtonScript>("BackButtonScript");
+        // Its packs are in place: the menu only resumes its queue, so it is not started here.
         AssetDownloadHelper.assetsDownloaded = true;
-        var assets = Panel("AssetDownloadHelper");
-        AssetDownloadHelper.instance = assets.AddComponent<AssetDownloadHelper>();
+        AssetDownloadHelper.instance = Panel("AssetDownloadHelper").AddComponent<AssetDownloadHelper>();
     }
 
     // The MainMenu scene's objects that MainMenuScript's Awake and Start touch.
@@ -38,22 +37,22 @@ public class MenuTests : GameTest, System.IDisposable
     {
         var root = Panel("MainMenu");
         var m = root.AddComponent<MainMenuScript>();
-        m.totalCoinMainMenu = UI<Text>("TotalCoin");
-        m.totalCoinsEvents = UI<Text>("TotalCoinEvents");
+        m.totalCoinMainMenu = Add<Text>("TotalCoin");
+        m.totalCoinsEvents = Add<Text>("TotalCoinEvents");
         m.mainMenuPanel = Panel("MainMenuPanel", true);
         m.offlinePlayPanel = Panel("OfflinePlayPanel");
         m.permissionPopup = Panel("PermissionPoup");
         m.updatePanel = Panel("UpdateAlertPopUp");
         m.IAPUpsellYOYO = Panel("UpsellYOYO");
-        m.upsellYOYORawImage = UI<RawImage>("UpsellYOYOImage");
-        m.playServicesButton = UI<Image>("PlayServices");
+        m.upsellYOYORawImage = Add<RawImage>("UpsellYOYOImage");
+        m.playServicesButton = Add<Image>("PlayServices");
         m.btnOffline = Panel("StyleDiaryButton", true);
         m.btnOnline = Panel("StyleEventsButton", true);
         foreach (var f in typeof(MainMenuScript).GetFields().Where(f => f.Name.EndsWith("patch") || f.Name.EndsWith("Patch")))
             f.SetValue(m, Panel(f.Name, true));
         var modes = m.modeSceneImageHandler = Add<ModeSceneImageHandler>("ModeImages");
-        modes.singlePlayer = UI<Image>("SinglePlayer");
-        modes.multiPlayer = UI<Image>("MultiPlayer");
+        modes.singlePlayer = Add<Image>("SinglePlayer");
+        modes.multiPlayer = Add<Image>("MultiPlayer");
         modes.singlePlayerImage = modes.MultiplayerImage = new Sprite[2];
         m.privacyPolicy = Add<PrivacyPolicyScript>("PrivacyPolicy");
         m.privacyPolicy.ralvenixPrivacyPopup = Panel("PrivacyPopup");
@@ -70,34 +69,36 @@ public class MenuTests : GameTest, System.IDisposable
     {
         var root = Panel("PopUp");
         var p = root.AddComponent<PopUp>();
-        p.totalCoin = UI<Text>("TotalCoin");
+        p.totalCoin = Add<Text>("TotalCoin");
         p.feedBack = Panel("feedBack");
         p.unlockStyleEvent = Panel("unlockStyleEvent");
         p.coinPanel = Panel("CoinPanel");
         p.okayButton = Panel("OkayButton");
         p.playnowButton = Panel("PlayNowButton");
         p.unlockButton = Panel("UnlockButton");
-        p.styleEventUnlockCoin = UI<Text>("StyleEventUnlockCoin");
-        p.styleDiaryunlocked = UI<Text>("StyleDiaryUnlocked");
-        p.styleEventunlocked = UI<Text>("StyleEventUnlocked");
-        p.unlockNowButton = UI<Button>("UnlockNow");
-        p.PlayNowButton = UI<Button>("PlayNow");
+        p.styleEventUnlockCoin = Add<Text>("StyleEventUnlockCoin");
+        p.styleDiaryunlocked = Add<Text>("StyleDiaryUnlocked");
+        p.styleEventunlocked = Add<Text>("StyleEventUnlocked");
+        p.unlockNowButton = Add<Button>("UnlockNow");
+        p.PlayNowButton = Add<Button>("PlayNow");
         p.notEnoughCoin = Panel("notEnoughCoin");
         p.styleDiaryBtn = Panel("StyleDiaryBtn");
         p.styleEventBtn = Panel("StyleEventBtn");
-        p.styleEventText1 = UI<Text>("StyleEventText1");
-        p.styleEventText2 = UI<Text>("StyleEventText2");
-        p.notEnoughCoinText = UI<Text>("NotEnoughCoinText");
+        p.styleEventText1 = Add<Text>("StyleEventText1");
+        p.styleEventText2 = Add<Text>("StyleEventText2");
+        p.notEnoughCoinText = Add<Text>("NotEnoughCoinText");
         p.unlockVote = Panel("unlockVote");
-        p.voteCoin = UI<Text>("VoteCoin");
-        p.voteUnlockCoin = UI<Text>("VoteUnlockCoin");
+        p.voteCoin = Add<Text>("VoteCoin");
+        p.voteUnlockCoin = Add<Text>("VoteUnlockCoin");
         p.winnerList = Panel("WinnersList");
         p.resultHolder = Panel("ResultHolder", true);
         var row = Panel("ResultRow", true);
         row.AddComponent<Button>();
         var result = row.AddComponent<ResultButtonUtility>();
-        result.eventNameText = UI<Text>("EventName");
-        result.coinText = UI<Text>("Coins");
+        result.eventNameText = Add<Text>("EventName");
+        result.coinText = Add<Text>("Coins");
+        result.eventNameText.transform.SetParent(row.transform);
+        result.coinText.transform.SetParent(row.transform);
         p.resultPrefab = row;
         Add<ScrollerClass>("Scroller");
         root.SetActive(true);
@@ -105,10 +106,30 @@ public class MenuTests : GameTest, System.IDisposable
     }
 
     static void NoExceptions() { Assert.False(Debug.logs.Any(l => l.StartsWith("Exception")), string.Join("\n", Debug.logs)); }
+    // Ad_ID reads the advertising id through JNI, which only an Android device answers.
+    static void NoExceptionsButJni() { Assert.False(Debug.logs.Any(l => l.StartsWith("Exception") && !l.Contains("IntroductionUI.Ad_ID")), string.Join("\n", Debug.logs)); }
+
+    static void Back() { Input.keysDown.Add(KeyCode.Escape); Engine.Step(); }
+
+    static void InIntro() { SceneManager.LoadScene("Intro"); Engine.Step(); }
+
+    // The Intro scene's objects: the screen and the "Managers" object that registers the player.
+    static IntroductionUI Intro()
+    {
+        InIntro();
+        var root = Panel("Intro");
+        var intro = root.AddComponent<IntroductionUI>();
+        intro.exitPopUp = Panel("ExitPopUp");
+        intro.defaultAd = Panel("DefaultAd");
+        Add<SendEmailData>("Managers").submitUrl = Host.baseUrl + "/submit";
+        root.SetActive(true);
+        return intro;
+    }
 
     [Fact]
     public void StartFromIntroAsksForMainMenuWithBannerAndContests()
     {
+        InIntro();
         Persistent();
         var privacy = Add<PrivacyPolicyScript>("PrivacyPolicy");
         DownloadingContent.onlineContestLoaded = false;
@@ -125,21 +146,6 @@ public class MenuTests : GameTest, System.IDisposable
         Assert.Contains("<assignment>Red Carpet</assignment>", File.ReadAllText(Path.Combine(Application.persistentDataPath, "onlineDetails.txt")));
         NoExceptions();
     }
-
-    // The Intro scene's objects: the screen and the "Managers" object that registers the player.
-    static IntroductionUI Intro()
-    {
-        var root = Panel("Intro");
-        var intro = root.AddComponent<IntroductionUI>();
-        intro.exitPopUp = Panel("ExitPopUp");
-        intro.defaultAd = Panel("DefaultAd");
-        Add<SendEmailData>("Managers").submitUrl = Host.baseUrl + "/submit";
-        root.SetActive(true);
-        return intro;
-    }
-
-    // Ad_ID reads the advertising id through JNI, which only an Android device answers.
-    static void NoExceptionsButJni() { Assert.False(Debug.logs.Any(l => l.StartsWith("Exception") && !l.Contains("IntroductionUI.Ad_ID")), string.Join("\n", Debug.logs)); }
 
     [Fact]
     public void IntroSignsInAndRegistersThePlayer()
@@ -165,8 +171,6 @@ public class MenuTests : GameTest, System.IDisposable
         lock (Server) Assert.DoesNotContain(Server.Requests, r => r.Path == "/submit");
         NoExceptionsButJni();
     }
-
-    static void Back() { Input.keysDown.Add(KeyCode.Escape); Engine.Step(); }
 
     [Fact]
     public void BackKeyOnIntroTogglesTheExitPopupAndQuits()
@@ -343,9 +347,91 @@ public class MenuTests : GameTest, System.IDisposable
         NoExceptions();
     }
 
+    [Fact]
+    public void PrivacyConsentComesBeforeTheLocationPermissionWhichIsAskedOnce()
+    {
+        Persistent();
+        const string location = "android.permission.ACCESS_COARSE_LOCATION";
+        Prime31.EtceteraAndroid.requestedPermissions.Clear();
+        MoPubAndroid.CurrentConsentStatus = MoPubAndroid.Consent.Status.Unknown;
+        MoPub.IsGdprApplicable = true;
+        MoPub.calls.Clear();
+        RALVENIXGameConstants.isShowingLocationPermission = true;
+        var menu = Menu();
+        Assert.Equal(1, PlayerPrefs.GetInt("LocationPermissionAsked"));
+        Assert.True(menu.privacyPolicy.ralvenixPrivacyPopup.activeSelf);
+        Assert.Empty(Prime31.EtceteraAndroid.requestedPermissions);
+
+        menu.privacyPolicy.AcceptRALVENIXPrivayPolicy();
+        Assert.True(RALVENIXGameConstants.MopubGDPRPopupShown);
+        Assert.False(menu.privacyPolicy.ralvenixPrivacyPopup.activeSelf);
+        Assert.Equal(location, Assert.Single(Prime31.EtceteraAndroid.requestedPermissions));
+        Assert.Contains("ShowConsentDialog", MoPub.calls);
+
+        menu.AskLocationPermission();
+        Assert.Single(Prime31.EtceteraAndroid.requestedPermissions);
+        NoExceptions();
+    }
+
+    // The entry is scored 0 so that it joins the bottom of contest 1 on the shared server stand-in.
+    [Fact]
+    public void PrizesWonInPastContestsAreCollected()
+    {
+        RALVENIXGameConstants.googlePlayerId = "winner-" + System.Guid.NewGuid().ToString("N");
+        using (var http = new System.Net.Http.HttpClient())
+            http.PutAsync(Host.baseUrl + "/uploads/add?contest_id=1&user_id=" + RALVENIXGameConstants.googlePlayerId + "&score_earned=0", new System.Net.Http.ByteArrayContent(new byte[1])).Result.EnsureSuccessStatusCode();
+        OnlineAPIHelper.showResult = false;
+        Persistent();
+        var menu = Menu();
+        Assert.True(StepUntil(() => SceneManager.GetSceneByName("PopUp").isLoaded));
+        Assert.Equal("winnersList", GameMethods.activePanel);
+        string won = File.ReadAllText(Path.Combine(Application.persistentDataPath, "WonEvents.txt"));
+        int prize = int.Parse(System.Text.RegularExpressions.Regex.Match(won, "<coins>(\\d+)</coins>").Groups[1].Value);
+        var popUp = PopUpScene();
+        Engine.Steps(2);
+        Assert.True(popUp.winnerList.activeSelf);
+        Assert.Equal(prize.ToString(), popUp.resultHolder.GetComponentInChildren<ResultButtonUtility>().coinText.text);
+
+        popUp.getReward();
+        Assert.Equal(500 + prize, RALVENIXGameConstants.coinBalance);
+        Assert.Equal(prize, RALVENIXGameConstants.EarnedCoin);
+        Assert.Equal((500 + prize).ToString(), menu.totalCoinsEvents.text);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void CheatCoinsAddAHundredThousand()
+    {
+        Persistent();
+        var menu = Menu();
+        menu.CheatCoins();
+        Assert.Equal(100500, RALVENIXGameConstants.coinBalance);
+        Assert.Equal("100500", menu.totalCoinMainMenu.text);
+    }
+
+    [Fact]
+    public void BackKeyClosesTheTopPanelThenLeavesTheMainMenuForIntro()
+    {
+        Persistent();
+        var menu = Menu();
+        Engine.Step();
+        menu.updatePanel.SetActive(true);
+        MoPub.calls.Clear();
+        Back();
+        Assert.False(menu.updatePanel.activeSelf);
+        Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+
+        Back();
+        Engine.Step();
+        Assert.Equal("Intro", SceneManager.GetActiveScene().name);
+        Assert.Contains(MoPub.calls, c => c.StartsWith("showBanner ") && c.EndsWith(" False"));
+        NoExceptions();
+    }
+
     public void Dispose()
     {
         Application.version = "1.0";
+        MoPub.IsGdprApplicable = null;
         RALVENIXGameConstants.latest_version = 2.6f;
         PromoCaching.upsellLoaded = PromotionsManager.showUpsellPopUp = PromotionsManager.isUpsellPopup = RALVENIXGameConstants.isFloating = false;
         Prime31.PlayGameServices.authenticationError = null;
