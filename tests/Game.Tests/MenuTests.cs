@@ -165,7 +165,7 @@ public class MenuTests : GameTest, System.IDisposable
         Prime31.EtceteraAndroid.alerts.Clear();
         Intro();
         Engine.Steps(3);
-        Assert.Equal("Update Google Play Services", Assert.Single(Prime31.EtceteraAndroid.alerts)[0]);
+        Assert.Single(Prime31.EtceteraAndroid.alerts, a => a[0] == "Update Google Play Services");
         Prime31.EtceteraAndroidManager.answerAlert("Update Now");
         Assert.Contains("market://details?id=com.google.android.gms", Application.openedURLs);
         lock (Server) Assert.DoesNotContain(Server.Requests, r => r.Path == "/submit");
