@@ -1091,6 +1091,7 @@ public class PopUp : MonoBehaviour
         GAHelper.LogFireBaseEvent("total_coins_earned", "event_result", MainMenuScript.instance.totalReward);
         GAHelper.UserProperty("total_coins_earned", MainMenuScript.instance.totalReward);
         GAHelper.UserProperty("total_coins_balance", RALVENIXGameConstants.coinBalance);
+        OnlineAPIHelper.instance.ClaimPrize();
 
         // Only one coin label is refreshed: the in-game one, else the score screen, else the
         // profile page, else the main menu.

@@ -36,6 +36,7 @@ namespace GameServer
         readonly List<Request> offlineUploads = new List<Request>();
         readonly Dictionary<string, Dictionary<string, string>> players = new Dictionary<string, Dictionary<string, string>>();
         readonly Dictionary<string, int> closetValue = new Dictionary<string, int>();
+        readonly HashSet<string> claimed = new HashSet<string>();
         HttpListener listener;
         static readonly JsonSerializerOptions Plain = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
         static readonly JsonDocumentOptions JsonComments = new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip };
@@ -127,6 +128,9 @@ namespace GameServer
                 case "/contest/vote_events": return Text(VoteEvents());
                 case "/contest/past_events": return Text(PastEvents(Get(r.Query, "user_id")));
                 case "/contest/wins": return Text(Wins(Get(r.Query, "user_id")));
+                case "/contest/claim":
+                    foreach (var w in Wins(Get(r.Query, "user_id"))["result"].AsArray()) claimed.Add(Get(r.Query, "user_id") + "/" + w["contest_id"]);
+                    return Text("ok");
                 case "/links": return Text(Config()["links"]);
                 case "/games/init": return Text(Config()["init"]);
                 case "/clock": return Text(new JsonObject { ["currentDateTime"] = DateTime.Now.ToString("yyyy-MM-dd'T'HH:mmzzz") });
@@ -236,7 +240,7 @@ namespace GameServer
             {
                 var ranked = Ranked((string)c["contest_id"]);
                 int pos = ranked.FindIndex(u => u.UserId == user) + 1;
-                if (pos > 0 && pos <= 10)
+                if (pos > 0 && pos <= 10 && !claimed.Contains(user + "/" + c["contest_id"]))
                     list.Add(new JsonObject { ["contest_id"] = (string)c["contest_id"], ["wins"] = new JsonObject { ["C"] = (string)c["prizes"][pos.ToString()]["c"], ["theme"] = (string)c["theme"], ["score"] = ranked[pos - 1].Score.ToString(CultureInfo.InvariantCulture), ["position"] = pos.ToString() } });
             }
             return new JsonObject { ["result"] = list };

@@ -396,6 +396,7 @@ public class MenuTests : GameTest, System.IDisposable
         Assert.Equal(500 + prize, RALVENIXGameConstants.coinBalance);
         Assert.Equal(prize, RALVENIXGameConstants.EarnedCoin);
         Assert.Equal((500 + prize).ToString(), menu.totalCoinsEvents.text);
+        Assert.True(StepUntil(() => { lock (Server) return Server.Requests.Exists(r => r.Path == "/contest/claim"); }));
         NoExceptions();
     }
 
