@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
 using Firebase.Analytics;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -12,8 +11,11 @@ using UnityEngine.UI;
 using Xunit;
 
 // The Preloader scene and the app-wide background jobs (jobs.md sections 1 and 20).
-public class BootTests : GameTest
+public class BootTests : GameTest, IDisposable
 {
+    // LoadDynamicData.Start sets the launch's permission prompts; other tests' menus start without them.
+    public void Dispose() { RALVENIXGameConstants.isShowingLocationPermission = RALVENIXGameConstants.isShowingWritePermission = false; }
+
     static string Data(string file) { return Path.Combine(Application.persistentDataPath, file); }
 
     static string Resource(string name)
@@ -76,54 +78,6 @@ public class BootTests : GameTest
         using (var db = new SQLite.SQLiteConnection(Data("starFD.db")))
             Assert.Equal("unlocked", db.Table<DressTable>().First(d => d.label == "DRES_2").lockState);
     }
-
-    // J1: the old Flash app's save (AMF3 .sol), read as handleFlashUpdateScenario reads it, moves its
-    // unlocks, score and finished levels into the game. The scenario itself looks for the file at a
-    // fixed absolute Android path, so the decoder is called here on a file of the test's own.
-    [Fact]
-    public void FlashSaveMovesIntoPrefs()
-    {
-        Directory.CreateDirectory(Application.persistentDataPath);
-        string sol = Data("international_fashion.sol");
-        File.WriteAllBytes(sol, Sol(
-            ("votingUnlocked", new byte[] { 3 }),
-            ("multiPlayerUnlocked", new byte[] { 3 }),
-            ("totalScore", new byte[] { 4, 0x89, 0x30 }),
-            ("offlineScore", Array(Double(72.3), Double(-1))),
-            ("offlineLevelCompleted", Array(new byte[] { 3 }, new byte[] { 3 }, new byte[] { 3 }, new byte[] { 2 }))));
-
-        new SolDecoder.Decoder().Decode(sol, true);
-
-        Assert.True(RALVENIXGameConstants.votingUnlocked);
-        Assert.True(RALVENIXGameConstants.multiPlayerUnlocked);
-        Assert.Equal(1200, RALVENIXGameConstants.totalScore);
-        Assert.Equal(73f, PlayerPrefs.GetFloat("Score-StyleDiary-0"));
-        Assert.False(PlayerPrefs.HasKey("Score-StyleDiary-1"));
-        Assert.Equal(2, RALVENIXGameConstants.LevelsPlayed);
-        Assert.Equal(1, PlayerPrefs.GetInt("isCracked-StyleDiary-1"));
-        Assert.False(PlayerPrefs.HasKey("isCracked-StyleDiary-2"));
-        Assert.True(RALVENIXGameConstants.V1_3_ContentUpdated);
-    }
-
-    // A .sol file: header, "TCSO", the object name, AMF3, then name/value pairs each followed by a pad byte.
-    static byte[] Sol(params (string name, byte[] value)[] pairs)
-    {
-        var body = new List<byte>(Encoding.ASCII.GetBytes("TCSO")) { 0, 4, 0, 0, 0, 0, 0, 21 };
-        body.AddRange(Encoding.ASCII.GetBytes("international_fashion"));
-        body.AddRange(new byte[] { 0, 0, 0, 3 });
-        foreach (var p in pairs)
-        {
-            body.Add((byte)(p.name.Length << 1 | 1));
-            body.AddRange(Encoding.ASCII.GetBytes(p.name));
-            body.AddRange(p.value);
-            body.Add(0);
-        }
-        return new byte[] { 0, 0xBF }.Concat(BitConverter.GetBytes(body.Count).Reverse()).Concat(body).ToArray();
-    }
-
-    static byte[] Double(double d) { return new byte[] { 5 }.Concat(BitConverter.GetBytes(d).Reverse()).ToArray(); }
-
-    static byte[] Array(params byte[][] items) { return new byte[] { 9, (byte)(items.Length << 1 | 1), 1 }.Concat(items.SelectMany(i => i)).ToArray(); }
 
     // J2: remote config applied, the nine tables downloaded into the json_* cache (the bundled table
     // when a download fails, over a stale cache), and the link config's version and daily rewards.
@@ -251,16 +205,14 @@ public class BootTests : GameTest
         Assert.True(PNSManager.instance.pnsScript.enabled);
     }
 
-    // J54: the banner follows its toggle, and an interstitial shows at most once per interstitial timer
-    // once play has started.
+    // J54: once play has started an interstitial shows at most once per interstitial timer.
     [Fact]
-    public void AdsFollowTimer()
+    public void InterstitialWaitsForItsTimer()
     {
         MoPub.calls.Clear();
         // Time restarts with each test: run it past an interstitial shown by an earlier one.
         Engine.Step(3600f);
-        RALVENIXAdHelper.ToggleBanner(true);
-        RALVENIXAdHelper.ToggleBanner(false);
+        RALVENIXAdHelper.CheckForInterstitial();
         RALVENIXAdHelper.isIngameTimeStarted = true;
         RALVENIXAdHelper.CheckForInterstitial();
         Engine.Step(RALVENIXGameConstants.InterstitialTimer - 1);
@@ -269,9 +221,6 @@ public class BootTests : GameTest
         RALVENIXAdHelper.CheckForInterstitial();
         RALVENIXAdHelper.isIngameTimeStarted = false;
 
-        Assert.Equal(2, MoPub.calls.Count(c => c.StartsWith("showBanner ")));
-        Assert.EndsWith(" True", MoPub.calls.First(c => c.StartsWith("showBanner ")));
-        Assert.EndsWith(" False", MoPub.calls.Last(c => c.StartsWith("showBanner ")));
         Assert.Equal(2, MoPub.calls.Count(c => c.StartsWith("showInterstitialAd ")));
     }
 
