@@ -503,7 +503,7 @@ public class GameDatas : MonoBehaviour
 
         singleplayer_levelOrder = JSON.Parse(singleplayer_levelOrder_text.text);
         multiplayer_bg_map = JSON.Parse(multiplayer_bg_map_text.text);
-
+        initializeDB();
     }
 
     public void handleFlashUpdateScenario()

@@ -2,15 +2,17 @@ using System.Xml;
 
 // Builds the XMLNode tree that XMLNode.GetValue reads: each element is an XMLNode in an
 // XMLNodeList under its parent's key (the tag name), its text under "_text" and each attribute
-// under "@name".
+// under "@name". Several top-level elements may stand side by side.
 public class XMLParser
 {
 	public XMLNode Parse(string content)
 	{
-		XmlDocument doc = new XmlDocument();
-		doc.LoadXml(content);
+		XmlDocumentFragment doc = new XmlDocument().CreateDocumentFragment();
+		doc.InnerXml = content;
 		XMLNode root = new XMLNode();
-		AddElement(root, doc.DocumentElement);
+		foreach (XmlNode child in doc.ChildNodes)
+			if (child is XmlElement)
+				AddElement(root, (XmlElement)child);
 		return root;
 	}
 
