@@ -35,9 +35,13 @@ public class PlayTests : GameTest
         return c;
     }
 
+    // A prefab: kept under an inactive holder, so only its copies come alive.
     static T Prefab<T>(string name) where T : Component
     {
+        var holder = new GameObject("Prefabs");
+        holder.SetActive(false);
         var g = new GameObject(name);
+        g.transform.SetParent(holder.transform);
         g.AddComponent<Button>();
         return Wire(g.AddComponent<T>());
     }
@@ -59,6 +63,36 @@ public class PlayTests : GameTest
         doc.LoadXml(Resources.Load<TextAsset>("Scene/offlineEvents").text);
         data.xmls = doc.GetElementsByTagName("event");
         return data;
+    }
+
+    // The Style Events state the Preloader and the main menu leave: the score map LoadDynamicData
+    // keeps, the contest schedule DownloadingContent fetches from the server into
+    // onlineDetails.txt, the bundled event XML (MainMenuScript.processOnlineXml) and the asset helper.
+    static GameDatas OnlineDatas()
+    {
+        PlayerPrefs.SetString("json_multiplayer_score_map_data", Resources.Load<TextAsset>("MultiplayerOfflineScoreMapping").text);
+        var data = Datas();
+        new GameObject("AssetDownloadHelper").AddComponent<AssetDownloadHelper>();
+        DownloadingContent.onlineContestLoaded = false;
+        Wire(new GameObject("DownloadingContent").AddComponent<DownloadingContent>());
+        Assert.True(StepUntil(() => DownloadingContent.onlineContestLoaded));
+        var doc = new XmlDocument();
+        doc.LoadXml(Resources.Load<TextAsset>("Scene/onlineEvents").text);
+        data.OnlineXML = doc.GetElementsByTagName("event");
+        return data;
+    }
+
+    // The OnlineEventsLists scene: the list of Style Event cards.
+    static OnlineEventsListsManager EventList()
+    {
+        var root = new GameObject("OnlineEventsLists");
+        root.SetActive(false);
+        var list = root.AddComponent<OnlineEventsListsManager>();
+        list.styleButtonPrefab = Prefab<StyleEventUtility>("StyleEvent").gameObject;
+        list.scroll = new GameObject("Scroller").AddComponent<ScrollerClass>();
+        Wire(list);
+        root.SetActive(true);
+        return list;
     }
 
     // The Ingame scene's objects InGameScript reads.
@@ -92,6 +126,15 @@ public class PlayTests : GameTest
     static void NoExceptions() { Assert.DoesNotContain(Debug.logs, l => l.StartsWith("Exception")); }
 
     static ThumbnailScript[] Thumbs(InGameScript game) { return game.ParentThumbPanel.GetComponentsInChildren<ThumbnailScript>(); }
+
+    // Opens side tab `tab` and puts on the first item its shop shows.
+    static void Wear(InGameScript game, int tab)
+    {
+        game.sidePanel.GetComponentsInChildren<CanvasOptions>()[tab].GetComponent<Button>().onClick.Invoke();
+        Engine.Steps(2);
+        Thumbs(game)[0].GetComponent<Button>().onClick.Invoke();
+        Engine.Steps(2);
+    }
 
     [Fact]
     public void DressTheModel()
@@ -160,6 +203,111 @@ public class PlayTests : GameTest
         Assert.Equal("player-1", sent["user_id"]);
         using (var db = new SQLite.SQLiteConnection(Path.Combine(Application.persistentDataPath, "starFD.db")))
             Assert.Equal("unlocked", db.Find<DressTable>("DRES_2").lockState);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void SubmitAStyleDiaryLook()
+    {
+        var data = Datas();
+        data.recommended = data.mustHave = new string[0];
+        RALVENIXGameConstants.googlePlayerId = "player-1";
+        var game = Ingame();
+        new GameObject("ScoreCalculator").AddComponent<ScoreCalculator>();
+        Engine.Steps(3);
+        Wear(game, 0);
+        Wear(game, 1);
+
+        game.SendToClient();
+        Assert.True(StepUntil(() => SceneManager.requested.Contains("ScoreScene")));
+        Assert.True(StepUntil(() => Received("/offline_uploads/add").Any(r => r.Method == "POST")));
+
+        // Top full marks (40), the trousers outside every tier: 40 of 100, 4 of 10 kept.
+        Assert.Equal(40f, data.myCurrentScore);
+        Assert.Equal(4f, PlayerPrefs.GetFloat("Score-StyleDiary-0"));
+        Assert.Equal(1, PlayerPrefs.GetInt("isCracked-StyleDiary-0"));
+        Assert.Equal(1, RALVENIXGameConstants.LevelsPlayed);
+        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Profile/SinglePlayer/FD_0_4_1.png.bytes")));
+        var upload = Received("/offline_uploads/add").First(r => r.Method == "POST");
+        Assert.Equal("TOPS_001,PANT_001", upload.Query["composition"]);
+        Assert.Equal("4", upload.Query["score_earned"]);
+        Assert.Equal("4", upload.Query["coins_earned"]);
+        Assert.NotEmpty(upload.Body);
+        File.WriteAllLines("/tmp/play.log", Debug.logs);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void PreviewSaveToGalleryAndShare()
+    {
+        const string storage = "android.permission.WRITE_EXTERNAL_STORAGE";
+        Prime31.EtceteraAndroid.grantedPermissions.Clear();
+        Prime31.EtceteraAndroid.sharedImages.Clear();
+        var data = Datas();
+        data.recommended = data.mustHave = new string[0];
+        var game = Ingame();
+        Engine.Steps(3);
+        Wear(game, 0);
+        Wear(game, 1);
+
+        game.onClickPreviewButton();
+        Assert.True(game.previewPanel.activeSelf);
+        Assert.False(game.uiPanel.activeSelf);
+
+        // The first save asks for the storage permission; the player allows it.
+        game.onclickCameraBtn();
+        Assert.True(game.permissionPopup.activeSelf);
+        game.ShowNativePermissionPopup();
+        Assert.Contains(storage, Prime31.EtceteraAndroid.requestedPermissions);
+        Assert.Equal(1, PlayerPrefs.GetInt("CameraPermissionAdded"));
+        Prime31.EtceteraAndroid.grantedPermissions.Add(storage);
+        try
+        {
+            game.onclickCameraBtn();
+            Assert.True(StepUntil(() => game.perfectSnapPanel.activeSelf));
+            Assert.Single(Directory.GetFiles(Path.Combine(Application.persistentDataPath, "FD_Gallery"), "FD_*.png"));
+            Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Gallery/FDGallery/FD_1.png")));
+
+            game.Share();
+            Assert.True(StepUntil(() => Prime31.EtceteraAndroid.sharedImages.Count == 1));
+            Assert.True(File.Exists(Prime31.EtceteraAndroid.sharedImages[0]));
+        }
+        finally { Prime31.EtceteraAndroid.grantedPermissions.Clear(); }
+        File.WriteAllLines("/tmp/play.log", Debug.logs);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void PickAStyleEvent()
+    {
+        var data = OnlineDatas();
+        var list = EventList();
+        Engine.Steps(2);
+        var cards = list.PrefabPool.Where(p => p.activeSelf).Select(p => p.GetComponent<StyleEventUtility>()).ToArray();
+        Assert.Equal(new[] { "Red Carpet", "Street Style" }, cards.Select(c => c.txtEvent.text));
+
+        // No network: the player is told so and no opponent search opens.
+        Application.internetReachability = NetworkReachability.NotReachable;
+        Prime31.EtceteraAndroid.alerts.Clear();
+        cards[0].GetComponent<Button>().onClick.Invoke();
+        Assert.Single(Prime31.EtceteraAndroid.alerts);
+        Engine.Step();
+        Assert.DoesNotContain("OpponentSearch", SceneManager.requested);
+
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        cards[0].GetComponent<Button>().onClick.Invoke();
+        Engine.Step();
+        Assert.Contains("OpponentSearch", SceneManager.requested);
+        Assert.True(SceneManager.GetSceneByName("OpponentSearch").isLoaded);
+        Assert.Equal(1, data.contestId);
+        Assert.Equal(1, data.MultiplayerOfflineScoreMapId);
+        Assert.Equal("no", data.isSpecialEvent);
+        Assert.Equal(new[] { "dress_1" }, data.recommended);
+        Assert.Equal("backgrounds_2", RALVENIXGameConstants.bgSpt.name);
+        // The bot wears one of the event's nine looks from the bundled XML.
+        var look = string.Join("|", data.BotLook[0].Select(t => t.label));
+        Assert.Contains("<look>" + look + "</look>", Resources.Load<TextAsset>("Scene/onlineEvents").text);
+        File.WriteAllLines("/tmp/play.log", Debug.logs);
         NoExceptions();
     }
 }
