@@ -53,9 +53,11 @@ public class PlayTests : GameTest
         sound.AddComponent<SoundManager>();
     }
 
-    // GameDatas as the Preloader leaves it (its Start opens starFD.db), with the Style Diary list.
+    // GameDatas as the Preloader leaves it (its Start opens starFD.db), with the Style Diary list,
+    // and the Preloader's buffer for downloaded pack files.
     static GameDatas Datas()
     {
+        ByteBuffer.Initialize();
         var data = Host.Datas();
         Sound();
         Engine.Step();
@@ -67,22 +69,26 @@ public class PlayTests : GameTest
 
     // The Style Events state the Preloader and the main menu leave: the score map LoadDynamicData
     // keeps, the contest schedule DownloadingContent fetches from the server into
-    // onlineDetails.txt, the bundled event XML (MainMenuScript.processOnlineXml) and the asset helper.
+    // onlineDetails.txt with its pictures, the bundled event XML (MainMenuScript.processOnlineXml)
+    // and the asset helper with its pack.
     static GameDatas OnlineDatas()
     {
         PlayerPrefs.SetString("json_multiplayer_score_map_data", Resources.Load<TextAsset>("MultiplayerOfflineScoreMapping").text);
         var data = Datas();
         new GameObject("AssetDownloadHelper").AddComponent<AssetDownloadHelper>();
+        new GameObject("OnlineAPIHelper").AddComponent<OnlineAPIHelper>();
         DownloadingContent.onlineContestLoaded = false;
         Wire(new GameObject("DownloadingContent").AddComponent<DownloadingContent>());
-        Assert.True(StepUntil(() => DownloadingContent.onlineContestLoaded));
+        Assert.True(StepUntil(() => DownloadingContent.onlineContestLoaded
+            && ThreadedWWWManager.instance.GetQueueWithName(ThreadedWWWManager.NAME_ASSET_DOWNLOAD_ASSET_DOWNLOAD_HELPER).IsComplete));
         var doc = new XmlDocument();
         doc.LoadXml(Resources.Load<TextAsset>("Scene/onlineEvents").text);
         data.OnlineXML = doc.GetElementsByTagName("event");
         return data;
     }
 
-    // The OnlineEventsLists scene: the list of Style Event cards.
+    // The OnlineEventsLists scene: the list of Style Event cards, shown once their header
+    // pictures are in.
     static OnlineEventsListsManager EventList()
     {
         var root = new GameObject("OnlineEventsLists");
@@ -92,7 +98,40 @@ public class PlayTests : GameTest
         list.scroll = new GameObject("Scroller").AddComponent<ScrollerClass>();
         Wire(list);
         root.SetActive(true);
+        Assert.True(StepUntil(() => ThreadedWWWManager.instance.GetQueueWithName(ThreadedWWWManager.NAME_GENERAL).IsComplete
+            && list.PrefabPool.Where(p => p.activeSelf).All(p => p.GetComponent<StyleEventUtility>().mySprite.sprite)));
         return list;
+    }
+
+    // The OpponentSearch scene, with its pools of bot pictures and names.
+    static SearchOpponent Search()
+    {
+        var root = new GameObject("OpponentSearch");
+        root.SetActive(false);
+        var search = Wire(root.AddComponent<SearchOpponent>());
+        search.botUserImagePool = new[] { Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), Vector2.zero), Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), Vector2.zero) };
+        search.botUserNamePool = new[] { "Ava", "Bea", "Cleo" };
+        search.loadingPopup.SetActive(false);
+        search.btnStart.onClick.AddListener(search.CallGameplayScene);
+        root.SetActive(true);
+        return search;
+    }
+
+    // Picks Style Event card `card` and starts it against the found opponent: the Ingame scene is
+    // then the active one.
+    static GameDatas StartStyleEvent(int card)
+    {
+        var data = OnlineDatas();
+        new GameObject("WebRequestHandler").AddComponent<WebRequestHandler>();
+        var list = EventList();
+        list.PrefabPool[card].GetComponent<Button>().onClick.Invoke();
+        Engine.Step();
+        var search = Search();
+        Assert.True(StepUntil(() => search.btnStart.interactable));
+        search.btnStart.onClick.Invoke();
+        Engine.Step();
+        Assert.Equal("Ingame", SceneManager.GetActiveScene().name);
+        return data;
     }
 
     // The Ingame scene's objects InGameScript reads.
@@ -127,12 +166,12 @@ public class PlayTests : GameTest
 
     static ThumbnailScript[] Thumbs(InGameScript game) { return game.ParentThumbPanel.GetComponentsInChildren<ThumbnailScript>(); }
 
-    // Opens side tab `tab` and puts on the first item its shop shows.
-    static void Wear(InGameScript game, int tab)
+    // Opens side tab `tab` and puts on the item whose thumbnail is `thumb`.
+    static void Wear(InGameScript game, int tab, string thumb)
     {
         game.sidePanel.GetComponentsInChildren<CanvasOptions>()[tab].GetComponent<Button>().onClick.Invoke();
         Engine.Steps(2);
-        Thumbs(game)[0].GetComponent<Button>().onClick.Invoke();
+        Thumbs(game).Single(t => t.image.sprite && t.image.sprite.name == thumb).GetComponent<Button>().onClick.Invoke();
         Engine.Steps(2);
     }
 
@@ -215,8 +254,8 @@ public class PlayTests : GameTest
         var game = Ingame();
         new GameObject("ScoreCalculator").AddComponent<ScoreCalculator>();
         Engine.Steps(3);
-        Wear(game, 0);
-        Wear(game, 1);
+        Wear(game, 0, "top_thumb_1");
+        Wear(game, 1, "bottom_thumb_1");
 
         game.SendToClient();
         Assert.True(StepUntil(() => SceneManager.requested.Contains("ScoreScene")));
@@ -233,7 +272,6 @@ public class PlayTests : GameTest
         Assert.Equal("4", upload.Query["score_earned"]);
         Assert.Equal("4", upload.Query["coins_earned"]);
         Assert.NotEmpty(upload.Body);
-        File.WriteAllLines("/tmp/play.log", Debug.logs);
         NoExceptions();
     }
 
@@ -247,8 +285,8 @@ public class PlayTests : GameTest
         data.recommended = data.mustHave = new string[0];
         var game = Ingame();
         Engine.Steps(3);
-        Wear(game, 0);
-        Wear(game, 1);
+        Wear(game, 0, "top_thumb_1");
+        Wear(game, 1, "bottom_thumb_1");
 
         game.onClickPreviewButton();
         Assert.True(game.previewPanel.activeSelf);
@@ -273,7 +311,6 @@ public class PlayTests : GameTest
             Assert.True(File.Exists(Prime31.EtceteraAndroid.sharedImages[0]));
         }
         finally { Prime31.EtceteraAndroid.grantedPermissions.Clear(); }
-        File.WriteAllLines("/tmp/play.log", Debug.logs);
         NoExceptions();
     }
 
@@ -282,7 +319,6 @@ public class PlayTests : GameTest
     {
         var data = OnlineDatas();
         var list = EventList();
-        Engine.Steps(2);
         var cards = list.PrefabPool.Where(p => p.activeSelf).Select(p => p.GetComponent<StyleEventUtility>()).ToArray();
         Assert.Equal(new[] { "Red Carpet", "Street Style" }, cards.Select(c => c.txtEvent.text));
 
@@ -307,7 +343,79 @@ public class PlayTests : GameTest
         // The bot wears one of the event's nine looks from the bundled XML.
         var look = string.Join("|", data.BotLook[0].Select(t => t.label));
         Assert.Contains("<look>" + look + "</look>", Resources.Load<TextAsset>("Scene/onlineEvents").text);
-        File.WriteAllLines("/tmp/play.log", Debug.logs);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void FindAnOpponentAndStartTheContest()
+    {
+        var data = OnlineDatas();
+        var list = EventList();
+        list.PrefabPool[0].GetComponent<Button>().onClick.Invoke();
+        Engine.Step();
+        var search = Search();
+        Engine.Step();
+        Assert.Equal("Red Carpet", search.eventName.text);
+        Assert.Equal("You", search.playerName.text);
+        Assert.False(search.btnStart.interactable);
+
+        // The bot pictures shuffle for about a second, then one bot is picked.
+        Assert.True(StepUntil(() => search.btnStart.interactable));
+        Assert.Contains(SearchOpponent.GetUserName(), search.botUserNamePool);
+        Assert.Contains(SearchOpponent.GetUserImage(), search.botUserImagePool);
+
+        Application.internetReachability = NetworkReachability.NotReachable;
+        search.btnStart.onClick.Invoke();
+        Engine.Step();
+        Assert.DoesNotContain("Ingame", SceneManager.requested);
+
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        search.btnStart.onClick.Invoke();
+        Engine.Step();
+        Assert.Equal("Ingame", SceneManager.GetActiveScene().name);
+        Assert.True(UserPrefs.isLevelStarted(data.contestId));
+        NoExceptions();
+    }
+
+    [Fact]
+    public void SubmitAStyleEventLook()
+    {
+        Prime31.PlayGameServices.signedIn = false;
+        RALVENIXGameConstants.isSignInPopupAppeared = false;
+        var data = StartStyleEvent(1);
+        data.recommended = data.mustHave = new string[0];
+        var game = Ingame();
+        new GameObject("ScoreCalculator").AddComponent<ScoreCalculator>();
+        Engine.Steps(3);
+        Assert.Equal(new[] { MyGame.Category.Hair, MyGame.Category.Pant, MyGame.Category.Top }, game.ItemCategory);
+        Assert.True(TimeKeeper.isTimerOn);
+        Wear(game, 1, "bottom_thumb_1");
+        Wear(game, 2, "top_thumb_1");
+
+        // With time left the game offers to restyle; the player submits anyway, not signed in.
+        game.SendToClient();
+        Engine.Step();
+        Assert.True(game.timeRestylePanel.activeSelf);
+        game.onClickSendToClient();
+        Engine.Step();
+        Assert.Contains("PopUp", SceneManager.requested);
+        Assert.Equal("SignInPanel", GameMethods.activePanel);
+        Assert.Empty(Received("/uploads/add"));
+
+        // Signed in through Play Games, the look is scored against the bot's and sent.
+        GooglePlus.SignIn();
+        Engine.Step();
+        game.onClickSendToClient();
+        Assert.True(StepUntil(() => Received("/uploads/add").Length == 1 && SceneManager.GetActiveScene().name == "CompareScreen"));
+        var upload = Received("/uploads/add")[0];
+        Assert.Equal("PUT", upload.Method);
+        Assert.Equal("2", upload.Query["contest_id"]);
+        Assert.Equal(Prime31.PlayGameServices.playerId, upload.Query["user_id"]);
+        Assert.Equal("TOPS_001|PANT_001", upload.Query["composition"]);
+        Assert.True(data.botScore > 0);
+        Assert.Equal(data.myCurrentScore > data.botScore ? "true" : "false", upload.Query["is_winner"]);
+        Assert.Equal(Mathf.CeilToInt(data.myCurrentScore / 10f).ToString(), upload.Query["score_earned"]);
+        Assert.NotEmpty(upload.Body);
         NoExceptions();
     }
 }
