@@ -118,12 +118,13 @@ public class PlayTests : GameTest
     }
 
     // Picks Style Event card `card` and starts it against the found opponent: the Ingame scene is
-    // then the active one.
-    static GameDatas StartStyleEvent(int card)
+    // then the active one. `seed` seeds the engine's Random, which picks the bot's look.
+    static GameDatas StartStyleEvent(int card, int seed = 0)
     {
         var data = OnlineDatas();
         new GameObject("WebRequestHandler").AddComponent<WebRequestHandler>();
         var list = EventList();
+        UnityEngine.Random.InitState(seed);
         list.PrefabPool[card].GetComponent<Button>().onClick.Invoke();
         Engine.Step();
         var search = Search();
@@ -132,6 +133,31 @@ public class PlayTests : GameTest
         Engine.Step();
         Assert.Equal("Ingame", SceneManager.GetActiveScene().name);
         return data;
+    }
+
+    // The CompareScreen scene.
+    static CompareScreen Compare()
+    {
+        var root = new GameObject("CompareScreen");
+        root.SetActive(false);
+        var compare = Wire(root.AddComponent<CompareScreen>());
+        compare.playerProgressBar.maxValue = compare.botProgressBar.maxValue = 100;
+        root.SetActive(true);
+        return compare;
+    }
+
+    // The AssetPurchase scene, listing GameDatas.purchasableItems.
+    static AssetPurchase BuyLook()
+    {
+        var item = Prefab<BuyBotLook>("LockedItem");
+        item.selectionPatch.name = "selection";
+        var root = new GameObject("AssetPurchase");
+        root.SetActive(false);
+        var shop = root.AddComponent<AssetPurchase>();
+        shop.lockedItemPrefab = item.gameObject;
+        Wire(shop);
+        root.SetActive(true);
+        return shop;
     }
 
     // The Ingame scene's objects InGameScript reads.
@@ -158,6 +184,9 @@ public class PlayTests : GameTest
         game.ingameCoinStore = store;
         Wire(game);
         game.mainCamera.tag = "MainCamera";
+        foreach (var hidden in new[] { game.previewPanel, game.sharePanel, game.perfectSnapPanel, game.timeRestylePanel, game.lockedPopUpPanel,
+            game.permissionPopup, game.finishStylingPopUp, game.PurchaseCoinPopup, keeper.timeOutPopup, keeper.leavePopup, keeper.purchaseSuccessPopup })
+            hidden.SetActive(false);
         root.SetActive(true);
         return game;
     }
@@ -382,7 +411,8 @@ public class PlayTests : GameTest
     {
         Prime31.PlayGameServices.signedIn = false;
         RALVENIXGameConstants.isSignInPopupAppeared = false;
-        var data = StartStyleEvent(1);
+        var data = StartStyleEvent(1, 18);
+        Assert.Equal("TOPS_2|PANT_1|HAIR_1", string.Join("|", data.BotLook[0].Select(t => t.label)));
         data.recommended = data.mustHave = new string[0];
         var game = Ingame();
         new GameObject("ScoreCalculator").AddComponent<ScoreCalculator>();
@@ -402,7 +432,8 @@ public class PlayTests : GameTest
         Assert.Equal("SignInPanel", GameMethods.activePanel);
         Assert.Empty(Received("/uploads/add"));
 
-        // Signed in through Play Games, the look is scored against the bot's and sent.
+        // Signed in through Play Games, the look is scored against the bot's and sent: trousers in
+        // the top tier and a top in none give 50, times 1.1 for the event; the bot's 110 is cut to 100.
         GooglePlus.SignIn();
         Engine.Step();
         game.onClickSendToClient();
@@ -412,10 +443,110 @@ public class PlayTests : GameTest
         Assert.Equal("2", upload.Query["contest_id"]);
         Assert.Equal(Prime31.PlayGameServices.playerId, upload.Query["user_id"]);
         Assert.Equal("TOPS_001|PANT_001", upload.Query["composition"]);
-        Assert.True(data.botScore > 0);
-        Assert.Equal(data.myCurrentScore > data.botScore ? "true" : "false", upload.Query["is_winner"]);
-        Assert.Equal(Mathf.CeilToInt(data.myCurrentScore / 10f).ToString(), upload.Query["score_earned"]);
+        Assert.Equal(55f, data.myCurrentScore, 3);
+        Assert.Equal(100f, data.botScore);
+        Assert.Equal("false", upload.Query["is_winner"]);
+        Assert.Equal("6", upload.Query["score_earned"]);
         Assert.NotEmpty(upload.Body);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void BuyExtraContestTimeThenTimeRunsOut()
+    {
+        StartStyleEvent(1);
+        var game = Ingame();
+        var keeper = game.timeKeep;
+        RALVENIXGameConstants.coinBalance = 50;
+        Engine.Steps(3);
+        Assert.True(TimeKeeper.isTimerOn);
+
+        // Two minutes on: time is up and extra seconds are offered for coins.
+        Assert.True(Engine.StepUntil(() => keeper.timeOutPopup.activeSelf, 200, 1f));
+        Assert.Equal("Get 30 seconds more for 100 Coins!", keeper.timeUpText.text);
+        keeper.BuyTime();
+        Assert.True(game.PurchaseCoinPopup.activeSelf);
+        Assert.Equal(50, RALVENIXGameConstants.coinBalance);
+
+        RALVENIXGameConstants.coinBalance = 150;
+        keeper.BuyTime();
+        Assert.Equal(50, RALVENIXGameConstants.coinBalance);
+        Assert.False(keeper.timeOutPopup.activeSelf);
+        keeper.removePurchaseSuccess();
+        Assert.Equal(30, keeper.GetTimeRemaining());
+        Engine.Steps(5, 1f);
+        Assert.Equal(25, keeper.GetTimeRemaining());
+
+        // The bought time runs out too; with no answer the contest ends unscored.
+        Assert.True(Engine.StepUntil(() => SceneManager.requested.Contains("ScoreScene"), 60, 1f));
+        Assert.True(RALVENIXGameConstants.showTimeUpLoseScreen);
+        Assert.Equal(1, RALVENIXGameConstants.MultiplayerLevelsPlayed);
+        Assert.Equal(1, PlayerPrefs.GetInt("isCracked-OnlineContest-2"));
+        NoExceptions();
+    }
+
+    [Fact]
+    public void LeaveTheContest()
+    {
+        StartStyleEvent(1);
+        new GameObject("BackButtonScript").AddComponent<BackButtonScript>();
+        var game = Ingame();
+        var keeper = game.timeKeep;
+        Engine.Steps(3);
+        Assert.True(Engine.StepUntil(() => keeper.timeOutPopup.activeSelf, 200, 1f));
+
+        keeper.DontBuyTime();
+        Assert.True(keeper.leavePopup.activeSelf);
+        keeper.LeaveGame();
+        Engine.Step();
+        Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+        Assert.True(MainMenuScript.doOpenStyleEvent);
+        Assert.Equal(0, RALVENIXGameConstants.MultiplayerLevelsPlayed);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void CompareWithTheBotThenTryItsLook()
+    {
+        var data = StartStyleEvent(1, 1);
+        Assert.Equal("TOPS_1|PANT_2|HAIR_2", string.Join("|", data.BotLook[0].Select(t => t.label)));
+        data.recommended = data.mustHave = new string[0];
+        var game = Ingame();
+        new GameObject("ScoreCalculator").AddComponent<ScoreCalculator>();
+        Engine.Steps(3);
+        Wear(game, 1, "bottom_thumb_1");
+        Wear(game, 2, "top_thumb_1");
+        GooglePlus.SignIn();
+        game.SendToClient();
+        game.onClickSendToClient();
+        Assert.True(StepUntil(() => SceneManager.GetActiveScene().name == "CompareScreen"));
+
+        // Both score 55; a tie goes to the player, who gets 10 more.
+        var compare = Compare();
+        Engine.Step();
+        Assert.Equal("Score: 6.5/10", compare.playerScore.text);
+        Assert.Equal("Score: 5.5/10", compare.botScore.text);
+        Assert.False(compare.botLook.activeSelf);
+        Assert.True(Engine.StepUntil(() => compare.botLook.activeSelf, 200, 1f));
+
+        // The bot's trousers cost 100 coins; with 50 the purchase is refused.
+        RALVENIXGameConstants.coinBalance = 50;
+        compare.buyOpponentAssets();
+        Assert.Contains("AssetPurchase", SceneManager.requested);
+        var shop = BuyLook();
+        Engine.Step();
+        var trousers = shop.itemContainer.GetComponentsInChildren<BuyBotLook>().Single(b => b.coins.text == "100");
+        trousers.GetComponent<Button>().onClick.Invoke();
+        Assert.True(shop.enoughCoinPopup.activeSelf);
+        Assert.False(shop.buyNowButton.activeSelf);
+        Assert.True(shop.notenoughCoinText.gameObject.activeSelf);
+        Assert.Equal("bottoms_2", GameDatas.currentItem);
+
+        Assert.True(Engine.StepUntil(() => SceneManager.requested.Contains("ScoreScene"), 30, 1f));
+        Assert.Equal(1, RALVENIXGameConstants.TotalMultiplayerWin);
+        Assert.Equal(1, RALVENIXGameConstants.MultiplayerLevelsPlayed);
+        Assert.Equal(6.5f, PlayerPrefs.GetFloat("Score-OnlineContest-2"), 3);
+        Assert.Equal(50, RALVENIXGameConstants.coinBalance);
         NoExceptions();
     }
 }
