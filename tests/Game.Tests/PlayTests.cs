@@ -10,8 +10,16 @@ using Xunit;
 
 // Playing a Style Diary level or a Style Event: the level and event lists, the opponent search,
 // the Ingame scene (dressing, buying, saving, submitting, the contest timer) and the CompareScreen.
-public class PlayTests : GameTest
+public class PlayTests : GameTest, IDisposable
 {
+    // Sign-in and granted permissions belong to the device, not to one test.
+    public void Dispose()
+    {
+        Prime31.PlayGameServices.signedIn = false;
+        RALVENIXGameConstants.isSignInPopupAppeared = false;
+        Prime31.EtceteraAndroid.grantedPermissions.Clear();
+    }
+
     // Gives each unset scene reference of c (GameObjects, engine and UI components) an object of
     // its own under c, as the scene would; Text labels carry their TextLocalize. Unset arrays,
     // lists and strings become empty, as Unity's serializer leaves them.
@@ -67,12 +75,28 @@ public class PlayTests : GameTest
         return data;
     }
 
+    // The OfflineEventsLists scene: the Style Diary level rows.
+    static OfflineEventsListsManager LevelList()
+    {
+        var root = new GameObject("OfflineEventsLists");
+        root.SetActive(false);
+        var list = root.AddComponent<OfflineEventsListsManager>();
+        list.offlineLevelPrefab = Prefab<EventButtonUtility>("Level").gameObject;
+        list.scroll = new GameObject("Scroller").AddComponent<ScrollerClass>();
+        Wire(list);
+        list.loadingPopup.SetActive(false);
+        list.oopsPanel.SetActive(false);
+        root.SetActive(true);
+        return list;
+    }
+
     // The Style Events state the Preloader and the main menu leave: the score map LoadDynamicData
     // keeps, the contest schedule DownloadingContent fetches from the server into
     // onlineDetails.txt with its pictures, the bundled event XML (MainMenuScript.processOnlineXml)
     // and the asset helper with its pack.
     static GameDatas OnlineDatas()
     {
+        PromotionsManager.isEndScreen = false;   // come from the main menu, not from a score screen
         PlayerPrefs.SetString("json_multiplayer_score_map_data", Resources.Load<TextAsset>("MultiplayerOfflineScoreMapping").text);
         var data = Datas();
         new GameObject("AssetDownloadHelper").AddComponent<AssetDownloadHelper>();
@@ -192,6 +216,36 @@ public class PlayTests : GameTest
     }
 
     static void NoExceptions() { Assert.DoesNotContain(Debug.logs, l => l.StartsWith("Exception")); }
+
+    [Fact]
+    public void StartAStyleDiaryLevel()
+    {
+        var data = Datas();
+        RALVENIXGameConstants.GracePlay = 2;   // the grace plays Remote Config grants
+        var list = LevelList();
+        Engine.Steps(2);
+        var levels = list.PrefabPool.Where(p => p.activeSelf).Select(p => p.GetComponent<EventButtonUtility>()).ToArray();
+        Assert.Equal(new[] { "01", "02", "03" }, levels.Select(l => l.levelNo.text));
+
+        // Offline, a level past the grace plays is blocked.
+        Application.internetReachability = NetworkReachability.NotReachable;
+        levels[2].clickedButton();
+        Engine.Step();
+        Assert.Equal("gracePlayPanel", GameMethods.activePanel);
+        Assert.True(SceneManager.GetSceneByName("PopUp").isLoaded);
+        Assert.DoesNotContain("Ingame", SceneManager.requested);
+
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        levels[2].clickedButton();
+        Engine.Step();
+        Assert.Equal("Ingame", SceneManager.GetActiveScene().name);
+        Assert.Equal(2, data.contestId);
+        Assert.Equal(2, data.SinglePlayerEventID);
+        Assert.Equal(new[] { "top_1", "bag_1" }, data.recommended);
+        Assert.Equal(new[] { "bottoms_1" }, data.mustHave);
+        Assert.Equal("backgrounds_3", RALVENIXGameConstants.bgSpt.name);
+        NoExceptions();
+    }
 
     static ThumbnailScript[] Thumbs(InGameScript game) { return game.ParentThumbPanel.GetComponentsInChildren<ThumbnailScript>(); }
 
@@ -328,18 +382,14 @@ public class PlayTests : GameTest
         Assert.Contains(storage, Prime31.EtceteraAndroid.requestedPermissions);
         Assert.Equal(1, PlayerPrefs.GetInt("CameraPermissionAdded"));
         Prime31.EtceteraAndroid.grantedPermissions.Add(storage);
-        try
-        {
-            game.onclickCameraBtn();
-            Assert.True(StepUntil(() => game.perfectSnapPanel.activeSelf));
-            Assert.Single(Directory.GetFiles(Path.Combine(Application.persistentDataPath, "FD_Gallery"), "FD_*.png"));
-            Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Gallery/FDGallery/FD_1.png")));
+        game.onclickCameraBtn();
+        Assert.True(StepUntil(() => game.perfectSnapPanel.activeSelf));
+        Assert.Single(Directory.GetFiles(Path.Combine(Application.persistentDataPath, "FD_Gallery"), "FD_*.png"));
+        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Gallery/FDGallery/FD_1.png")));
 
-            game.Share();
-            Assert.True(StepUntil(() => Prime31.EtceteraAndroid.sharedImages.Count == 1));
-            Assert.True(File.Exists(Prime31.EtceteraAndroid.sharedImages[0]));
-        }
-        finally { Prime31.EtceteraAndroid.grantedPermissions.Clear(); }
+        game.Share();
+        Assert.True(StepUntil(() => Prime31.EtceteraAndroid.sharedImages.Count == 1));
+        Assert.True(File.Exists(Prime31.EtceteraAndroid.sharedImages[0]));
         NoExceptions();
     }
 
