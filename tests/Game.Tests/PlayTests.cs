@@ -12,9 +12,15 @@ using Xunit;
 // the Ingame scene (dressing, buying, saving, submitting, the contest timer) and the CompareScreen.
 public class PlayTests : GameTest, IDisposable
 {
+    // The Style Events are played by a player of their own, so the server's contest results for
+    // other tests' players stay as they were.
+    readonly string player = Prime31.PlayGameServices.playerId;
+    public PlayTests() { Prime31.PlayGameServices.playerId = "style-events-player"; }
+
     // Sign-in and granted permissions belong to the device, not to one test.
     public void Dispose()
     {
+        Prime31.PlayGameServices.playerId = player;
         Prime31.PlayGameServices.signedIn = false;
         RALVENIXGameConstants.isSignInPopupAppeared = false;
         Prime31.EtceteraAndroid.grantedPermissions.Clear();
@@ -567,6 +573,7 @@ public class PlayTests : GameTest, IDisposable
         Wear(game, 1, "bottom_thumb_1");
         Wear(game, 2, "top_thumb_1");
         GooglePlus.SignIn();
+        Engine.Step();
         game.SendToClient();
         game.onClickSendToClient();
         Assert.True(StepUntil(() => SceneManager.GetActiveScene().name == "CompareScreen"));
