@@ -121,6 +121,7 @@ public class PlayTests : GameTest, IDisposable
     // pictures are in.
     static OnlineEventsListsManager EventList()
     {
+        OnlineEventsListsManager.screenNumber = 1;   // opened on the Style Events, as the main menu does
         var root = new GameObject("OnlineEventsLists");
         root.SetActive(false);
         var list = root.AddComponent<OnlineEventsListsManager>();
