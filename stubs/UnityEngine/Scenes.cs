@@ -52,7 +52,8 @@ namespace UnityEngine.SceneManagement
         }
         public static AsyncOperation UnloadSceneAsync(string sceneName)
         {
-            if (!loaded.Contains(sceneName)) return null;
+            // An unloading scene no longer counts as loaded.
+            if (!loaded.Remove(sceneName)) return null;
             var p = new Pending { name = sceneName, unload = true, op = new AsyncOperation() };
             pending.Add(p);
             return p.op;
@@ -64,9 +65,14 @@ namespace UnityEngine.SceneManagement
         static bool Unload(string name)
         {
             if (!loaded.Remove(name)) return false;
+            Unloaded(name);
+            return true;
+        }
+
+        static void Unloaded(string name)
+        {
             sceneUnloaded?.Invoke(new Scene(name));
             if (active == name) active = loaded.FirstOrDefault() ?? "";
-            return true;
         }
 
         internal static void Apply()
@@ -75,7 +81,7 @@ namespace UnityEngine.SceneManagement
             {
                 if (!p.op.allowSceneActivation) { p.op.progress = 0.9f; return; }
                 pending.Remove(p);
-                if (p.unload) Unload(p.name);
+                if (p.unload) Unloaded(p.name);
                 else if (p.mode == LoadSceneMode.Additive) { if (!loaded.Contains(p.name)) loaded.Add(p.name); }
                 else
                 {
