@@ -11,11 +11,8 @@ using UnityEngine.UI;
 using Xunit;
 
 // The Preloader scene and the app-wide background jobs (jobs.md sections 1 and 20).
-public class BootTests : GameTest, IDisposable
+public class BootTests : GameTest
 {
-    // LoadDynamicData.Start sets the launch's permission prompts; other tests' menus start without them.
-    public void Dispose() { RALVENIXGameConstants.isShowingLocationPermission = RALVENIXGameConstants.isShowingWritePermission = false; }
-
     static string Data(string file) { return Path.Combine(Application.persistentDataPath, file); }
 
     static string Resource(string name)

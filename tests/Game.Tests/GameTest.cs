@@ -28,6 +28,8 @@ public abstract class GameTest
         Application.persistentDataPath = Path.Combine(dir, "data");
         Application.temporaryCachePath = Path.Combine(dir, "cache");
         lock (Server) Server.Requests.Clear();
+        // The launch's permission prompts (set by LoadDynamicData.Start) belong to one run only.
+        RALVENIXGameConstants.isShowingLocationPermission = RALVENIXGameConstants.isShowingWritePermission = false;
     }
 
     // Runs frames until the condition holds, giving the server stand-in time to answer.

@@ -366,6 +366,7 @@ public class ScoreTests : GameTest, IDisposable
     {
         new GameObject("BackButtonScript").AddComponent<BackButtonScript>();
         new GameObject("RemoteConfigHelper").AddComponent<RemoteConfigHelper>();
+        new GameObject("LoadDynamicData").AddComponent<LoadDynamicData>();
         new GameObject("FetchInterstitialLinkData").AddComponent<FetchInterstitialLinkData>();
         Assert.True(StepUntil(() => PlayerPrefs.HasKey("DailyRewards")));
         Assert.Equal(new[] { "50", "100", "150", "200", "250", "300", "350" }, PlayerPrefsX.GetStringArray("DailyRewards", "", 0));

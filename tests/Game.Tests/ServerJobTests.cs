@@ -164,7 +164,7 @@ public class ServerJobTests : GameTest, System.IDisposable
         Host.Datas();
         Add<AssetDownloadHelper>("AssetDownloadHelper");
         Add<OnlineAPIHelper>("OnlineAPIHelper");
-        Assert.True(StepUntil(() => File.Exists(Data("VotingDetails.txt"))));
+        Assert.True(StepUntil(() => File.Exists(Data("VotingDetails.txt")) && AssetDownloadHelper.assetsDownloaded));
     }
 
     // The past events the game start asks for (PrivacyPolicyScript).
