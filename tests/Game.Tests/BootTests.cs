@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -13,18 +12,10 @@ using Xunit;
 // The Preloader scene and the app-wide background jobs (jobs.md sections 1 and 20).
 public class BootTests : GameTest
 {
-    static string Data(string file) { return Path.Combine(Application.persistentDataPath, file); }
-
     static string Resource(string name)
     {
         return File.ReadAllText(Path.Combine(AppContext.BaseDirectory.Substring(0, AppContext.BaseDirectory.IndexOf("tests")), "src", "Resources", name + ".json"));
     }
-
-    static bool Requested(string path) { lock (Server) return Server.Requests.Any(r => r.Path == path); }
-
-    static void AssertNoException() { Assert.DoesNotContain(Debug.logs, l => l.StartsWith("Exception")); }
-
-    static T Add<T>(string name) where T : Component, new() { return new GameObject(name).AddComponent<T>(); }
 
     // J1 + J55: a fresh install boots, counts the session, opens the bundled database and asks for Intro.
     [Fact]
@@ -34,7 +25,7 @@ public class BootTests : GameTest
         Host.BuildPreloader();
         Assert.True(StepUntil(() => SceneManager.GetActiveScene().name == "Intro"));
 
-        AssertNoException();
+        NoExceptions();
         Assert.Equal(1, RALVENIXGameConstants.sessionCount);
         Assert.Equal(1, PlayerPrefs.GetInt("NEWUSER"));
         Assert.Equal(1, PlayerPrefs.GetInt("InstallDate" + Application.version));
@@ -64,7 +55,7 @@ public class BootTests : GameTest
         Host.BuildPreloader();
         Assert.True(StepUntil(() => SceneManager.GetActiveScene().name == "Intro"));
 
-        AssertNoException();
+        NoExceptions();
         Assert.Equal(5, RALVENIXGameConstants.sessionCount);
         Assert.Equal(3, RALVENIXGameConstants.ConsecutiveDay);
         Assert.Equal(DateTime.Now.Date.ToBinary().ToString(), PlayerPrefs.GetString("lastSavedDateString"));
@@ -101,13 +92,13 @@ public class BootTests : GameTest
             Firebase.RemoteConfig.FirebaseRemoteConfig.serverValues.Remove("grace_plays");
         }
 
-        AssertNoException();
+        NoExceptions();
         Assert.Equal(3, RALVENIXGameConstants.GracePlay);
-        Assert.True(Requested("/data/Missing"));
+        Assert.NotEmpty(Received("/data/Missing"));
         Assert.Equal(Resource("LockedItemCoin"), LoadDynamicData.json_item_coinage);
         Assert.Equal(100, GameDatas.instance.itemCoinage["dress_2"]["coins"].AsInt);
         foreach (string table in new[] { "CoinMultiplier", "ScoreMultiplier", "multiplayer_score_multiplier", "OutFitCategory", "MultiplayerOutfitCategory", "SpecialEventScoring", "MultiplayerCoinMultiplier", "MultiplayerOfflineScoreMapping" })
-            Assert.True(Requested("/data/" + table), table);
+            Assert.True(Received("/data/" + table).Any(), table);
         Assert.Equal(Resource("CoinMultiplier"), PlayerPrefs.GetString("json_coin_multiplier"));
         Assert.Equal(1.0f, RALVENIXGameConstants.latest_version);
         Assert.Equal(new[] { "50", "100", "150", "200", "250", "300", "350" }, PlayerPrefsX.GetStringArray("DailyRewards", "", 0));
@@ -123,7 +114,7 @@ public class BootTests : GameTest
         // sprites read back from them are not waited for.
         Assert.True(StepUntil(() => DownloadingContent.onlineContestLoaded && File.Exists(Data("online_images/promo/promo_2.png"))));
 
-        AssertNoException();
+        NoExceptions();
         string details = File.ReadAllText(Data("onlineDetails.txt"));
         Assert.Contains("<assignment>Red Carpet</assignment>", details);
         Assert.Contains("<assignment>Street Style</assignment>", details);
@@ -140,7 +131,7 @@ public class BootTests : GameTest
         Add<AssetDownloadHelper>("AssetDownloadHelper");
         Assert.True(StepUntil(() => AssetDownloadHelper.assetsDownloaded));
 
-        AssertNoException();
+        NoExceptions();
         Assert.True(File.Exists(Data("allAssets_v1/top/top_3.png.bytes")));
         Assert.True(File.Exists(Data("allAssets_v1/dress/dress_3.png.bytes")));
         Assert.Equal(2, PlayerPrefs.GetInt("allAssets_v1_status"));
@@ -175,7 +166,7 @@ public class BootTests : GameTest
             stall.Stop();
         }
 
-        AssertNoException();
+        NoExceptions();
         Assert.False(RALVENIXGameConstants.isLoading);
         Assert.Equal(new[] { "PopUp" }, SceneManager.requested);
         Assert.Equal("NotEnoughSpace", GameMethods.activePanel);
@@ -238,7 +229,7 @@ public class BootTests : GameTest
         Assert.True(StepUntil(() => DynamicAlsoPlay.bDataLoad));
         alsoPlay.promoClick1();
 
-        AssertNoException();
+        NoExceptions();
         Assert.Equal(2, PlayerPrefs.GetInt("yoyoCount"));
         Assert.Equal(Server.BaseUrl + "/store/game_2", PlayerPrefs.GetString("yoyo_click_url1"));
         Assert.Equal(SimpleJSON.JSON.Parse(PromotionsManager.PromotionSequenceData)["1"]["creative_url"].Value, PlayerPrefs.GetString("promo_url_promoImg_1.promo"));

@@ -25,11 +25,10 @@ public class LegacyTests : GameTest, IDisposable
         IAP.androidPurchasedItems.Clear();
     }
 
-    static GameObject Panel(string name, bool active = false) { var go = new GameObject(name); go.SetActive(active); return go; }
-    static T Add<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }
     static Text Localized(string name) { var t = Add<Text>(name); t.gameObject.AddComponent<TextLocalize>(); return t; }
     static GameObject[] Panels(int n) { return Enumerable.Range(0, n).Select(i => Panel("Panel" + i)).ToArray(); }
-    static void NoExceptions() { Assert.False(Debug.logs.Any(l => l.StartsWith("Exception") || l.StartsWith("Error")), string.Join("\n", Debug.logs)); }
+    // The older screens log no errors either.
+    static new void NoExceptions() { Assert.False(Debug.logs.Any(l => l.StartsWith("Exception") || l.StartsWith("Error")), string.Join("\n", Debug.logs)); }
     static bool Asked(string scene) { return SceneManager.requested.Contains(scene); }
     static Dropdown Options(string name, params string[] options)
     {
@@ -214,12 +213,7 @@ public class LegacyTests : GameTest, IDisposable
         IAP.androidPurchasedItems.Clear();
         IAP.androidPurchasedItems.Add(new GooglePurchase { productId = GameData.purchaseIDs[4] });
         IAP.androidPurchasedItems.Add(new GooglePurchase { productId = GameData.purchaseIDs[5] });
-        var root = Panel("Intro");
-        var intro = root.AddComponent<IntroductionUI>();
-        intro.exitPopUp = Panel("ExitPopUp");
-        intro.defaultAd = Panel("DefaultAd");
-        Add<SendEmailData>("Managers").submitUrl = Host.baseUrl + "/submit";
-        root.SetActive(true);
+        var intro = Intro();
         Engine.Steps(3);
 
         Assert.Equal(1, PlayerPrefs.GetInt("AdsRemoved"));
@@ -229,8 +223,7 @@ public class LegacyTests : GameTest, IDisposable
 
         intro.Continue();
         Assert.Equal(new[] { "ThemeSelection" }, SceneManager.requested);
-        // Ad_ID reads the advertising id through JNI, which only an Android device answers.
-        Assert.False(Debug.logs.Any(l => l.StartsWith("Exception") && !l.Contains("IntroductionUI.Ad_ID")), string.Join("\n", Debug.logs));
+        NoExceptionsButJni();
     }
 
     [Fact]
@@ -419,10 +412,10 @@ public class LegacyTests : GameTest, IDisposable
     public void OldConfigComesFromGamesInit()
     {
         Add<YoyoImageCache>("YoyoImageCache");
-        string promo = Path.Combine(Application.persistentDataPath, "yoyoImg_0.yoyo");
+        string promo = Data("yoyoImg_0.yoyo");
         Assert.True(StepUntil(() => YoyoImageCache.image3loaded && PlayerPrefs.HasKey("PurchaseVal") && File.Exists(promo)));
 
-        lock (Server) Assert.Equal(2, Server.Requests.Count(r => r.Path == "/games/init"));
+        Assert.Equal(2, Received("/games/init").Length);
         Assert.Equal(new[] { 0, 10, 20, 30, 40, 50, 60, 70, 80, 90 }, InventoryHandler.UnlockCosts);
         Assert.Equal(new[] { 1, 1, 2, 2, 2, 3, 3 }, LevelData.energyCosts);
         Assert.Equal(30, InventoryHandler.LevelTime.Length);

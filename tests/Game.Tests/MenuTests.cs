@@ -12,15 +12,10 @@ public class MenuTests : GameTest, System.IDisposable
 {
     public MenuTests() : base("MainMenu") { }
 
-    static T Add<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }
-    static GameObject Panel(string name, bool active = false) { var go = new GameObject(name); go.SetActive(active); return go; }
-
     // The persistent objects the Preloader leaves behind.
     static void Persistent()
     {
-        var sound = new GameObject("SoundManager");
-        sound.AddComponent<AudioSource>();
-        sound.AddComponent<SoundManager>();
+        Sound();
         Host.Datas();
         Add<OnlineAPIHelper>("OnlineAPIHelper");
         var contests = Add<DownloadingContent>("DownloadingContent");
@@ -105,26 +100,9 @@ public class MenuTests : GameTest, System.IDisposable
         return p;
     }
 
-    static void NoExceptions() { Assert.False(Debug.logs.Any(l => l.StartsWith("Exception")), string.Join("\n", Debug.logs)); }
-    // Ad_ID reads the advertising id through JNI, which only an Android device answers.
-    static void NoExceptionsButJni() { Assert.False(Debug.logs.Any(l => l.StartsWith("Exception") && !l.Contains("IntroductionUI.Ad_ID")), string.Join("\n", Debug.logs)); }
-
     static void Back() { Input.keysDown.Add(KeyCode.Escape); Engine.Step(); }
 
     static void InIntro() { SceneManager.LoadScene("Intro"); Engine.Step(); }
-
-    // The Intro scene's objects: the screen and the "Managers" object that registers the player.
-    static IntroductionUI Intro()
-    {
-        InIntro();
-        var root = Panel("Intro");
-        var intro = root.AddComponent<IntroductionUI>();
-        intro.exitPopUp = Panel("ExitPopUp");
-        intro.defaultAd = Panel("DefaultAd");
-        Add<SendEmailData>("Managers").submitUrl = Host.baseUrl + "/submit";
-        root.SetActive(true);
-        return intro;
-    }
 
     [Fact]
     public void StartFromIntroAsksForMainMenuWithBannerAndContests()
@@ -133,7 +111,7 @@ public class MenuTests : GameTest, System.IDisposable
         Persistent();
         var privacy = Add<PrivacyPolicyScript>("PrivacyPolicy");
         DownloadingContent.onlineContestLoaded = false;
-        Assert.True(StepUntil(() => DownloadingContent.onlineContestLoaded && File.Exists(Path.Combine(Application.persistentDataPath, "VotingDetails.txt"))));
+        Assert.True(StepUntil(() => DownloadingContent.onlineContestLoaded && File.Exists(Data("VotingDetails.txt"))));
         lock (Server) Server.Requests.Clear();
         MoPub.calls.Clear();
 
@@ -142,8 +120,8 @@ public class MenuTests : GameTest, System.IDisposable
 
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
         Assert.Contains(MoPub.calls, c => c.StartsWith("showBanner ") && c.EndsWith(" True"));
-        lock (Server) Assert.Contains(Server.Requests, r => r.Path == "/contest_schedules");
-        Assert.Contains("<assignment>Red Carpet</assignment>", File.ReadAllText(Path.Combine(Application.persistentDataPath, "onlineDetails.txt")));
+        Assert.NotEmpty(Received("/contest_schedules"));
+        Assert.Contains("<assignment>Red Carpet</assignment>", File.ReadAllText(Data("onlineDetails.txt")));
         NoExceptions();
     }
 
@@ -151,9 +129,10 @@ public class MenuTests : GameTest, System.IDisposable
     public void IntroSignsInAndRegistersThePlayer()
     {
         InventoryHandler.EmailSent = false;
+        InIntro();
         Intro();
         Assert.True(StepUntil(() => InventoryHandler.EmailSent));
-        lock (Server) Assert.Contains(Server.Requests, r => r.Path == "/submit" && r.Form["contestMode"] == "register" && r.Form["googleId"] == Prime31.PlayGameServices.playerId);
+        Assert.Contains(Received("/submit"), r => r.Form["contestMode"] == "register" && r.Form["googleId"] == Prime31.PlayGameServices.playerId);
         Assert.Equal(1, PlayerPrefs.GetInt("googlesingout"));
         NoExceptionsButJni();
     }
@@ -163,18 +142,20 @@ public class MenuTests : GameTest, System.IDisposable
     {
         Prime31.PlayGameServices.authenticationError = "SERVICE_VERSION_UPDATE_REQUIRED";
         Prime31.EtceteraAndroid.alerts.Clear();
+        InIntro();
         Intro();
         Engine.Steps(3);
         Assert.Single(Prime31.EtceteraAndroid.alerts, a => a[0] == "Update Google Play Services");
         Prime31.EtceteraAndroidManager.answerAlert("Update Now");
         Assert.Contains("market://details?id=com.google.android.gms", Application.openedURLs);
-        lock (Server) Assert.DoesNotContain(Server.Requests, r => r.Path == "/submit");
+        Assert.Empty(Received("/submit"));
         NoExceptionsButJni();
     }
 
     [Fact]
     public void BackKeyOnIntroTogglesTheExitPopupAndQuits()
     {
+        InIntro();
         var intro = Intro();
         Engine.Step();
         MoPub.calls.Clear();
@@ -327,7 +308,7 @@ public class MenuTests : GameTest, System.IDisposable
     public void TheCachedUpsellOfferShowsItsButtonAndOpensThePromotion()
     {
         Persistent();
-        string upsell = Path.Combine(Application.persistentDataPath, "upsellYoYoImg_1.upsell");
+        string upsell = Data("upsellYoYoImg_1.upsell");
         using (var png = new System.Net.Http.HttpClient()) File.WriteAllBytes(upsell, png.GetByteArrayAsync(Host.baseUrl + "/images/promo_1.png").Result);
         PromoCaching.upsellLoaded = true;
         RALVENIXGameConstants.sessionCount = 2;
@@ -385,7 +366,7 @@ public class MenuTests : GameTest, System.IDisposable
         var menu = Menu();
         Assert.True(StepUntil(() => SceneManager.GetSceneByName("PopUp").isLoaded));
         Assert.Equal("winnersList", GameMethods.activePanel);
-        string won = File.ReadAllText(Path.Combine(Application.persistentDataPath, "WonEvents.txt"));
+        string won = File.ReadAllText(Data("WonEvents.txt"));
         int prize = int.Parse(System.Text.RegularExpressions.Regex.Match(won, "<coins>(\\d+)</coins>").Groups[1].Value);
         var popUp = PopUpScene();
         Engine.Steps(2);
@@ -396,7 +377,7 @@ public class MenuTests : GameTest, System.IDisposable
         Assert.Equal(500 + prize, RALVENIXGameConstants.coinBalance);
         Assert.Equal(prize, RALVENIXGameConstants.EarnedCoin);
         Assert.Equal((500 + prize).ToString(), menu.totalCoinsEvents.text);
-        Assert.True(StepUntil(() => { lock (Server) return Server.Requests.Exists(r => r.Path == "/contest/claim"); }));
+        Assert.True(StepUntil(() => Received("/contest/claim").Any()));
         NoExceptions();
     }
 

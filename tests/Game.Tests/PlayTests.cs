@@ -60,13 +60,6 @@ public class PlayTests : GameTest, IDisposable
         return Wire(g.AddComponent<T>());
     }
 
-    static void Sound()
-    {
-        var sound = new GameObject("SoundManager");
-        sound.AddComponent<AudioSource>();
-        sound.AddComponent<SoundManager>();
-    }
-
     // GameDatas as the Preloader leaves it (its Start opens starFD.db), with the Style Diary list,
     // and the Preloader's buffer for downloaded pack files.
     static GameDatas Datas()
@@ -222,8 +215,6 @@ public class PlayTests : GameTest, IDisposable
         return game;
     }
 
-    static void NoExceptions() { Assert.DoesNotContain(Debug.logs, l => l.StartsWith("Exception")); }
-
     [Fact]
     public void StartAStyleDiaryLevel()
     {
@@ -298,8 +289,6 @@ public class PlayTests : GameTest, IDisposable
         NoExceptions();
     }
 
-    static GameServer.Request[] Received(string path) { lock (Server) return Server.Requests.Where(r => r.Path == path).ToArray(); }
-
     [Fact]
     public void BuyALockedItemWithCoins()
     {
@@ -330,7 +319,7 @@ public class PlayTests : GameTest, IDisposable
         Assert.Equal("dress_2", sent["item_id"]);
         Assert.Equal("100", sent["unlock_cost"]);
         Assert.Equal("player-1", sent["user_id"]);
-        using (var db = new SQLite.SQLiteConnection(Path.Combine(Application.persistentDataPath, "starFD.db")))
+        using (var db = new SQLite.SQLiteConnection(Data("starFD.db")))
             Assert.Equal("unlocked", db.Find<DressTable>("DRES_2").lockState);
         NoExceptions();
     }
@@ -356,7 +345,7 @@ public class PlayTests : GameTest, IDisposable
         Assert.Equal(4f, PlayerPrefs.GetFloat("Score-StyleDiary-0"));
         Assert.Equal(1, PlayerPrefs.GetInt("isCracked-StyleDiary-0"));
         Assert.Equal(1, RALVENIXGameConstants.LevelsPlayed);
-        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Profile/SinglePlayer/FD_0_4_1.png.bytes")));
+        Assert.True(File.Exists(Data("Profile/SinglePlayer/FD_0_4_1.png.bytes")));
         var upload = Received("/offline_uploads/add").First(r => r.Method == "POST");
         Assert.Equal("TOPS_001,PANT_001", upload.Query["composition"]);
         Assert.Equal("4", upload.Query["score_earned"]);
@@ -391,8 +380,8 @@ public class PlayTests : GameTest, IDisposable
         Prime31.EtceteraAndroid.grantedPermissions.Add(storage);
         game.onclickCameraBtn();
         Assert.True(StepUntil(() => game.perfectSnapPanel.activeSelf));
-        Assert.Single(Directory.GetFiles(Path.Combine(Application.persistentDataPath, "FD_Gallery"), "FD_*.png"));
-        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Gallery/FDGallery/FD_1.png")));
+        Assert.Single(Directory.GetFiles(Data("FD_Gallery"), "FD_*.png"));
+        Assert.True(File.Exists(Data("Gallery/FDGallery/FD_1.png")));
 
         game.Share();
         Assert.True(StepUntil(() => Prime31.EtceteraAndroid.sharedImages.Count == 1));

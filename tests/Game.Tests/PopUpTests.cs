@@ -27,18 +27,7 @@ public class PopUpTests : GameTest
         return c;
     }
 
-    static T Ui<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }
-
-    static GameObject Hidden(string name)
-    {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        return go;
-    }
-
     static bool Loaded(string scene) { return SceneManager.GetSceneByName(scene).isLoaded; }
-
-    static void NoExceptions() { Assert.DoesNotContain(Debug.logs, l => l.StartsWith("Exception")); }
 
     // The app-wide objects the PopUp leans on; the asset download is finished (its Start does not run).
     static void AppObjects()
@@ -59,14 +48,14 @@ public class PopUpTests : GameTest
         GameMethods.loadAdditive("PopUp", "feedBack");
         var popup = Build<PopUp>("PopUp", p =>
         {
-            p.feedBack = Hidden("feedBack");
-            p.gender = Ui<Dropdown>("gender");
-            p.age = Ui<Dropdown>("age");
-            p.feedbackText = Ui<InputField>("feedbackText");
-            p.submitButton = Ui<Button>("submit");
-            p.feedbackButtonText = Ui<Text>("feedbackButtonText");
-            p.feedbackPoupText = Ui<Text>("feedbackPoupText");
-            p.totalCoin = Ui<Text>("totalCoin");
+            p.feedBack = Panel("feedBack");
+            p.gender = Add<Dropdown>("gender");
+            p.age = Add<Dropdown>("age");
+            p.feedbackText = Add<InputField>("feedbackText");
+            p.submitButton = Add<Button>("submit");
+            p.feedbackButtonText = Add<Text>("feedbackButtonText");
+            p.feedbackPoupText = Add<Text>("feedbackPoupText");
+            p.totalCoin = Add<Text>("totalCoin");
         });
         PostTo(popup, "/feedback/submit");
         Engine.Steps(2);
@@ -90,7 +79,7 @@ public class PopUpTests : GameTest
         popup.feedbacSubmitClick();
         Assert.True(StepUntil(() => !Loaded("PopUp")));
 
-        var r = Server.Requests.Single(x => x.Path == "/feedback/submit");
+        var r = Assert.Single(Received("/feedback/submit"));
         Assert.Equal(("POST", RALVENIXGameConstants.feedbackGameId, "Love the dresses", "F", "13-16"), (r.Method, r.Form["game_id"], r.Form["feedback"], r.Form["gender"], r.Form["age_group"]));
         Assert.Contains("Your Feedback was submitted.", EtceteraAndroid.toasts);
         NoExceptions();
@@ -112,7 +101,7 @@ public class PopUpTests : GameTest
         popup.feedbacSubmitClick();
         Assert.True(StepUntil(() => popup.feedbackText.text == string.Empty));
         Assert.True(Loaded("PopUp"));
-        Assert.DoesNotContain(Server.Requests, x => x.Path == "/feedback/submit");
+        Assert.Empty(Received("/feedback/submit"));
         NoExceptions();
     }
 
@@ -122,12 +111,12 @@ public class PopUpTests : GameTest
     {
         var form = Build<FeedbackScript>("Feedback", f =>
         {
-            f.feedbackText = Ui<InputField>("feedbackText");
-            f.submit = Ui<Button>("submit");
-            f.txtAge = Ui<Text>("txtAge");
-            f.txtGender = Ui<Text>("txtGender");
-            f.gender = Ui<Dropdown>("gender");
-            f.age = Ui<Dropdown>("age");
+            f.feedbackText = Add<InputField>("feedbackText");
+            f.submit = Add<Button>("submit");
+            f.txtAge = Add<Text>("txtAge");
+            f.txtGender = Add<Text>("txtGender");
+            f.gender = Add<Dropdown>("gender");
+            f.age = Add<Dropdown>("age");
             f.gameObject.AddComponent<Animator>();
             foreach (var d in new[] { f.gender, f.age })
                 d.AddOptions(new[] { "Choose", "1", "2", "3", "4" }.Select(t => new Dropdown.OptionData { text = t }).ToList());
@@ -147,7 +136,7 @@ public class PopUpTests : GameTest
         form.feedback();
         Assert.True(StepUntil(() => !form.gameObject.activeSelf));
 
-        var r = Server.Requests.Single(x => x.Path == "/feedback/submit");
+        var r = Assert.Single(Received("/feedback/submit"));
         Assert.Equal(("More themes please", "M", "17-21", "---"), (r.Form["feedback"], r.Form["gender"], r.Form["age_group"], r.Form["email_id"]));
         Assert.Equal(new[] { "Sending...", "Thanks for the feedback!" }, EtceteraAndroid.toasts);
         NoExceptions();
@@ -163,11 +152,11 @@ public class PopUpTests : GameTest
             GameMethods.loadAdditive("PopUp", panel);
             var popup = Build<PopUp>("PopUp", p =>
             {
-                p.needNetwork = Hidden("needNetwork");
-                p.gracePlayPanel = Hidden("gracePlayPanel");
-                p.NoContestPanel = Hidden("NoContestPanel");
-                p.feedBack = Hidden("feedBack");
-                p.totalCoin = Ui<Text>("totalCoin");
+                p.needNetwork = Panel("needNetwork");
+                p.gracePlayPanel = Panel("gracePlayPanel");
+                p.NoContestPanel = Panel("NoContestPanel");
+                p.feedBack = Panel("feedBack");
+                p.totalCoin = Add<Text>("totalCoin");
             });
             Engine.Steps(2);
             Assert.Equal(panel, new[] { popup.needNetwork, popup.gracePlayPanel, popup.NoContestPanel }.Single(g => g.activeSelf).name);
@@ -189,13 +178,13 @@ public class PopUpTests : GameTest
         Engine.Step();
         return Build<Settings>("Settings", s =>
         {
-            s.languageSelected = Ui<Dropdown>("language");
-            s.languageSelected.captionText = Ui<Text>("Label");
+            s.languageSelected = Add<Dropdown>("language");
+            s.languageSelected.captionText = Add<Text>("Label");
             s.languageSelected.AddOptions(Languages.Select(t => new Dropdown.OptionData { text = t }).ToList());
-            s.feedbackButtonText = Ui<Text>("feedbackButtonText");
+            s.feedbackButtonText = Add<Text>("feedbackButtonText");
             s.icloudText = new GameObject("icloudText");
             s.btnRestore = new GameObject("btnRestore");
-            s.playServicesButton = Ui<Image>("playServices");
+            s.playServicesButton = Add<Image>("playServices");
             s.settingsBG = new GameObject("settingsBG").GetComponent<RectTransform>();
             s.commonSettingsGroup = new GameObject("commonSettingsGroup").GetComponent<RectTransform>();
         });
@@ -206,10 +195,10 @@ public class PopUpTests : GameTest
     {
         Host.Datas();
         new GameObject("DownloadingContent").AddComponent<DownloadingContent>();
-        var label = Ui<Text>("noAds");
+        var label = Add<Text>("noAds");
         label.gameObject.AddComponent<TextLocalize>().key = "noads";
         var settings = OpenSettings();
-        Assert.True(StepUntil(() => Server.Requests.Any(r => r.Path == "/contest_schedules")));
+        Assert.True(StepUntil(() => Received("/contest_schedules").Any()));
         Assert.Equal(("English", "NO ADS"), (settings.languageSelected.captionText.text, label.text));
 
         settings.languageSelected.value = 1;
@@ -220,7 +209,7 @@ public class PopUpTests : GameTest
         Assert.True(RALVENIXGameConstants.changedLanguage);
         Assert.Equal("SANS PUB", label.text);
         Assert.Equal("MainMenu", SceneManager.requested.Last());
-        Assert.True(StepUntil(() => Server.Requests.Any(r => r.Path == "/contest_schedules" && r.Query["lang"] == "fr")));
+        Assert.True(StepUntil(() => Received("/contest_schedules").Any(r => r.Query["lang"] == "fr")));
         NoExceptions();
         TextLocalization.SelectLanguage("English");
     }
@@ -250,8 +239,8 @@ public class PopUpTests : GameTest
     {
         Host.Datas();
         // The main menu beneath (its own scene, built by its tests): here only the panel the tutorial hides.
-        var menu = Hidden("MainMenu").AddComponent<MainMenuScript>();
-        menu.mainMenuPanel = Hidden("mainMenuPanel");
+        var menu = Panel("MainMenu").AddComponent<MainMenuScript>();
+        menu.mainMenuPanel = Panel("mainMenuPanel");
         MainMenuScript.instance = menu;
         var settings = OpenSettings();
         settings.onClickStartTutorial();
@@ -262,10 +251,10 @@ public class PopUpTests : GameTest
         var sprites = Enumerable.Range(0, 6).Select(_ => NewSprite()).ToArray();
         var tutorial = Build<TutorialHandler>("Tutorial", t =>
         {
-            t.panel1 = Hidden("panel1"); t.panel2 = Hidden("panel2"); t.panel3 = Hidden("panel3");
-            t.panel3_1 = Hidden("panel3_1"); t.panel4 = Hidden("panel4"); t.panel5 = Hidden("panel5");
+            t.panel1 = Panel("panel1"); t.panel2 = Panel("panel2"); t.panel3 = Panel("panel3");
+            t.panel3_1 = Panel("panel3_1"); t.panel4 = Panel("panel4"); t.panel5 = Panel("panel5");
             foreach (var p in new[] { t.panel1, t.panel2, t.panel3, t.panel3_1, t.panel4, t.panel5 }) p.AddComponent<Image>();
-            t.finalScreen = Hidden("finalScreen");
+            t.finalScreen = Panel("finalScreen");
             t.iPadSprites = t.iPhoneSprites = sprites;
         });
         Engine.Step();

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Xml;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -18,25 +17,6 @@ public class ScoreTests : GameTest, IDisposable
     {
         RALVENIXGameConstants.LevelBonus = 50;
         RALVENIXGameConstants.SinglePlayeUnlockViaLevel = 0;
-    }
-
-    // A scene object, still asleep: its GameObject and component fields get fresh objects, the
-    // named panels hidden. Activating it runs Awake.
-    static T Build<T>(string name, params string[] hidden) where T : MonoBehaviour
-    {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        var s = go.AddComponent<T>();
-        foreach (var f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
-        {
-            if (f.GetValue(s) is UnityEngine.Object) continue;
-            if (f.FieldType == typeof(GameObject)) f.SetValue(s, new GameObject(f.Name));
-            else if (typeof(Component).IsAssignableFrom(f.FieldType) && !typeof(MonoBehaviour).IsAssignableFrom(f.FieldType) || f.FieldType.Namespace == "UnityEngine.UI")
-                f.SetValue(s, new GameObject(f.Name).AddComponent(f.FieldType));
-            else if (f.FieldType == typeof(List<RawImage>)) f.SetValue(s, Enumerable.Range(0, 5).Select(i => new GameObject("patch" + i).AddComponent<RawImage>()).ToList());
-        }
-        foreach (string h in hidden) ((GameObject)typeof(T).GetField(h).GetValue(s)).SetActive(false);
-        return s;
     }
 
     // The Ingame scene hands over to the ScoreScene: GameDatas (kept, with the level list the main
@@ -60,19 +40,20 @@ public class ScoreTests : GameTest, IDisposable
         Engine.Step();
 
         new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
-        var s = Build<ScoreHandlerScript>("ScoreHandler", "loadingPopup", "appRater", "bestScorePanel", "unlockPanel");
-        s.mainPanel.name = "ResultPanel";
-        s.appRater.name = "AppRateBox";
-        s.bestScorePanel.name = "BestScorePanel";
-        s.scoreLine.gameObject.AddComponent<TextLocalize>();
-        s.coinAnim.AddComponent<ParticleSystem>();
-        s.xmlFile = Resources.Load<TextAsset>("Scene/offlineEvents");
-        s.gameObject.SetActive(true);
+        var s = Build<ScoreHandlerScript>(h =>
+        {
+            foreach (var panel in new[] { h.loadingPopup, h.appRater, h.bestScorePanel, h.unlockPanel }) panel.SetActive(false);
+            h.mainPanel.name = "ResultPanel";
+            h.appRater.name = "AppRateBox";
+            h.bestScorePanel.name = "BestScorePanel";
+            h.bestScorePatchArr = Enumerable.Range(0, 5).Select(i => Add<RawImage>("patch" + i)).ToList();
+            h.scoreLine.gameObject.AddComponent<TextLocalize>();
+            h.coinAnim.AddComponent<ParticleSystem>();
+            h.xmlFile = Resources.Load<TextAsset>("Scene/offlineEvents");
+        });
         Engine.Step();
         return s;
     }
-
-    static void NoExceptions() { Assert.DoesNotContain(Debug.logs, l => l.StartsWith("Exception")); }
 
     // The Preloader's push manager, its push script off until enabled.
     static PNSManager Push()
@@ -104,8 +85,7 @@ public class ScoreTests : GameTest, IDisposable
         Assert.True(PlayerPrefsX.GetBool("Bonus_11"));
         Assert.Equal("PopUp", SceneManager.requested.Last());
 
-        var pop = Build<PopUp>("PopUp", "feedBack", "levelBonus");
-        pop.gameObject.SetActive(true);
+        var pop = Build<PopUp>(p => { p.feedBack.SetActive(false); p.levelBonus.SetActive(false); });
         Engine.Step();
         Assert.True(pop.levelBonus.activeSelf);
         pop.getBonus();
@@ -298,19 +278,20 @@ public class ScoreTests : GameTest, IDisposable
         rb.timer = new GameObject("timer").AddComponent<Text>();
         button.SetActive(true);
         Assert.True(StepUntil(() => rs.isInitialized));
-        Assert.Contains(Server.Requests, r => r.Path == "/clock");
+        Assert.NotEmpty(Received("/clock"));
         Engine.Steps(20);
         Assert.True(rb.blip.gameObject.activeSelf && !rb.timer.gameObject.activeSelf);
 
         button.GetComponent<Button>().onClick.Invoke();
         Assert.Equal("Rewards", SceneManager.requested.Last());
-        var ri = Build<RewardInterface>("RewardInterface");
         var gift = Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), Vector2.zero);
         gift.name = "Gift_BlueShine";
-        ri.BoxOpen = Enumerable.Range(0, 5).Select(i => gift).ToArray();
-        ri.Rboxes = Enumerable.Range(0, 5).Select(i => new GameObject("Box" + i, typeof(Image), typeof(Button), typeof(RewardBox)).GetComponent<RewardBox>()).ToArray();
-        foreach (var b in ri.Rboxes) b.BoxButton.image.sprite = gift;
-        ri.gameObject.SetActive(true);
+        var ri = Build<RewardInterface>(r =>
+        {
+            r.BoxOpen = Enumerable.Range(0, 5).Select(i => gift).ToArray();
+            r.Rboxes = Enumerable.Range(0, 5).Select(i => new GameObject("Box" + i, typeof(Image), typeof(Button), typeof(RewardBox)).GetComponent<RewardBox>()).ToArray();
+            foreach (var b in r.Rboxes) b.BoxButton.image.sprite = gift;
+        });
         Engine.Step();
         Assert.True(ri.BoxesPanel.activeSelf);
         Assert.False(ri.TimeRemainingPanel.activeSelf);

@@ -22,16 +22,7 @@ public class ServerJobTests : GameTest, System.IDisposable
         RALVENIXGameConstants.showVoteWinPanel = RALVENIXGameConstants.clickedOnVoteOtherEvent = RALVENIXGameConstants.openProfile = false;
     }
 
-    static T Add<T>(string name, Transform parent = null) where T : Component, new()
-    {
-        var go = Go(name);
-        if (parent != null) go.transform.SetParent(parent);
-        return go.AddComponent<T>();
-    }
-
     static Text Label(string name, Transform parent = null) { return Add<Text>(name, parent); }
-
-    static void NoExceptions() { Assert.DoesNotContain(Debug.logs, l => l.StartsWith("Exception")); }
 
     // An entry as the contest submission sends it: PUT uploads/add with a 600x875 PNG.
     static void Submit(string contest, string user, float score)
@@ -145,10 +136,6 @@ public class ServerJobTests : GameTest, System.IDisposable
         root.SetActive(true);
         return m;
     }
-
-    static List<GameServer.Request> Requests() { lock (Server) return Server.Requests.ToList(); }
-
-    static string Data(string file) { return Path.Combine(Application.persistentDataPath, file); }
 
     // A player as the game registers one: POST submit with contestMode=register.
     static void Register(string id, string name)
@@ -309,7 +296,7 @@ public class ServerJobTests : GameTest, System.IDisposable
 
         Assert.Equal(coins + 5 * images, RALVENIXGameConstants.coinBalance);
         Assert.Equal((5 * images).ToString(), voting.rewardCoinsText.text);
-        var vote = Requests().Single(r => r.Path == "/uploads/vote");
+        var vote = Assert.Single(Received("/uploads/vote"));
         Assert.Equal("POST", vote.Method);
         Assert.Equal(images, vote.Form["votes"].Split(',').Count(p => p == "image_id"));
         Assert.Contains("vote,4,", vote.Form["votes"]);
@@ -331,7 +318,7 @@ public class ServerJobTests : GameTest, System.IDisposable
         Card<VoteButtonUtility>(lists, c => c.eventText, "Red Carpet").GetComponent<Button>().onClick.Invoke();
         Engine.Step();
         Assert.Equal("PopUp", SceneManager.requested.Last());
-        Assert.DoesNotContain(Requests(), r => r.Path == "/uploads/forvote");
+        Assert.Empty(Received("/uploads/forvote"));
         var popUp = Add<PopUp>("PopUp");
         popUp.signInPanel = Go("SignInPanel");
         popUp.signInPanel.SetActive(false);
@@ -347,10 +334,10 @@ public class ServerJobTests : GameTest, System.IDisposable
         Assert.True(StepUntil(() => File.Exists(Data("GameProgress.txt")) && File.Exists(Data("game_3.png"))));
         Assert.True(PlayGameServices.isSignedIn());
         Assert.Equal("j44", RALVENIXGameConstants.googlePlayerId);
-        var submit = Requests().Single(r => r.Path == "/submit");
+        var submit = Assert.Single(Received("/submit"));
         Assert.Equal("j44", submit.Form["googleId"]);
         Assert.Equal("pns-j44", submit.Form["registration_id"]);
-        Assert.Contains(Requests(), r => r.Path == "/player_progress" && r.Query["userid"] == "j44");
+        Assert.Contains(Received("/player_progress"), r => r.Query["userid"] == "j44");
         Assert.Equal("Jo", GameDatas.instance.progressXML[0]["player_name"].InnerText);
         NoExceptions();
     }
@@ -388,7 +375,7 @@ public class ServerJobTests : GameTest, System.IDisposable
         Engine.Step();
         Assert.True(loading.cancelButton.activeSelf);
         loading.stopLoading();
-        Assert.True(StepUntil(() => Requests().Any(r => r.Path == "/uploads/forvote")));
+        Assert.True(StepUntil(() => Received("/uploads/forvote").Any()));
         Engine.Steps(30);
         Assert.Equal("OnlineEventsLists", SceneManager.GetActiveScene().name);
         Assert.False(File.Exists(Data("VotingImgDetails.txt")));

@@ -12,25 +12,6 @@ using Xunit;
 // PlayerPrefs, bought items in persistentDataPath/starFD.db.
 public class StoreTests : GameTest
 {
-    // The scene's object: each public field of an engine type gets an object of its own under it.
-    static T Build<T>(Action<T> scene = null) where T : MonoBehaviour
-    {
-        var root = new GameObject(typeof(T).Name);
-        root.SetActive(false);
-        var c = root.AddComponent<T>();
-        foreach (var f in typeof(T).GetFields().Where(f => !f.IsStatic && f.GetValue(c) == null && f.FieldType.Namespace?.StartsWith("UnityEngine") == true))
-        {
-            var go = new GameObject(f.Name);
-            go.transform.SetParent(root.transform);
-            if (f.FieldType == typeof(GameObject)) f.SetValue(c, go);
-            else if (typeof(Transform).IsAssignableFrom(f.FieldType)) f.SetValue(c, go.transform);
-            else if (typeof(Component).IsAssignableFrom(f.FieldType)) f.SetValue(c, go.AddComponent(f.FieldType));
-        }
-        scene?.Invoke(c);
-        root.SetActive(true);
-        return c;
-    }
-
     // What Remote Config delivers: one special offer (pack 6's coins at the offers1 price) running for
     // an hour, its images on the server stand-in; a promotion of pack 3, then an "also play" ad.
     static void RemoteOffers()
@@ -52,8 +33,6 @@ public class StoreTests : GameTest
         string dir = Application.persistentDataPath;
         Assert.True(StepUntil(() => File.Exists(dir + "/promoImg_2.promo") && File.Exists(dir + "/upsellIngameofferbuttonImg_1.upsell")));
     }
-
-    static void NoExceptions() { string e = string.Join("\n", Debug.logs.Where(l => l.StartsWith("Exception"))); Assert.True(e == "", e); }
 
     [Fact]
     public void StoreCreditsPacksOfferAndRemoveAdsOnlyWhenPaid()
@@ -224,7 +203,7 @@ public class StoreTests : GameTest
         Assert.Equal("bottoms_2", RALVENIXGameConstants.unlockedOutfits[0]);
         using (var db = new SQLite.SQLiteConnection(Application.persistentDataPath + "/starFD.db"))
             Assert.Equal("unlocked", db.ExecuteScalar<string>("select lockState from PantTable where label = ?", "PANT_2"));
-        Assert.True(StepUntil(() => Server.Requests.Any(r => r.Path == "/update_inventory")));
+        Assert.True(StepUntil(() => Received("/update_inventory").Any()));
         NoExceptions();
     }
 }
