@@ -459,13 +459,11 @@ public class LegacyTests : GameTest, IDisposable
         fb.age.value = 3;
         fb.submit.onClick.Invoke();
         Assert.True(StepUntil(() => EtceteraAndroid.toasts.Contains("Thanks for the feedback!")));
-        lock (Server)
-        {
-            var post = Assert.Single(Server.Requests, r => r.Path == "/feedback/submit");
-            Assert.Equal("POST", post.Method);
-            Assert.Equal("More themes please", post.Form["feedback"]);
-            Assert.Equal(new[] { "F", "17-21", "fashion_diva_android", "2.2" }, new[] { post.Form["gender"], post.Form["age_group"], post.Form["game_id"], post.Form["v"] });
-        }
+        Assert.Equal(new[] { "Sending...", "Thanks for the feedback!" }, EtceteraAndroid.toasts);
+        var post = Assert.Single(Received("/feedback/submit"));
+        Assert.Equal("POST", post.Method);
+        Assert.Equal("More themes please", post.Form["feedback"]);
+        Assert.Equal(new[] { "F", "17-21", "---", "fashion_diva_android", "2.2" }, new[] { post.Form["gender"], post.Form["age_group"], post.Form["email_id"], post.Form["game_id"], post.Form["v"] });
         Assert.True(StepUntil(() => !form.activeSelf));
         NoExceptions();
     }

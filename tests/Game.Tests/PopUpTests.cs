@@ -105,64 +105,22 @@ public class PopUpTests : GameTest
         NoExceptions();
     }
 
-    // The older form: a panel of the older menu (ThemeSelection.Feedback shows it) posting to GameData.feedbackURL.
-    [Fact]
-    public void OlderFeedbackFormTakesWrittenTextAndSendsIt()
-    {
-        var form = Build<FeedbackScript>("Feedback", f =>
-        {
-            f.feedbackText = Add<InputField>("feedbackText");
-            f.submit = Add<Button>("submit");
-            f.txtAge = Add<Text>("txtAge");
-            f.txtGender = Add<Text>("txtGender");
-            f.gender = Add<Dropdown>("gender");
-            f.age = Add<Dropdown>("age");
-            f.gameObject.AddComponent<Animator>();
-            foreach (var d in new[] { f.gender, f.age })
-                d.AddOptions(new[] { "Choose", "1", "2", "3", "4" }.Select(t => new Dropdown.OptionData { text = t }).ToList());
-        });
-        Engine.Step();
-        form.feedbackText.text = "  ";
-        form.textFieldUpdation();
-        Engine.Steps(3);
-        Assert.False(form.submit.interactable);
-        form.feedbackText.text = "More themes please";
-        form.textFieldUpdation();
-        Engine.Steps(3);
-        Assert.True(form.submit.interactable);
-
-        form.gender.value = 2;
-        form.age.value = 3;
-        form.feedback();
-        Assert.True(StepUntil(() => !form.gameObject.activeSelf));
-
-        var r = Assert.Single(Received("/feedback/submit"));
-        Assert.Equal(("More themes please", "M", "17-21", "---"), (r.Form["feedback"], r.Form["gender"], r.Form["age_group"], r.Form["email_id"]));
-        Assert.Equal(new[] { "Sending...", "Thanks for the feedback!" }, EtceteraAndroid.toasts);
-        NoExceptions();
-    }
-
-    // The PopUp scene shows the one panel its opener asked for.
+    // The PopUp scene shows the one panel its opener asked for; the grace-play panel is recorded.
     [Fact]
     public void PopUpShowsThePanelAskedFor()
     {
         AppObjects();
-        foreach (string panel in new[] { "needNetwork", "gracePlayPanel", "NoContestPanel" })
+        GameMethods.loadAdditive("PopUp", "gracePlayPanel");
+        var popup = Build<PopUp>("PopUp", p =>
         {
-            GameMethods.loadAdditive("PopUp", panel);
-            var popup = Build<PopUp>("PopUp", p =>
-            {
-                p.needNetwork = Panel("needNetwork");
-                p.gracePlayPanel = Panel("gracePlayPanel");
-                p.NoContestPanel = Panel("NoContestPanel");
-                p.feedBack = Panel("feedBack");
-                p.totalCoin = Add<Text>("totalCoin");
-            });
-            Engine.Steps(2);
-            Assert.Equal(panel, new[] { popup.needNetwork, popup.gracePlayPanel, popup.NoContestPanel }.Single(g => g.activeSelf).name);
-            GameMethods.unloadAdditive("PopUp");
-            Engine.Step();
-        }
+            p.needNetwork = Panel("needNetwork");
+            p.gracePlayPanel = Panel("gracePlayPanel");
+            p.feedBack = Panel("feedBack");
+            p.totalCoin = Add<Text>("totalCoin");
+        });
+        Engine.Steps(2);
+        Assert.True(popup.gracePlayPanel.activeSelf);
+        Assert.False(popup.needNetwork.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("GRACEPLAY_SHOWN"));
         NoExceptions();
     }

@@ -12,5 +12,6 @@ public class XmlParserTests
         Assert.Equal("1", root.GetValue("dresses>0>e1>1>sx>0>_text"));
         Assert.Equal("7", root.GetValue("dresses>0>e1>0>@id"));
         Assert.Equal(2, root.GetNodeList("dresses>0>e1").Count);
+        Assert.Equal(string.Empty, root.GetValue("dresses>0>e2"));
     }
 }
