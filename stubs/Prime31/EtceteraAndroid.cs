@@ -10,36 +10,24 @@ namespace Prime31
 	{
 		public static List<string[]> alerts = new List<string[]>();
 		public static List<string> toasts = new List<string>();
-		public static bool progressDialogShown;
 		public static Dictionary<int, string[]> scheduledNotifications = new Dictionary<int, string[]>();
-		public static List<int> cancelledNotifications = new List<int>();
 		public static List<string> grantedPermissions = new List<string>();
 		public static List<string> rationalePermissions = new List<string>();
 		public static List<string> requestedPermissions = new List<string>();
 		public static List<string> sharedImages = new List<string>();
-		public static string galleryFolder;
 
 		public static void showAlert(string title, string message, string positiveButton) { alerts.Add(new[] { title, message, positiveButton }); }
 		public static void showToast(string text, bool useShortDuration) { toasts.Add(text); }
-		public static void showProgressDialog(string title, string message) { progressDialogShown = true; }
-		public static void hideProgressDialog() { progressDialogShown = false; }
+		public static void showProgressDialog(string title, string message) { }
+		public static void hideProgressDialog() { }
 
 		public static void scheduleNotification(int secondsFromNow, string title, string subtitle, string tickerText, string extraData, string smallIcon, string largeIcon, int requestCode)
 		{
 			scheduledNotifications[requestCode] = new[] { secondsFromNow.ToString(), title, subtitle, tickerText, extraData };
 		}
 
-		public static void cancelNotification(int requestCode)
-		{
-			scheduledNotifications.Remove(requestCode);
-			cancelledNotifications.Add(requestCode);
-		}
-
-		public static void cancelAllNotifications()
-		{
-			cancelledNotifications.AddRange(scheduledNotifications.Keys);
-			scheduledNotifications.Clear();
-		}
+		public static void cancelNotification(int requestCode) { scheduledNotifications.Remove(requestCode); }
+		public static void cancelAllNotifications() { scheduledNotifications.Clear(); }
 
 		public static void checkForNotifications() { }
 
@@ -53,7 +41,7 @@ namespace Prime31
 		{
 			if (!File.Exists(pathToPhoto))
 				return false;
-			string dest = Path.Combine(galleryFolder ?? Path.Combine(Application.persistentDataPath, "Gallery"), title + ".png");
+			string dest = Path.Combine(Application.persistentDataPath, "Gallery", title + ".png");
 			Directory.CreateDirectory(Path.GetDirectoryName(dest));
 			File.Copy(pathToPhoto, dest, true);
 			return true;

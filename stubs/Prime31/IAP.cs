@@ -1,4 +1,4 @@
-// Stand-in for Prime31 In App Billing (IAP, GoogleIAB): billing answers unpaid; a purchase succeeds only after a test sets succeedNextPurchase.
+// Stand-in for Prime31 In App Billing (IAP, GoogleIAB): billing answers unpaid and knows no products; a purchase succeeds only after a test sets succeedNextPurchase.
 using System;
 using System.Collections.Generic;
 
@@ -6,7 +6,7 @@ namespace Prime31
 {
 	public class IAPProduct
 	{
-		public string productId, title, price, description, currencyCode;
+		public string productId, price, description, currencyCode;
 	}
 
 	public class GooglePurchase
@@ -16,30 +16,22 @@ namespace Prime31
 
 	public class GoogleSkuInfo
 	{
-		public string productId, price, description;
 	}
 
 	public static class IAP
 	{
-		public static string publicKey;
-		public static string placeholderPrice = "0.00";
-		public static string placeholderCurrencyCode = "USD";
 		public static bool succeedNextPurchase;
 		public static List<string> purchaseRequests = new List<string>();
 		public static List<GooglePurchase> androidPurchasedItems = new List<GooglePurchase>();
 
 		public static void init(string androidPublicKey)
 		{
-			publicKey = androidPublicKey;
 			P31Dispatcher.post(GoogleIABManager.billingSupported);
 		}
 
 		public static void requestProductData(string[] iosProductIdentifiers, string[] androidSkus, Action<List<IAPProduct>> completionHandler)
 		{
-			var products = new List<IAPProduct>();
-			foreach (string sku in androidSkus)
-				products.Add(new IAPProduct { productId = sku, title = sku, price = placeholderPrice, description = "", currencyCode = placeholderCurrencyCode });
-			P31Dispatcher.post(() => completionHandler(products));
+			P31Dispatcher.post(() => completionHandler(new List<IAPProduct>()));
 		}
 
 		public static void purchaseConsumableProduct(string productId, Action<bool, string> completionHandler) { purchase(productId, false, completionHandler); }
@@ -61,10 +53,7 @@ namespace Prime31
 		public static void queryInventory(string[] skus)
 		{
 			var purchases = new List<GooglePurchase>(IAP.androidPurchasedItems);
-			var skuInfos = new List<GoogleSkuInfo>();
-			foreach (string sku in skus)
-				skuInfos.Add(new GoogleSkuInfo { productId = sku, price = IAP.placeholderPrice, description = "" });
-			P31Dispatcher.post(() => GoogleIABManager.queryInventorySucceeded(purchases, skuInfos));
+			P31Dispatcher.post(() => GoogleIABManager.queryInventorySucceeded(purchases, new List<GoogleSkuInfo>()));
 		}
 	}
 

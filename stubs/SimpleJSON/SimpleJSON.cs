@@ -52,7 +52,6 @@ namespace SimpleJSON
 		public double AsDouble { get { double d; return double.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? d : 0; } }
 		public float AsFloat { get { return (float)AsDouble; } }
 		public int AsInt { get { return (int)AsDouble; } }
-		public bool AsBool { get { bool b; return bool.TryParse(Value, out b) ? b : AsDouble != 0; } }
 
 		public IEnumerator<KeyValuePair<string, JSONNode>> GetEnumerator() { return Pairs().GetEnumerator(); }
 		IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
@@ -63,7 +62,6 @@ namespace SimpleJSON
 		public static explicit operator int(JSONNode d) { return d.AsInt; }
 		public static explicit operator float(JSONNode d) { return d.AsFloat; }
 		public static explicit operator double(JSONNode d) { return d.AsDouble; }
-		public static explicit operator bool(JSONNode d) { return d.AsBool; }
 
 		public static bool operator ==(JSONNode a, object b)
 		{
