@@ -66,8 +66,6 @@ namespace UnityEngine
         }
 
         Color32[] Pixels { get { return pixels ?? (pixels = new Color32[width * height]); } }
-        public Color[] GetPixels() { return Pixels.Select(p => (Color)p).ToArray(); }
-        public void SetPixels(Color[] colors) { encoded = null; pixels = colors.Select(c => (Color32)c).ToArray(); }
         public void ReadPixels(Rect source, int destX, int destY) { ReadPixels(source, destX, destY, false); }
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { encoded = null; }
         public void Apply() { }
@@ -167,7 +165,6 @@ namespace UnityEngine
         public Color GetColor(string name) { return props.ContainsKey(name) ? Get<Color>(name) : Color.white; }
         public void SetColor(string name, Color value) { props[name] = value; }
         public Texture GetTexture(string name) { return Get<Texture>(name); }
-        public void SetTexture(string name, Texture value) { props[name] = value; }
     }
 
     public static class Resources

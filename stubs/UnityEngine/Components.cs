@@ -106,13 +106,11 @@ namespace UnityEngine
         public void Pause(bool withChildren) { isPaused = true; isPlaying = isEmitting = false; }
         public void Clear() { }
         public void Clear(bool withChildren) { }
-        public void Emit(int count) { }
     }
 
     public class ParticleEmitter : Component
     {
         public bool emit { get; set; }
-        public void Emit() { }
     }
 
     public class Collider : Component
@@ -132,7 +130,6 @@ namespace UnityEngine
     {
         public Vector3 point { get; set; }
         public Vector3 normal { get; set; }
-        public float distance { get; set; }
         public Collider collider { get; set; }
         public Transform transform { get { return collider?.transform; } }
     }
@@ -140,8 +137,6 @@ namespace UnityEngine
     public static class Physics
     {
         public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = new RaycastHit(); return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = new RaycastHit(); return false; }
     }
 
     public static class Caching

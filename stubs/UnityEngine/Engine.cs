@@ -277,22 +277,6 @@ namespace UnityEngine
         public virtual void Reset() { }
     }
 
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        float wait, until = -1;
-        public WaitForSecondsRealtime(float time) { wait = time; }
-        public override bool keepWaiting
-        {
-            get
-            {
-                if (until < 0) until = Time.realtimeSinceStartup + wait;
-                if (Time.realtimeSinceStartup < until) return true;
-                until = -1;
-                return false;
-            }
-        }
-    }
-
     public sealed class WaitUntil : CustomYieldInstruction
     {
         Func<bool> predicate;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): math and value types (Mathf, Random, Vector2/3/4, Quaternion, Color, Color32, Rect, Bounds).
+// Stand-in for the Unity engine (UnityEngine): math and value types (Mathf, Random, Vector2/3/4, Quaternion, Color, Color32, Rect).
 using System;
 
 namespace UnityEngine
@@ -209,12 +209,5 @@ namespace UnityEngine
         public override bool Equals(object o) { return o is Rect r && this == r; }
         public override int GetHashCode() { return x.GetHashCode() ^ (width.GetHashCode() << 2) ^ (y.GetHashCode() >> 2) ^ (height.GetHashCode() >> 1); }
         public override string ToString() { return string.Format("(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height); }
-    }
-
-    public struct Bounds
-    {
-        public Vector3 center, size;
-        public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
-        public Vector3 extents { get { return size * 0.5f; } }
     }
 }
