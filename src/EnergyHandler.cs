@@ -65,7 +65,7 @@ public class EnergyHandler : MonoBehaviour
 
 				difference = currentDate.Subtract(oldDate);
 
-				// Once energy_timer_value seconds pass, the saved timestamp is reset to now.
+				// Once energy_timer_value seconds pass, the saved timestamp is reset to now and one energy comes back, up to 10.
 				if (difference.TotalSeconds >= GameData.energy_timer_value) {
 						PlayerPrefsX.SetLong("LastEnergy", System.DateTime.Now.ToBinary());
 						lastEnergy = PlayerPrefsX.GetLong("LastEnergy", System.DateTime.Now.ToBinary());
