@@ -142,6 +142,7 @@ public class PreloaderScript : MonoBehaviour
 		RALVENIXGameConstants.EventTriggered = true;
 
 		GameDatas.instance.handleFlashUpdateScenario();
+		GameDatas.instance.initializeDB();
 		SoundManager.Instance.GetComponent<AudioSource>().loop = true; //Title Sound
 		SoundManager.PlaySound(GameSounds.title);
 		if (!RALVENIXGameConstants.isSoundOn) {

@@ -65,6 +65,8 @@ public class BootTests : GameTest
         Assert.Equal("dress_2", RALVENIXGameConstants.unlockedOutfits[0]);
         using (var db = new SQLite.SQLiteConnection(Data("starFD.db")))
             Assert.Equal("unlocked", db.Table<DressTable>().First(d => d.label == "DRES_2").lockState);
+        // The game goes on with the rebuilt database open.
+        Assert.Equal("unlocked", GameDatas.instance.connection.Table<DressTable>().First(d => d.label == "DRES_2").lockState);
     }
 
     // J2: remote config applied, the nine tables downloaded into the json_* cache (the bundled table
