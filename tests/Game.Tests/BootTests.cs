@@ -51,6 +51,7 @@ public class BootTests : GameTest
         RALVENIXGameConstants.ConsecutiveDay = 2;
         PlayerPrefs.SetString("lastSavedDateString", DateTime.Now.Date.AddDays(-1).ToBinary().ToString());
         Prime31.P31Prefs.setBool("dress_2", true);
+        PlayerPrefs.Reload(); // a new launch reads the saved state back from its file
 
         Host.BuildPreloader();
         Assert.True(StepUntil(() => SceneManager.GetActiveScene().name == "Intro"));
