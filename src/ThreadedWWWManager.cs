@@ -40,17 +40,9 @@ public class ThreadedWWWManager : MonoBehaviour
 		return queue;
 	}
 
-	// A finished queue is replaced by a new one, so that its last request's handlers are not
-	// fired again by the next MoveNext.
 	public void AddToQueue(string queueName, ThreadedWWW www)
 	{
-		ThreadedWWWQueue queue = GetQueueWithName(queueName);
-		if (queue.IsComplete)
-		{
-			queues[queueName] = new ThreadedWWWQueue(queueName);
-			queues[queueName].Pause(queue.IsPaused);
-		}
-		queues[queueName].AddToQueue(www);
+		GetQueueWithName(queueName).AddToQueue(www);
 	}
 
 	public void PauseQueue(string queueName, bool isPause)

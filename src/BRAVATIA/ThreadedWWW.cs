@@ -901,10 +901,10 @@ public class ThreadedWWWQueue
 			currentWWW.FireMainThreadUploadHandler();
 		}
 
-		// With an empty queue, currentWWW is not cleared. Further calls therefore fire the last
-		// request's main-thread handlers again.
+		// With an empty queue, currentWWW is cleared, so a later call fires no handler twice.
 		if( queuedWWWs.Count < 1 )
 		{
+			currentWWW = null;
 			IsComplete = true;
 			IsInProgress = false;
 			return;
