@@ -14,15 +14,12 @@ public static class Host
 
     static void Main(string[] args)
     {
-        string root = AppContext.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(root, "src", "Resources"))) root = Path.GetDirectoryName(root);
-        Application.persistentDataPath = args.Length > 0 ? Path.GetFullPath(args[0]) : Path.Combine(root, "run", "data");
+        Application.persistentDataPath = Path.GetFullPath(args.Length > 0 ? args[0] : Path.Combine(Resources.root, "..", "..", "run", "data"));
         Application.temporaryCachePath = Path.Combine(Application.persistentDataPath, "..", "cache");
         bool returning = PlayerPrefs.HasKey("sessionCount");
         Debug.echo = false;
 
-        var server = new GameServer.Server(Path.Combine(root, "stubs", "GameServer"), Path.Combine(root, "src", "Resources"));
-        PointAt(baseUrl = server.Start());
+        var server = StartServer();
 
         Engine.Reset("Preloader");
         BuildPreloader();
@@ -51,6 +48,14 @@ public static class Host
     }
 
     static string Short(string s, int n) { return s.Length > n ? s.Substring(0, n) + "…" : s; }
+
+    // The server stand-in, with its data beside the game's, and the URL settings pointed at it.
+    public static GameServer.Server StartServer()
+    {
+        var server = new GameServer.Server(Path.Combine(Resources.root, "..", "..", "stubs", "GameServer"), Resources.root);
+        PointAt(baseUrl = server.Start());
+        return server;
+    }
 
     public static void PointAt(string b)
     {

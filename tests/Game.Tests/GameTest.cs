@@ -10,16 +10,7 @@ using Xunit;
 // settings pointed at one server stand-in for the whole run.
 public abstract class GameTest
 {
-    protected static readonly GameServer.Server Server = StartServer();
-
-    static GameServer.Server StartServer()
-    {
-        string root = AppContext.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(root, "src", "Resources"))) root = Path.GetDirectoryName(root);
-        var server = new GameServer.Server(Path.Combine(root, "stubs", "GameServer"), Path.Combine(root, "src", "Resources"));
-        Host.PointAt(Host.baseUrl = server.Start());
-        return server;
-    }
+    protected static readonly GameServer.Server Server = Host.StartServer();
 
     protected GameTest(string scene = "Preloader")
     {
