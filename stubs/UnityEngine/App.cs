@@ -86,10 +86,8 @@ namespace UnityEngine
             }
         }
 
-        public static void Save()
-        {
-            lock (gate) Write();
-        }
+        // Every change is written to the file when it is made, so there is nothing left to save.
+        public static void Save() { }
 
         static void Write()
         {
@@ -99,7 +97,7 @@ namespace UnityEngine
         }
 
         static readonly object gate = new object();
-        static void Set(string key, object value) { lock (gate) { Prefs[key] = value; Save(); } }
+        static void Set(string key, object value) { lock (gate) { Prefs[key] = value; Write(); } }
         static T Get<T>(string key, T defaultValue) { lock (gate) { object v; return Prefs.TryGetValue(key, out v) && v is T t ? t : defaultValue; } }
         public static void SetInt(string key, int value) { Set(key, value); }
         public static void SetFloat(string key, float value) { Set(key, value); }
@@ -111,8 +109,8 @@ namespace UnityEngine
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
         public static bool HasKey(string key) { lock (gate) return Prefs.ContainsKey(key); }
-        public static void DeleteKey(string key) { lock (gate) if (Prefs.Remove(key)) Save(); }
-        public static void DeleteAll() { lock (gate) { Prefs.Clear(); Save(); } }
+        public static void DeleteKey(string key) { lock (gate) if (Prefs.Remove(key)) Write(); }
+        public static void DeleteAll() { lock (gate) { Prefs.Clear(); Write(); } }
     }
 
     public static class Debug
