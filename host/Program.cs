@@ -65,7 +65,8 @@ public static class Host
         foreach (var f in typeof(RALVENIXGameConstants).GetFields().Where(f => f.Name.EndsWith("DataURL")))
             f.SetValue(null, b + "/data/" + Path.GetFileName(new Uri((string)f.GetValue(null)).AbsolutePath));
         GameData.requestURL = b + "/games/init?game_id=0";
-        GameData.feedbackURL = b + "/feedback/submit";
+        GameData.feedbackURL = PopUp.uploadurl = Feedback.uploadurl = b + "/feedback/submit";
+        PNS.host = new Uri(b).Authority + "/android_devices/add";
         PromotionsManager.PromotionSequenceData =
             PromotionsManager.PromotionSequenceData.Replace("http://cdn.promotions.example/international_fashion_stylist/promotions", b + "/images");
     }

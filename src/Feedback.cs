@@ -21,7 +21,7 @@ public class Feedback : MonoBehaviour {
 	public Button submitButton;
 	bool hasOneKey = false;
 	public Dropdown age, gender;
-    private string uploadurl = "http://feedback.example/feedback/submit";
+    public static string uploadurl = "http://feedback.example/feedback/submit";
 
 
 

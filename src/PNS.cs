@@ -12,7 +12,7 @@ public class PNS : MonoBehaviour
 {
     string pnsID = RALVENIXGameConstants.pnsID.ToString();
     string regURL;
-    const string host = "pushservice.example/android_devices/add";
+    public static string host = "pushservice.example/android_devices/add";
     const string pnsEnvironment = "production";
     const string pnsAppVersion = "2.5";
     const string googleSenderID = "YOUR_GCM_SENDER_ID";

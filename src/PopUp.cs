@@ -72,7 +72,7 @@ public class PopUp : MonoBehaviour
     private bool hasOneKey;
     public Dropdown gender;
     public Dropdown age;
-    private string uploadurl = "http://s01.feedback-server.example/feedback/submit";
+    public static string uploadurl = "http://s01.feedback-server.example/feedback/submit";
     public static PopUp instance;
     public Slider progressBar;
     public Text loadingText;

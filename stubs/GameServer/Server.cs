@@ -135,6 +135,7 @@ namespace GameServer
                 case "/games/init": return Text(Config()["init"]);
                 case "/clock": return Text(new JsonObject { ["currentDateTime"] = DateTime.Now.ToString("yyyy-MM-dd'T'HH:mmzzz") });
                 case "/feedback/submit": return Text("ok");
+                case "/android_devices/add": return Text("ok");
             }
             return null;
         }

@@ -468,6 +468,31 @@ public class LegacyTests : GameTest, IDisposable
         NoExceptions();
     }
 
+    // The other older form fills its own choices and posts under its own game id.
+    [Fact]
+    public void OtherOldFeedbackFormPostsToTheFeedbackUrl()
+    {
+        var form = Panel("Feedback");
+        var fb = form.AddComponent<Feedback>();
+        fb.feedbackText = Add<InputField>("FeedbackText");
+        fb.submitButton = Add<Button>("Submit");
+        fb.gender = Add<Dropdown>("Gender");
+        fb.age = Add<Dropdown>("Age");
+        Add<Text>("Label", fb.gender.transform);
+        Add<Text>("Label", fb.age.transform);
+        form.SetActive(true);
+        Engine.Step();
+
+        fb.feedbackText.text = "Longer levels";
+        fb.gender.value = 2;
+        fb.age.value = 4;
+        fb.feedback();
+        Assert.True(StepUntil(() => EtceteraAndroid.toasts.Contains("Your Feedback was submitted.")));
+        var post = Assert.Single(Received("/feedback/submit"));
+        Assert.Equal(new[] { "Longer levels", "M", "Above21", "ifs_android" }, new[] { post.Form["feedback"], post.Form["gender"], post.Form["age_group"], post.Form["game_id"] });
+        NoExceptions();
+    }
+
     [Fact]
     public void ThemeSelectionButtonsOpenTheirScenesAndPages()
     {

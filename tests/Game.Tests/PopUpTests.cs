@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using Prime31;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -36,12 +35,6 @@ public class PopUpTests : GameTest
         new GameObject("AssetDownloadHelper").AddComponent<AssetDownloadHelper>().enabled = false;
     }
 
-    // The form's address is a private field of the PopUp with a placeholder host; here the server stand-in.
-    static void PostTo(PopUp popup, string path)
-    {
-        typeof(PopUp).GetField("uploadurl", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(popup, Host.baseUrl + path);
-    }
-
     static PopUp FeedbackPopUp()
     {
         AppObjects();
@@ -57,7 +50,6 @@ public class PopUpTests : GameTest
             p.feedbackPoupText = Add<Text>("feedbackPoupText");
             p.totalCoin = Add<Text>("totalCoin");
         });
-        PostTo(popup, "/feedback/submit");
         Engine.Steps(2);
         Assert.True(popup.feedBack.activeSelf);
         return popup;
@@ -97,9 +89,13 @@ public class PopUpTests : GameTest
 
         // Reachable, but the server does not take it: the form stays, emptied.
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-        PostTo(popup, "/feedback/missing");
-        popup.feedbacSubmitClick();
-        Assert.True(StepUntil(() => popup.feedbackText.text == string.Empty));
+        PopUp.uploadurl = Host.baseUrl + "/feedback/missing";
+        try
+        {
+            popup.feedbacSubmitClick();
+            Assert.True(StepUntil(() => popup.feedbackText.text == string.Empty));
+        }
+        finally { PopUp.uploadurl = Host.baseUrl + "/feedback/submit"; }
         Assert.True(Loaded("PopUp"));
         Assert.Empty(Received("/feedback/submit"));
         NoExceptions();
