@@ -373,6 +373,8 @@ public class LoadDynamicData : MonoBehaviour
                 RALVENIXGameConstants.MultiplayerScoreMappingDataVersion = dynamic_multiplayer_score_mapping["version"].AsFloat;
             }
 
+            dynamic_special_event_Data = Json.JSON.Parse(json_special_event_data);
+
             // Level order has no download or bundled fallback here; it comes only from whatever
             // PlayerPrefs holds, and is never handed to GameDatas below.
             dynamic_singleplayer_levelOrder = Json.JSON.Parse(json_single_player_level_order);
@@ -389,8 +391,7 @@ public class LoadDynamicData : MonoBehaviour
     }
 
     /// <summary>
-    /// Copies every parsed node into GameDatas. Special event data is passed as
-    /// dynamic_special_event_Data, which populateValues never assigns.
+    /// Copies every parsed node into GameDatas.
     /// </summary>
     private void loadTargetsCoinage()
     {

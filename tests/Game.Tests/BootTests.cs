@@ -100,6 +100,7 @@ public class BootTests : GameTest
         Assert.NotEmpty(Received("/data/Missing"));
         Assert.Equal(Resource("LockedItemCoin"), LoadDynamicData.json_item_coinage);
         Assert.Equal(100, GameDatas.instance.itemCoinage["dress_2"]["coins"].AsInt);
+        Assert.Equal("40|40|20", (string)GameDatas.instance.specialEventData["2"]["Score"]);
         foreach (string table in new[] { "CoinMultiplier", "ScoreMultiplier", "multiplayer_score_multiplier", "OutFitCategory", "MultiplayerOutfitCategory", "SpecialEventScoring", "MultiplayerCoinMultiplier", "MultiplayerOfflineScoreMapping" })
             Assert.True(Received("/data/" + table).Any(), table);
         Assert.Equal(Resource("CoinMultiplier"), PlayerPrefs.GetString("json_coin_multiplier"));
