@@ -83,6 +83,7 @@ public class VoteButtonUtility : MonoBehaviour
 			GameDatas.instance.eventName = eventName;
 			GameDatas.instance.onlineInGameBG = onlineImg; 
 			RALVENIXGameConstants.votingRewardCoin = rewardCoin;
+			RALVENIXGameConstants.pageNum = 1;
 			OnlineAPIHelper.instance.getVotingImage ();
 		} else {
 			GameMethods.loadAdditive ("PopUp", "SignInPanel");

@@ -387,6 +387,8 @@ public class ServerJobTests : GameTest, System.IDisposable
         loading = LoadingScene();
         Assert.True(StepUntil(() => loading.progressBar.value == 1f));
         Engine.Steps(30);
+        Assert.Equal("1", Received("/uploads/forvote").Last().Query["page_no"]);
+        Assert.NotEqual("NoImageToVotePanel", GameMethods.activePanel);
         NoExceptions();
     }
 
