@@ -314,10 +314,10 @@ public class IntroductionUI : MonoBehaviour {
 	{
 		// The alert handler removes itself after one click, and both sign-in handlers unsubscribe
 		// so the alert shows at most once per scene and a later Intro's sign-in runs only its own.
-		EtceteraAndroidManager.alertButtonClickedEvent += SignInHandler;
 		GPGManager.authenticationFailedEvent 		-= HandleauthenticationFailedEvent;
 		GPGManager.authenticationSucceededEvent 	-= HandleauthenticationSucceededEvent;
 		if (error.Contains ("SERVICE_VERSION_UPDATE_REQUIRED")) {
+			EtceteraAndroidManager.alertButtonClickedEvent += SignInHandler;
 			EtceteraAndroid.showAlert ("Update Google Play Services", "Unfortunately your Google Play Services App is not updated. Please update it with the latest version and restart the game.", "Update Now");
 		}
 	}

@@ -140,14 +140,20 @@ public class MenuTests : GameTest, System.IDisposable
     [Fact]
     public void FailedSignInAsksToUpdatePlayServices()
     {
-        Prime31.PlayGameServices.authenticationError = "SERVICE_VERSION_UPDATE_REQUIRED";
+        // A cancelled sign-in shows no alert; the later update alert opens the market page once a tap.
+        Prime31.PlayGameServices.authenticationError = "SIGN_IN_CANCELLED";
         Prime31.EtceteraAndroid.alerts.Clear();
+        InIntro();
+        Intro();
+        Engine.Steps(3);
+        Assert.Empty(Prime31.EtceteraAndroid.alerts);
+        Prime31.PlayGameServices.authenticationError = "SERVICE_VERSION_UPDATE_REQUIRED";
         InIntro();
         Intro();
         Engine.Steps(3);
         Assert.Single(Prime31.EtceteraAndroid.alerts, a => a[0] == "Update Google Play Services");
         Prime31.EtceteraAndroidManager.answerAlert("Update Now");
-        Assert.Contains("market://details?id=com.google.android.gms", Application.openedURLs);
+        Assert.Single(Application.openedURLs, u => u == "market://details?id=com.google.android.gms");
         Assert.Empty(Received("/submit"));
         NoExceptionsButJni();
     }
