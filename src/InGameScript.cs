@@ -3003,7 +3003,6 @@ public class InGameScript : MonoBehaviour
             GAHelper.LogFireBaseEvent("restyle_se", "time_spent", (GameDatas.instance.timeSpent));
             GAHelper.LogFireBaseEvent("restyle_se", "event_name", EventName);
         }
-        timeRestylePanel.SetActive(false);
         GAHelper.LogEvent("SD Restyle - Level " + (GameDatas.instance.EventCount + 1), "Tap");
         onBackPressed();
         if (RALVENIXGameConstants.IngameInterstitial == 1 && !GameDatas.instance.onlineContest)

@@ -212,9 +212,11 @@ public static class RALVENIXGameConstants {
     }
     #endregion
 
-    // Posts the unlocked item the way InGameScript.updateInventory does; the answer is not read.
+    // Records the item as bought with coins in P31Prefs (UserPrefs.isItemUnlockedByCoin) and posts it
+    // the way InGameScript.updateInventory does; the answer is not read.
     public static void UpdateItemOnCloud(string itemId)
     {
+        Prime31.P31Prefs.setBool(itemId, true);
         if (Application.internetReachability == NetworkReachability.NotReachable)
             return;
         WWWForm _form = new WWWForm();

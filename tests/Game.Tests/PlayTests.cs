@@ -321,6 +321,11 @@ public class PlayTests : GameTest, IDisposable
         Assert.Equal("player-1", sent["user_id"]);
         using (var db = new SQLite.SQLiteConnection(Data("starFD.db")))
             Assert.Equal("unlocked", db.Find<DressTable>("DRES_2").lockState);
+
+        // The dress now stands under CLOSET.
+        game.lowerTabPanel.GetComponentsInChildren<CanvasCategory>().Single(c => c.getMe() != MyGame.SubCategory.Shop).clickedButton();
+        Engine.Step();
+        Assert.Equal("dress_thumb_2", Assert.Single(Thumbs(game)).image.sprite.name);
         NoExceptions();
     }
 
@@ -468,7 +473,21 @@ public class PlayTests : GameTest, IDisposable
         Wear(game, 1, "bottom_thumb_1");
         Wear(game, 2, "top_thumb_1");
 
-        // With time left the game offers to restyle; the player submits anyway, not signed in.
+        // With time left the game offers to restyle: Restyle goes back to styling with the clock running.
+        new GameObject("BackButtonScript").AddComponent<BackButtonScript>();
+        new GameObject("Ingame_UIPanel");
+        game.timeRestylePanel.name = "TimerRestyleAlert";
+        game.hideTipPanel();
+        Engine.Step(1f);
+        game.SendToClient();
+        Engine.Step();
+        Assert.True(game.timeRestylePanel.activeSelf);
+        game.onClickRestyle();
+        Assert.False(game.timeRestylePanel.activeSelf);
+        Assert.False(game.timeKeep.leavePopup.activeSelf);
+        Assert.True(TimeKeeper.isTimerOn);
+
+        // Offered again, the player submits anyway, not signed in.
         game.SendToClient();
         Engine.Step();
         Assert.True(game.timeRestylePanel.activeSelf);

@@ -204,6 +204,11 @@ public class StoreTests : GameTest
         using (var db = new SQLite.SQLiteConnection(Application.persistentDataPath + "/starFD.db"))
             Assert.Equal("unlocked", db.ExecuteScalar<string>("select lockState from PantTable where label = ?", "PANT_2"));
         Assert.True(StepUntil(() => Received("/update_inventory").Any()));
+        // Rebuilt, the trousers show as owned and open no second purchase.
+        var owned = purchase.thumbnailsGameObject[1].GetComponent<BuyBotLook>();
+        Assert.True(owned.ownedPatch.gameObject.activeSelf);
+        owned.GetComponent<Button>().onClick.Invoke();
+        Assert.False(purchase.enoughCoinPopup.activeSelf);
         NoExceptions();
     }
 }
