@@ -222,13 +222,14 @@ namespace GameServer
             return new JsonObject { ["result"] = list };
         }
 
+        // Every contest of its data, with the player's rank or "--" where the player has no placing.
         JsonObject PastEvents(string user)
         {
             var list = new JsonArray();
             foreach (var c in Contests())
             {
                 int rank = Ranked((string)c["contest_id"]).FindIndex(u => u.UserId == user) + 1;
-                if (rank > 0) list.Add(new JsonObject { ["contest_id"] = (string)c["contest_id"], ["theme"] = (string)c["theme"], ["rank"] = rank.ToString(), ["Themebackground"] = (string)c["themebackground"], ["event_promo_rectangle"] = (string)c["event_promo_rectangle"] });
+                list.Add(new JsonObject { ["contest_id"] = (string)c["contest_id"], ["theme"] = (string)c["theme"], ["rank"] = rank > 0 ? rank.ToString() : "--", ["Themebackground"] = (string)c["themebackground"], ["event_promo_rectangle"] = (string)c["event_promo_rectangle"] });
             }
             return new JsonObject { ["result"] = list.Count > 0 ? list : new JsonArray("null") };
         }

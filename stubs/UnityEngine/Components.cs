@@ -154,7 +154,7 @@ namespace UnityEngine
     {
         readonly string className;
         public AndroidJavaObject(string className, params object[] args) { this.className = className; }
-        static T Default<T>() { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject("java.lang.Object") : default(T); }
+        static T Default<T>() { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject("java.lang.Object") : typeof(T) == typeof(string) ? (T)(object)string.Empty : default(T); }
         public void Call(string methodName, params object[] args) { }
         public T Call<T>(string methodName, params object[] args) { return Default<T>(); }
         public void CallStatic(string methodName, params object[] args) { }

@@ -28,8 +28,6 @@ public abstract class GameTest
     protected static bool StepUntil(Func<bool> done, int frames = 600) { return Engine.StepUntil(done, frames, 1f / 30f, 2); }
 
     protected static void NoExceptions() { string e = string.Join("\n", Debug.logs.Where(l => l.StartsWith("Exception"))); Assert.True(e == "", e); }
-    // Ad_ID reads the advertising id through JNI, which only an Android device answers.
-    protected static void NoExceptionsButJni() { string e = string.Join("\n", Debug.logs.Where(l => l.StartsWith("Exception") && !l.Contains("IntroductionUI.Ad_ID"))); Assert.True(e == "", e); }
 
     protected static string Data(string file) { return Path.Combine(Application.persistentDataPath, file); }
 

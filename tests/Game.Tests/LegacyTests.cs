@@ -223,7 +223,7 @@ public class LegacyTests : GameTest, IDisposable
 
         intro.Continue();
         Assert.Equal(new[] { "ThemeSelection" }, SceneManager.requested);
-        NoExceptionsButJni();
+        NoExceptions();
     }
 
     [Fact]

@@ -122,6 +122,8 @@ public class MenuTests : GameTest, System.IDisposable
         Assert.Contains(MoPub.calls, c => c.StartsWith("showBanner ") && c.EndsWith(" True"));
         Assert.NotEmpty(Received("/contest_schedules"));
         Assert.Contains("<assignment>Red Carpet</assignment>", File.ReadAllText(Data("onlineDetails.txt")));
+        Assert.True(StepUntil(() => File.Exists(Data("WinnerDetails.txt"))));
+        Assert.False(SceneManager.GetSceneByName("PopUp").isLoaded);
         NoExceptions();
     }
 
@@ -134,7 +136,7 @@ public class MenuTests : GameTest, System.IDisposable
         Assert.True(StepUntil(() => InventoryHandler.EmailSent));
         Assert.Contains(Received("/submit"), r => r.Form["contestMode"] == "register" && r.Form["googleId"] == Prime31.PlayGameServices.playerId);
         Assert.Equal(1, PlayerPrefs.GetInt("googlesingout"));
-        NoExceptionsButJni();
+        NoExceptions();
     }
 
     [Fact]
@@ -155,7 +157,7 @@ public class MenuTests : GameTest, System.IDisposable
         Prime31.EtceteraAndroidManager.answerAlert("Update Now");
         Assert.Single(Application.openedURLs, u => u == "market://details?id=com.google.android.gms");
         Assert.Empty(Received("/submit"));
-        NoExceptionsButJni();
+        NoExceptions();
     }
 
     [Fact]
@@ -176,7 +178,7 @@ public class MenuTests : GameTest, System.IDisposable
         Assert.True(intro.defaultAd.activeSelf);
         intro.CloseGame(intro.exitPopUp);
         Assert.True(Application.quitRequested);
-        NoExceptionsButJni();
+        NoExceptions();
     }
 
     [Fact]

@@ -199,8 +199,9 @@ public class ServerJobTests : GameTest, System.IDisposable
         lists = OnlineEventsLists(3);
         Engine.Step();
         var past = lists.contentHolderWinner.GetComponentsInChildren<WinnerButtonUtility>();
-        Assert.Equal(new[] { "Red Carpet" }, past.Select(c => c.eventNameText.text));
+        Assert.Equal(new[] { "Red Carpet", "Street Style" }, past.Select(c => c.eventNameText.text));
         Assert.StartsWith("Your Rank:", past[0].rankText.text);
+        Assert.False(past[1].rankPatch.activeSelf);
         NoExceptions();
     }
 
