@@ -396,6 +396,13 @@ public class LegacyTests : GameTest, IDisposable
         Assert.Equal(1, lui.girlToClothe.clothes[7].element);
         Assert.NotNull(menu.ss.slots[7].texture);
         Assert.True(lui.doneBtn.interactable);
+        // The level's hair, eyes and lips are worn too.
+        foreach (int m in new[] { 2, 0, 1 })
+        {
+            menu.LoadMenu(m);
+            menu.listOfButtons[0].GetComponent<Button>().onClick.Invoke();
+        }
+        Assert.Equal(new[] { "dresses", "hair", "eyes", "lips" }.OrderBy(t => t), lui.girlToClothe.clothes.Where(c => c.element != -1).Select(c => c.type).OrderBy(t => t));
 
         lui.Results();
         Assert.Equal(10, lui.girlToClothe.score);
