@@ -69,6 +69,13 @@ public class LevelUI : MonoBehaviour
         goToStorePopup.SetActive(false);
     }
 
+    // Time is up: the popup offers extra time.
+    public void TimeUp()
+    {
+        popupType = 0;
+        popup.SetActive(true);
+    }
+
     // Turning down extra time or energy ends the level as lost.
     public void declinePopup()
     {

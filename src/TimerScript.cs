@@ -45,7 +45,10 @@ public class TimerScript : MonoBehaviour
             timer--;
         t.text = timer.ToString();
         if (timer == 0)
+        {
             PauseTimer();
+            GameObject.Find("Level UI").GetComponent<LevelUI>().TimeUp();
+        }
     }
 
     public static void ResetTime()

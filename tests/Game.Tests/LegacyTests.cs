@@ -153,6 +153,7 @@ public class LegacyTests : GameTest, IDisposable
         lui.endPanel2 = Panel("EndPanel2");
         lui.doneBtn = Add<Button>("DoneBtn");
         lui.doneBtn.interactable = false;
+        lui.popup = Panel("Popup");
         lui.timer = Add<TimerScript>("Timer");
         lui.timer.t = Add<Text>("TimerText");
 
@@ -412,6 +413,25 @@ public class LegacyTests : GameTest, IDisposable
         Assert.Equal(5, StarHandler.StarCount);
         Assert.True(lui.endPanel.activeSelf);
         Assert.True(lui.endPanel.GetComponent<EndFlavorText>().winFlavor[4].activeSelf);
+        NoExceptions();
+    }
+
+    // Time runs out: the extra-time popup shows, and turning it down loses the level.
+    [Fact]
+    public void LevelTimeUpOffersTimeAndDecliningLoses()
+    {
+        LevelXml();
+        LevelData.themeNumber = 1;
+        LevelData.SetLevelConstants(1);
+        var lui = Gameplay(out PopulateMenu menu);
+        lui.FashionStart();
+        Assert.True(Engine.StepUntil(() => lui.popup.activeSelf, LevelData.time + 5, 1f));
+        Assert.Equal(0, lui.popupType);
+
+        lui.declinePopup();
+        Engine.Step();
+        Assert.True(lui.levelLost && lui.endPanel.activeSelf && LevelUI.wasTimeDeclined);
+        Assert.Contains(lui.endPanel.GetComponent<EndFlavorText>().loseText.GetComponent<TextLocalize>().key, new[] { "LEVEL_FAILED_TRY_TIME", "LEVEL_FAILED_TRY_POWERUP" });
         NoExceptions();
     }
 
