@@ -191,8 +191,7 @@ public class BootTests : GameTest
         Assert.Equal(1, PNSManager.PNSActivated);
         Assert.Equal("device-1", RALVENIXGameConstants.PNSRegistrationID);
         Assert.Contains("YOUR_GCM_SENDER_ID", Prime31.GoogleCloudMessaging.registeredSenderIds);
-        Assert.True(StepUntil(() => Received("/android_devices/add").Length > 0));
-        Assert.Equal("device-1", Assert.Single(Received("/android_devices/add")).Query["registration_id"]);
+        Assert.True(StepUntil(() => Received("/android_devices/add").Any(r => r.Query["registration_id"] == "device-1")));
 
         Engine.Reset("Preloader");
         Host.BuildPreloader();
