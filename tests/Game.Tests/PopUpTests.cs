@@ -89,13 +89,14 @@ public class PopUpTests : GameTest
 
         // Reachable, but the server does not take it: the form stays, emptied.
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        string url = PopUp.uploadurl;
         PopUp.uploadurl = Host.baseUrl + "/feedback/missing";
         try
         {
             popup.feedbacSubmitClick();
             Assert.True(StepUntil(() => popup.feedbackText.text == string.Empty));
         }
-        finally { PopUp.uploadurl = Host.baseUrl + "/feedback/submit"; }
+        finally { PopUp.uploadurl = url; }
         Assert.True(Loaded("PopUp"));
         Assert.Empty(Received("/feedback/submit"));
         NoExceptions();
