@@ -205,6 +205,7 @@ public class AssetDownloadHelper : MonoBehaviour
 				}else{
 					copyDirectory (www.downloadFileName.Replace (".zip", string.Empty), DownloadedAssetPath);
 				}
+				SetPackStatus(CurrentPackVersion, IS_DOWNLOADED);
 				manageDownloading(CurrentPackVersion);
 				File.Delete (www.downloadFileName);
 			}catch{
@@ -286,11 +287,10 @@ public class AssetDownloadHelper : MonoBehaviour
             string path = string.Format("{0}allAssets_v{1}.zip", RALVENIXGameConstants.DownloadableContentURL,packIndex);
 			string downloadPath=Application.temporaryCachePath +"/allAssets_v"+packIndex+".zip";
 			ThreadedWWW www=ThreadedWWW.GetFile(path, downloadPath);
-            // The status is saved before unzipping. CurrentPackVersion is set so that
-            // TryUnzipAsset announces this pack.
+            // The status is saved once unzipping succeeds. CurrentPackVersion is set so that
+            // TryUnzipAsset saves and announces this pack.
             www.mainThreadDownloadHandler.OnDownloadComplete += ()=>
             {
-                SetPackStatus(packIndex, IS_DOWNLOADED);
 				CurrentPackVersion = packIndex;
                 TryUnzipAsset(www);
             };
@@ -309,8 +309,8 @@ public class AssetDownloadHelper : MonoBehaviour
     }
 
     /// <summary>
-    /// Recursive copy that overwrites existing files. Any error stops it silently, possibly part
-    /// way through.
+    /// Recursive copy that overwrites existing files. Any error stops it, possibly part way
+    /// through, and is passed on to the caller.
     /// </summary>
     public static void copyDirectory(string Src, string Dst)
     {
@@ -332,6 +332,7 @@ public class AssetDownloadHelper : MonoBehaviour
         }
         catch
         {
+            throw;
         }
     }
 
