@@ -248,6 +248,12 @@ public sealed class ThreadedWWW : IDisposable
 	System.Net.WebClient webClient { get; set; }
 
 
+	/// <summary>
+	/// headers that are copied onto the WebClient each time Send is called
+	/// </summary>
+	readonly WebHeaderCollection requestHeaders = new WebHeaderCollection();
+
+
 	#endregion
 
 
@@ -448,7 +454,7 @@ public sealed class ThreadedWWW : IDisposable
 
 	public static UnityEngine.Networking.UnityWebRequest GetAssetBundle( string uri, int version)
 	{
-		return GetAssetBundle( uri,1 );
+		return UnityEngine.Networking.UnityWebRequest.GetAssetBundle( uri, (uint)version, 0 );
 	}
 
 
@@ -467,9 +473,9 @@ public sealed class ThreadedWWW : IDisposable
 	/// </summary>
 	public void Send()
 	{
-		// Each Send makes a new WebClient. SetRequestHeader does nothing until a WebClient exists,
-		// and it also does nothing while a request is running.
+		// Each Send makes a new WebClient and copies the headers stored by SetRequestHeader onto it.
 		webClient = new WebClient();
+		webClient.Headers.Add( requestHeaders );
 
 		// This setting is process-wide. It applies to every HTTPS request made through
 		// ServicePointManager, not just this one.
@@ -574,17 +580,12 @@ public sealed class ThreadedWWW : IDisposable
 	/// <param name="value">Value.</param>
 	public void SetRequestHeader( string name, string value )
 	{
-		if( webClient == null || webClient.IsBusy )
-			return;
-
-		var headers = webClient.Headers;
+		var headers = requestHeaders;
 
 		if( headers.AllKeys.Contains( name ) )
 			headers.Set( name, value );
 		else
 			headers.Add( name, value );
-
-		webClient.Headers = headers;
 	}
 
 
@@ -842,7 +843,7 @@ public class ThreadedWWWQueue
 			queuedWWWs[i].Abort();
 
 		queuedWWWs.Clear();
-		IsAborted = false;
+		IsAborted = true;
 	}
 
 
@@ -916,6 +917,7 @@ public class ThreadedWWWQueue
 
 		// register for the delegate. For WWW we could watch the url and this delegate is required for that to work.
 		currentWWW.downloadHandler.OnDownloadComplete += DownloadHandler_OnDownloadComplete;
+		currentWWW.uploadHandler.OnUploadComplete += DownloadHandler_OnDownloadComplete;
 		currentWWW.Send();
 	}
 

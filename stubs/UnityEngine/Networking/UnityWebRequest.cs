@@ -59,6 +59,7 @@ namespace UnityEngine.Networking
 
         public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, "GET", null); }
         public static UnityWebRequest Put(string uri, byte[] bodyData) { return new UnityWebRequest(uri, "PUT", bodyData); }
+        public static UnityWebRequest GetAssetBundle(string uri, uint version, uint crc) { return Get(uri); }
 
         public UnityWebRequestAsyncOperation Send()
         {
