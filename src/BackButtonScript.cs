@@ -16,6 +16,10 @@ public class BackButtonScript : MonoBehaviour {
     /// </summary>
     public static BackButtonScript instance;
 
+    // True while the end screen call below runs, so that call passes over the opponent search
+    // branch.
+    private bool closingOpponentSearch;
+
     private void Awake()
     {
         if (instance == null)
@@ -66,7 +70,7 @@ public class BackButtonScript : MonoBehaviour {
             // The opponent search overlay is checked before anything else. When it is dismissed on
             // the end screen, the method calls itself once more so the same press also closes the
             // next item down.
-            if (SceneManager.GetSceneByName("OpponentSearch").isLoaded == true)
+            if (!closingOpponentSearch && SceneManager.GetSceneByName("OpponentSearch").isLoaded == true)
             {
                 SceneManager.UnloadSceneAsync("OpponentSearch");
                 Debug.Log("PromotionsManager.isEndScreen:::" + PromotionsManager.isEndScreen);
@@ -74,9 +78,10 @@ public class BackButtonScript : MonoBehaviour {
                 {
                     Debug.Log("INSIDE END SCREEN");
                     // The recursive call runs before UnloadSceneAsync finishes, so OpponentSearch
-                    // may still report isLoaded and this branch can match again. It ends only when
-                    // that state changes or isEndScreen is false.
+                    // may still report isLoaded. The flag makes that call skip this branch.
+                    closingOpponentSearch = true;
                     backButtonPressed();
+                    closingOpponentSearch = false;
                 }
                 return;
             }
