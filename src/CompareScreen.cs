@@ -587,7 +587,7 @@ public class CompareScreen : MonoBehaviour {
 								// player's beach sprite is used instead. The file name switches to
 								// that sprite's name, so the coordinates used are those of the
 								// sprite actually shown.
-								if(BotbeachSprite.sprite==null)
+								if(BotbeachSprite.sprite==null && beachSprite.sprite!=null)
 								{
 									BotbeachSprite.sprite = beachSprite.sprite;
 									fileName = beachSprite.sprite.name;
@@ -638,7 +638,7 @@ public class CompareScreen : MonoBehaviour {
 							// If the dress cannot be loaded from a file, the player's dress sprite
 							// is used instead, and the coordinates are looked up for that sprite's
 							// name.
-							if(BotdressSprite.sprite==null)
+							if(BotdressSprite.sprite==null && dressSprite.sprite!=null)
 							{
 								BotdressSprite.sprite = dressSprite.sprite;
 
@@ -742,7 +742,7 @@ public class CompareScreen : MonoBehaviour {
 							else
 							{
 								BotpantSprite.sprite = ResourceLoader.loadPersistantFile(imgPath,BotpantSprite);
-								if(BotpantSprite.sprite==null)
+								if(BotpantSprite.sprite==null && pantSprite.sprite!=null)
 								{
 									BotpantSprite.sprite = pantSprite.sprite;
 									fileName = pantSprite.sprite.name;
@@ -760,7 +760,7 @@ public class CompareScreen : MonoBehaviour {
 							else
 							{
 								BotpantSkirtSprite.sprite = ResourceLoader.loadPersistantFile(imgPath,BotpantSkirtSprite);
-								if(BotpantSkirtSprite.sprite==null)
+								if(BotpantSkirtSprite.sprite==null && pantSkirtSprite.sprite!=null)
 								{
 									BotpantSkirtSprite.sprite = pantSkirtSprite.sprite;
 									fileName = pantSkirtSprite.sprite.name;
@@ -779,7 +779,7 @@ public class CompareScreen : MonoBehaviour {
 							else
 							{
 								BotpantSkirtSprite.sprite = ResourceLoader.loadPersistantFile(imgPath,BotpantSkirtSprite);
-								if(BotpantSkirtSprite.sprite==null)
+								if(BotpantSkirtSprite.sprite==null && pantSkirtSprite.sprite!=null)
 								{
 									BotpantSkirtSprite.sprite = pantSkirtSprite.sprite;
 									fileName = pantSkirtSprite.sprite.name;
@@ -878,7 +878,7 @@ public class CompareScreen : MonoBehaviour {
 						else
 						{
 							BottopSprite.sprite = ResourceLoader.loadPersistantFile(imgPath,BottopSprite);
-							if(BottopSprite.sprite==null)
+							if(BottopSprite.sprite==null && topSprite.sprite!=null)
 							{
 								BottopSprite.sprite = topSprite.sprite;
 								fileName = topSprite.sprite.name;
@@ -933,13 +933,13 @@ public class CompareScreen : MonoBehaviour {
 					{
 						string fileName = imgPath.Substring(imgPath.LastIndexOf("/") + 1);
 						string[] dress = fileName.Split(new string[] { "_" }, StringSplitOptions.None);
-						if(Int32.Parse(dress[1]) <=RALVENIXGameConstants.propCount)
+						if(Int32.Parse(dress[1]) <=RALVENIXGameConstants.eyesCount)
 						{
 							botEyes.sprite = ResourceLoader.Load(imgPath);
 						}
 						else
 						{
-							botEyes.sprite = ResourceLoader.loadPersistantFile(imgPath,BotpropSprite);
+							botEyes.sprite = ResourceLoader.loadPersistantFile(imgPath,botEyes);
 						}
 
 						layerCategory = InGameScript.instance.Item(Int32.Parse(dress[1]), dress[0].ToLower());
@@ -959,13 +959,13 @@ public class CompareScreen : MonoBehaviour {
 					{
 						string fileName = imgPath.Substring(imgPath.LastIndexOf("/") + 1);
 						string[] dress = fileName.Split(new string[] { "_" }, StringSplitOptions.None);
-						if(Int32.Parse(dress[1]) <=RALVENIXGameConstants.propCount)
+						if(Int32.Parse(dress[1]) <=RALVENIXGameConstants.lipsCount)
 						{
 							botLips.sprite = ResourceLoader.Load(imgPath);
 						}
 						else
 						{
-							botLips.sprite = ResourceLoader.loadPersistantFile(imgPath,BotpropSprite);
+							botLips.sprite = ResourceLoader.loadPersistantFile(imgPath,botLips);
 						}
 
 						layerCategory = InGameScript.instance.Item(Int32.Parse(dress[1]), dress[0].ToLower());
@@ -1260,10 +1260,10 @@ public class CompareScreen : MonoBehaviour {
 			string[] dress = fileName.Split(new string[] { "_" }, StringSplitOptions.None);
 			if (!Int32.Parse (dress [1]).Equals (0)) 
 			{ 
-				if (Int32.Parse (dress [1]) <= RALVENIXGameConstants.hairCount) {
+				if (Int32.Parse (dress [1]) <= RALVENIXGameConstants.eyesCount) {
 					modelEyes.sprite = ResourceLoader.Load (imgPath);
 				} else {
-					modelEyes.sprite = ResourceLoader.loadPersistantFile (imgPath,hairSprite);
+					modelEyes.sprite = ResourceLoader.loadPersistantFile (imgPath,modelEyes);
 				}
 
 				layerCategory = Item(Int32.Parse (dress [1]), dress[0].ToLower());
@@ -1284,10 +1284,10 @@ public class CompareScreen : MonoBehaviour {
 			string[] dress = fileName.Split(new string[] { "_" }, StringSplitOptions.None);
 			if (!Int32.Parse (dress [1]).Equals (0)) 
 			{ 
-				if (Int32.Parse (dress [1]) <= RALVENIXGameConstants.hairCount) {
+				if (Int32.Parse (dress [1]) <= RALVENIXGameConstants.lipsCount) {
 					modelLips.sprite = ResourceLoader.Load (imgPath);
 				} else {
-					modelLips.sprite = ResourceLoader.loadPersistantFile (imgPath,hairSprite);
+					modelLips.sprite = ResourceLoader.loadPersistantFile (imgPath,modelLips);
 				}
 
 				layerCategory = Item(Int32.Parse (dress [1]), dress[0].ToLower());
