@@ -94,6 +94,7 @@ public class DownloadingContent : MonoBehaviour
     }
     void analyseStrNew(string str)
     {
+        TextWriter tw = null;
         try
         {
 
@@ -117,7 +118,7 @@ public class DownloadingContent : MonoBehaviour
                 File.Delete(path);
             }
 
-            TextWriter tw = new StreamWriter(path);
+            tw = new StreamWriter(path);
 
             tw.WriteLine("<data>");
 
@@ -142,7 +143,7 @@ public class DownloadingContent : MonoBehaviour
         }
         catch
         {
-
+            if (tw != null) tw.Close();
         }
     }
     IEnumerator CallForMultiplayer()
@@ -155,6 +156,7 @@ public class DownloadingContent : MonoBehaviour
 
     void analyseStr(string str)
     {
+        TextWriter tw = null;
         try
         {
 
@@ -173,7 +175,7 @@ public class DownloadingContent : MonoBehaviour
                 return;
             }
             string path = Application.persistentDataPath + "/onlineDetails.txt";
-            TextWriter tw = new StreamWriter(path);
+            tw = new StreamWriter(path);
 
             tw.WriteLine("<data>");
 
@@ -214,6 +216,7 @@ public class DownloadingContent : MonoBehaviour
         }
         catch (System.Exception e)
         {
+            if (tw != null) tw.Close();
             Debug.LogError("JSON Error..." + e.Message + "\n" + e.StackTrace);
         }
     }
@@ -273,7 +276,7 @@ public class DownloadingContent : MonoBehaviour
         string url = (string)node["themebackground"];
         // Only the file name after the last "/" is kept, e.g. ".../bg/x.png" gives "x.png"; these
         // paths must match where LoadImages saves.
-        string imgname = url.Substring(url.LastIndexOf('/') + 1);
+        string imgname = url != null ? url.Substring(url.LastIndexOf('/') + 1) : string.Empty;
         tw.WriteLine("<BGImg>" + imgdir + "bg/" + imgname + "</BGImg>");
         url = (string)node[event_image];
         // Without a promo URL the path ends at the folder, giving an empty file name.
@@ -314,6 +317,10 @@ public class DownloadingContent : MonoBehaviour
 
     private void LoadImages(bool isBG, string url, string id, int ArrayIndex)
     {
+        if (url == null)
+        {
+            return;
+        }
         string imgStorePath = Path.Combine(Application.persistentDataPath, "online_images");
         string filedir = Path.Combine(Application.persistentDataPath, "online_images");
         filedir = Path.Combine(filedir, isBG ? "bg" : "promo");
