@@ -177,6 +177,8 @@ public class Feedback : MonoBehaviour {
 
     IEnumerator startupdating(WWW www)
     {
+        string sentGender = GetGender();
+        string sentAge = GetAge();
         yield return www;
 
 
@@ -184,6 +186,7 @@ public class Feedback : MonoBehaviour {
         {
             Debug.Log("WWW Ok!: " + www.text);
             EtceteraAndroid.showToast("Your Feedback was submitted.", false);
+            feedbackText.text = string.Empty;
             Close();
          
         }
@@ -191,9 +194,8 @@ public class Feedback : MonoBehaviour {
         {
             Debug.Log("WWW Error: " + www.error);
         }
-		feedbackText.text = string.Empty;
-		GAHelper.LogEvent("Feedback - Submit","Gender", GetGender(), 1);
-		GAHelper.LogEvent("Feedback - Submit","Age", GetAge(), 1);
+		GAHelper.LogEvent("Feedback - Submit","Gender", sentGender, 1);
+		GAHelper.LogEvent("Feedback - Submit","Age", sentAge, 1);
     }
 
     public void Close()

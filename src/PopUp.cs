@@ -1203,6 +1203,7 @@ public class PopUp : MonoBehaviour
     private IEnumerator startupdating(WWW www)
     {
         EtceteraAndroid.showProgressDialog("Please Wait!", "Sending Feedback..");
+        string sentGender = GetGender();
         // Waits for the request to finish. The progress dialog is hidden whether it succeeded or
         // failed.
         yield return www;
@@ -1211,8 +1212,8 @@ public class PopUp : MonoBehaviour
         {
             Debug.Log("WWW Ok!: " + www.text);
             EtceteraAndroid.showToast("Your Feedback was submitted.", false);
-            // The pop-up closes only on success. On error it stays open with the text cleared on
-            // the next line.
+            feedbackText.text = string.Empty;
+            // The pop-up closes only on success. On error it stays open with the text kept.
             Close();
 
         }
@@ -1221,8 +1222,7 @@ public class PopUp : MonoBehaviour
             Debug.Log("WWW Error: " + www.error);
 
         }
-        feedbackText.text = string.Empty;
-        GAHelper.LogEvent("Feedback - Submit", "Gender", GetGender());
+        GAHelper.LogEvent("Feedback - Submit", "Gender", sentGender);
     }
 
     public void onDownloadNoClick()

@@ -87,16 +87,17 @@ public class PopUpTests : GameTest
         Engine.Steps(3);
         Assert.Equal(new[] { "No Internet Connection" }, EtceteraAndroid.toasts);
 
-        // Reachable, but the server does not take it: the form stays, emptied.
+        // Reachable, but the server does not take it: the form stays, with the text kept.
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         string url = PopUp.uploadurl;
         PopUp.uploadurl = Host.baseUrl + "/feedback/missing";
         try
         {
             popup.feedbacSubmitClick();
-            Assert.True(StepUntil(() => popup.feedbackText.text == string.Empty));
+            Assert.True(StepUntil(() => Debug.logs.Any(l => l.StartsWith("WWW Error"))));
         }
         finally { PopUp.uploadurl = url; }
+        Assert.Equal("Hello", popup.feedbackText.text);
         Assert.True(Loaded("PopUp"));
         Assert.Empty(Received("/feedback/submit"));
         NoExceptions();
