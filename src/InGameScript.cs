@@ -1689,10 +1689,14 @@ public class InGameScript : MonoBehaviour
         "&composition=" + outfitID + "&score_earned=" + Mathf.CeilToInt(GameDatas.instance.myCurrentScore / 10f).ToString() + "&coins_earned=" + coinsRewarded.ToString();
         sharePanel.SetActive(false);
 
-        WWW confirmDataSent = new WWW(url);
+        WWW confirmDataSent;
         if (EventButtonUtility.NetworkAvailable(false, "Please connect to the network and try again.", "OK"))
         {
             confirmDataSent = new WWW(url, picData);
+        }
+        else
+        {
+            confirmDataSent = new WWW(url);
         }
 
         myEvent.setBackToDefault();
@@ -1916,12 +1920,12 @@ public class InGameScript : MonoBehaviour
         {
             WebRequestHandler.instance.PutRawData(urlPOST, getScreenShotBytes());
             RALVENIXGameConstants.submitImageCounter++;
-            if (!RALVENIXGameConstants.submitHundredDesign)
+            if (!RALVENIXGameConstants.submitHundredDesign && RALVENIXGameConstants.submitImageCounter >= 100)
             {
                 GooglePlus.Achievement(RALVENIXGameConstants.IFS_SUBMIT_100_DESIGNS);
                 RALVENIXGameConstants.submitHundredDesign = true;
             }
-            if (!RALVENIXGameConstants.submitTenDesign)
+            if (!RALVENIXGameConstants.submitTenDesign && RALVENIXGameConstants.submitImageCounter >= 10)
             {
                 GooglePlus.Achievement(RALVENIXGameConstants.IFS_SUBMIT_10_DESIGNS);
                 RALVENIXGameConstants.submitTenDesign = true;
@@ -3271,7 +3275,11 @@ public class InGameScript : MonoBehaviour
             buyNow.gameObject.SetActive(false);
             lockedPopUpPanel.SetActive(true);
             lockedPopUpShoePanel.SetActive(false);
-            GameObject.Find("Shiftable_Container").SetActive(false);
+            GameObject myObj = GameObject.Find("Shiftable_Container");
+            if (myObj != null)
+            {
+                myObj.SetActive(false);
+            }
         }
         if (GameDatas.instance.onlineContest)
         {
@@ -3517,14 +3525,14 @@ public class InGameScript : MonoBehaviour
                 case Category.Eyes:
                     {
                         eyesSprite.sprite = null;
-                        default_hair.enabled = true;
+                        default_eyes.enabled = true;
                     }
                     break;
 
                 case Category.Lips:
                     {
                         lipsSprite.sprite = null;
-                        default_hair.enabled = true;
+                        default_lips.enabled = true;
                     }
                     break;
 
