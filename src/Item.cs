@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Describes one clothing element read from the level XML; element -1 skips all lookups and keeps
@@ -118,13 +119,13 @@ public class Item
   {
     // Re-reads the XML on every call and overwrites the cached position; missing x or y text makes
     // float.Parse throw.
-    this.position = new Vector2(float.Parse(LevelXML.GetValue(type + ">0>e" + element + ">0>x>0>_text")),float.Parse(LevelXML.GetValue(type + ">0>e" + element + ">0>y>0>_text")));
+    this.position = new Vector2(float.Parse(LevelXML.GetValue(type + ">0>e" + element + ">0>x>0>_text"), CultureInfo.InvariantCulture),float.Parse(LevelXML.GetValue(type + ">0>e" + element + ">0>y>0>_text"), CultureInfo.InvariantCulture));
     return this.position;
   }
 
   public Vector2 Size()
   {
-    this.size = new Vector2(float.Parse(LevelXML.GetValue(type + ">0>e" + element + ">0>sx>0>_text")),float.Parse(LevelXML.GetValue(type + ">0>e" + element + ">0>sy>0>_text")));
+    this.size = new Vector2(float.Parse(LevelXML.GetValue(type + ">0>e" + element + ">0>sx>0>_text"), CultureInfo.InvariantCulture),float.Parse(LevelXML.GetValue(type + ">0>e" + element + ">0>sy>0>_text"), CultureInfo.InvariantCulture));
     return this.size;
   }
 
