@@ -50,8 +50,11 @@ public class PNS : MonoBehaviour
     {
         if (focus == false)
         {
-            // Each focus loss adds these handlers again without removing them first, so the
-            // callbacks can run more than once per event.
+            // Each focus loss removes these handlers before adding them again, so each stays
+            // subscribed only once.
+            Prime31.GoogleCloudMessagingManager.registrationSucceededEvent -= onRegistrationReceived;
+            Prime31.GoogleCloudMessagingManager.notificationReceivedEvent -= onNotificationReceived;
+            Prime31.GoogleCloudMessagingManager.registrationFailedEvent -= onRegFailed;
             Prime31.GoogleCloudMessagingManager.registrationSucceededEvent += onRegistrationReceived;
             Prime31.GoogleCloudMessagingManager.notificationReceivedEvent += onNotificationReceived;
             Prime31.GoogleCloudMessagingManager.registrationFailedEvent += onRegFailed;
