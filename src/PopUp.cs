@@ -1382,7 +1382,10 @@ public void stopDownload()
         }
 
         // Runs whether or not the unlock succeeded.
-        MainMenuScript.instance.onClickStyleDiary();
+        if (MainMenuScript.instance != null)
+        {
+            MainMenuScript.instance.onClickStyleDiary();
+        }
     }
     public void onClickUnlockStyleEvent()
     {
@@ -1469,7 +1472,10 @@ public void stopDownload()
         {
             MainMenuScript.instance.totalCoinsEvents.text = RALVENIXGameConstants.coinBalance.ToString();
         }
-        MainMenuScript.instance.onClickOnlineEvents();
+        if (MainMenuScript.instance != null)
+        {
+            MainMenuScript.instance.onClickOnlineEvents();
+        }
     }
 
     public void HIDELOADING()
@@ -1631,7 +1637,7 @@ public void stopDownload()
         {
             ProfilePage.instance.coinBalance.text = RALVENIXGameConstants.coinBalance.ToString();
         }
-        else
+        else if (MainMenuScript.instance != null)
         {
             MainMenuScript.instance.totalCoinsEvents.text = RALVENIXGameConstants.coinBalance.ToString();
         }
@@ -1697,8 +1703,11 @@ public void stopDownload()
             GAHelper.UserProperty("total_coins_balance", RALVENIXGameConstants.coinBalance);
             RALVENIXGameConstants.winnerUnlocked = true;
             GameMethods.unloadAdditive("PopUp");
-            MainMenuScript.instance.checkForUnlock();
-            MainMenuScript.instance.mainMenuPanel.SetActive(false);
+            if (MainMenuScript.instance != null)
+            {
+                MainMenuScript.instance.checkForUnlock();
+                MainMenuScript.instance.mainMenuPanel.SetActive(false);
+            }
         }
         else
         {
@@ -1718,12 +1727,15 @@ public void stopDownload()
         {
             ProfilePage.instance.coinBalance.text = RALVENIXGameConstants.coinBalance.ToString();
         }
-        else
+        else if (MainMenuScript.instance != null)
         {
             MainMenuScript.instance.totalCoinsEvents.text = RALVENIXGameConstants.coinBalance.ToString();
         }
 
-        MainMenuScript.instance.onClickWin();
+        if (MainMenuScript.instance != null)
+        {
+            MainMenuScript.instance.onClickWin();
+        }
     }
 
     public void openStore()
