@@ -109,7 +109,7 @@ public class PreloaderScript : MonoBehaviour
 		}
 
 		// A gap of exactly one day extends the streak and stores today; a longer gap reports the
-		// old streak as days since last play, then resets it to zero.
+		// old streak as days since last play, then resets it to zero and stores today.
 		if (DateMaster.instance.ConsecutiveDays() == 1) {
 			RALVENIXGameConstants.ConsecutiveDay += 1;
 			GAHelper.UserProperty("consec_days_played", RALVENIXGameConstants.ConsecutiveDay);
@@ -119,6 +119,7 @@ public class PreloaderScript : MonoBehaviour
 		} else if (DateMaster.instance.ConsecutiveDays () > 1) {
 			GAHelper.UserProperty("days_since_lastplay", RALVENIXGameConstants.ConsecutiveDay);
 			RALVENIXGameConstants.ConsecutiveDay = 0;
+			PlayerPrefs.SetString ("lastSavedDateString", DateTime.Now.Date.ToBinary ().ToString ());
 		}
 
 		if(RALVENIXGameConstants.multiPlayerUnlocked)
