@@ -1972,7 +1972,7 @@ public class InGameScript : MonoBehaviour
         string text = "It's time to leave your mark in the elite fashion world! Download International Fashion Stylist @RalnoVan from Google Play Store and style gorgeous looks now!-http://short.example/app";
 
         int step = GameDatas.instance.GetSDKLevel();
-        if (step <= 7)
+        if (step >= 7)
         {
             Prime31.EtceteraAndroid.shareImageWithNativeShareIntent(filename, "Share Image");
         }

@@ -89,8 +89,8 @@ public class ProfilePage : MonoBehaviour
     private int multiplayer_FetchEndCount;
 
     /// <summary>
-    /// The last file name makeOnlineXml parsed. While it is set to that name, makeOnlineXml returns
-    /// at once and keeps the old xmlNodeCount.
+    /// The file name and write time that makeOnlineXml last parsed. While they match, makeOnlineXml
+    /// returns at once and keeps the old xmlNodeCount.
     /// </summary>
     private string lastOnlineXmlName = null;
     /// <summary>
@@ -493,8 +493,8 @@ public class ProfilePage : MonoBehaviour
             }
             else
             {
-                // Parses only on the first call, because makeOnlineXml skips a file name it has
-                // already read.
+                // Parses again only when the file has changed, because makeOnlineXml skips a file
+                // it has already read.
                 makeOnlineXml("MultiPlayerProfile.txt");
                 if (xmlNodeCount > 0)
                 {
@@ -638,11 +638,12 @@ public class ProfilePage : MonoBehaviour
     /// </summary>
     public void makeOnlineXml(string fileName)
     {
-        // The cache is keyed on the file name only, so a later change to the file, or to
-        // GameDatas.instance.xmls, is not picked up.
-        if (lastOnlineXmlName == fileName)
+        // The cache is keyed on the file name and its write time, and is set only after a
+        // successful parse.
+        string cacheKey = fileName + "|" + File.GetLastWriteTimeUtc(Application.persistentDataPath + "/" + fileName).Ticks;
+        if (lastOnlineXmlName == cacheKey)
             return;
-        lastOnlineXmlName = fileName;
+        lastOnlineXmlName = null;
         XmlDocument newXmlDocument = new XmlDocument();
         // With no resolver, external DTDs and entities are not fetched during parsing.
         newXmlDocument.XmlResolver = null;
@@ -665,6 +666,7 @@ public class ProfilePage : MonoBehaviour
             xmlnodeData = newXmlDocument.GetElementsByTagName("event");
             GameDatas.instance.xmls = xmlnodeData;
             xmlNodeCount = xmlnodeData.Count;
+            lastOnlineXmlName = cacheKey;
             read.Close();
         }
         catch (Exception)
@@ -1053,10 +1055,10 @@ public class ProfilePage : MonoBehaviour
             GAHelper.LogFireBaseEvent("share_se", "tap", "tap");
         }
         generateScreenshot();
-        // The share intent is only used when GetSDKLevel returns 7 or less. Otherwise an alert is
+        // The share intent is only used when GetSDKLevel returns 7 or more. Otherwise an alert is
         // shown, even though the screenshot has already been written.
         int sdkLevel = GameDatas.instance.GetSDKLevel();
-        if (sdkLevel <= 7)
+        if (sdkLevel >= 7)
         {
             EtceteraAndroid.shareImageWithNativeShareIntent(filename, "Share Image");
         }
@@ -1076,6 +1078,7 @@ public class ProfilePage : MonoBehaviour
         xmlDoc.LoadXml(xmlFile.text);
         xmlnodeData = xmlDoc.GetElementsByTagName("event");
         GameDatas.instance.xmls = xmlnodeData;
+        lastOnlineXmlName = null;
     }
 
     /// <summary>

@@ -176,7 +176,8 @@ namespace UnityEngine
     {
         public static IntPtr FindClass(string name) { return IntPtr.Zero; }
         public static IntPtr GetStaticFieldID(IntPtr clazz, string name, string sig) { return IntPtr.Zero; }
-        public static int GetStaticIntField(IntPtr clazz, IntPtr fieldID) { return 0; }
+        // The device reads as Android 11, the only int field the scripts ask for being Build.VERSION.SDK_INT.
+        public static int GetStaticIntField(IntPtr clazz, IntPtr fieldID) { return 30; }
     }
 }
 
