@@ -151,6 +151,7 @@ public class ProfilePageMoreDesigns : MonoBehaviour {
         dressSprite.sprite=null;hairSprite.sprite = ResourceLoader.Load("Hair/Hair_1"); default_hair.enabled = true;
         jewellerySprite.sprite=null; pantSprite.sprite=null; pantSkirtSprite.sprite= null; shoesSprite.sprite=null;
         longshoesSprite.sprite = null; default_shoe.enabled = true; topSprite.sprite = null;
+        propSprite.sprite = null; eyeSprite.sprite = null; lipSprite.sprite = null;
     }
 
 

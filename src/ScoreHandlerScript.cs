@@ -1873,6 +1873,7 @@ public class ScoreHandlerScript : MonoBehaviour
         longshoesSprite.sprite = null;
         default_shoe.enabled = true;
         topSprite.sprite = null;
+        propSprite.sprite = null;
         eyesSprite.sprite = null;
         default_eyes.enabled = true;
         lipsSprite.sprite = null;
