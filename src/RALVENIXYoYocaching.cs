@@ -161,7 +161,13 @@ public class RALVENIXYoYocaching : MonoBehaviour
 				currentyoyocount = 0;
 			}
 
-			byte[] dataByte = File.ReadAllBytes(Application.persistentDataPath + "/yoyoImg_" + currentyoyocount.ToString() + ".yoyo");
+			string yoyoPath = Application.persistentDataPath + "/yoyoImg_" + currentyoyocount.ToString() + ".yoyo";
+			if (!File.Exists(yoyoPath))
+			{
+				PlayerPrefs.SetInt("currentyoyocount", currentyoyocount + 1);
+				return;
+			}
+			byte[] dataByte = File.ReadAllBytes(yoyoPath);
 
 			var tex = new Texture2D(1, 1, TextureFormat.RGBA32, false);
 			tex.LoadImage(dataByte);
