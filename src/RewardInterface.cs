@@ -32,11 +32,10 @@ public class RewardInterface : MonoBehaviour
     public int[] RewardCoins = { 100, 150, 200, 250, 300 };
     
     /// <summary>
-    /// Integer division on both bounds, and Random.Range(int,int) excludes the max. With the
-    /// default 100..300 this is Range(1, 0), and any Rewards set whose largest value is under 10000
-    /// gives a max of 0, so the step can be zero or negative.
+    /// Integer division on both bounds, and Random.Range(int,int) excludes the max, so one is
+    /// added to it. Both bounds are kept at 1 or more, so the step is always positive.
     /// </summary>
-    int CoinIncrementStep { get { return Random.Range(Mathf.Min(RewardCoins) / 100, Mathf.Max(RewardCoins) / 10000); } }
+    int CoinIncrementStep { get { int lo = Mathf.Max(1, Mathf.Min(RewardCoins) / 100); return Random.Range(lo, Mathf.Max(lo, Mathf.Max(RewardCoins) / 100) + 1); } }
 
     bool _isrewardavailable_byinterval { get { return RewardSystem.instance.isRewardAvailable; } }
     bool _isrewardavailable_byvideo { get { return RewardSystem.instance.isRewardAvailablebyVideo; } }
