@@ -98,7 +98,10 @@ public class RewardSystem : MonoBehaviour
 					now = now.AddSeconds (DateTime.Now.Second);
 					GlobalTimeOffset = now - DateTime.Now;
 					isInitialized = true;
-				} catch {
+				} catch (Exception e) {
+					isErrorConnect = true;
+					Debug.LogError("Error Parsing World Clock:" + e.Message);
+					errorMessage = e.Message;
 				}
 	
 			}
