@@ -211,7 +211,7 @@ public class Rotator : MonoBehaviour
         paginators[pageArray[currentAngle]].SetActive(true);
         // Each 0.03 s the slerp covers 4*deltaTime of the remaining rotation, stopping within 0.2°
         // of the target.
-        while (Mathf.Abs(transform.localEulerAngles.y - angles[currentAngle]) > 0.2f)
+        while (Mathf.Abs(Mathf.DeltaAngle(transform.localEulerAngles.y, angles[currentAngle])) > 0.2f)
         {
             transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0, angles[currentAngle], 0), 4 * Time.deltaTime);
             yield return new WaitForSeconds(0.03f);
@@ -242,7 +242,7 @@ public class Rotator : MonoBehaviour
         paginators[pageArray[currentAngle]].SetActive(true);
         // Runs without yielding, so the whole turn completes inside this call, here with a 1°
         // tolerance.
-        while (Mathf.Abs(transform.eulerAngles.y - angles[currentAngle]) > 1f)
+        while (Mathf.Abs(Mathf.DeltaAngle(transform.eulerAngles.y, angles[currentAngle])) > 1f)
         {
             transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0, angles[currentAngle], 0), 5 * Time.deltaTime);
             PanelAngle();
