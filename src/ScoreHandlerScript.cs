@@ -355,6 +355,9 @@ public class ScoreHandlerScript : MonoBehaviour
             catch (Exception e)
             {
                 Debug.LogError("WIFI Off Error : " + e);
+                hideBestScorePanel();
+                backButton.SetActive(true);
+                currentBest = 0;
             }
         }
 
