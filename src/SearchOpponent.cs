@@ -169,7 +169,7 @@ public class SearchOpponent : MonoBehaviour
 
     private void OnDisable()
     {
-        // Disabling the object also stops the shuffle and unloads the search scene.
-        CancelFindingOpponent();
+        // Disabling the object also stops the shuffle.
+        CancelInvoke("CallShuffle");
     }
 }
