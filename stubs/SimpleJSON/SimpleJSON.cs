@@ -52,6 +52,7 @@ namespace SimpleJSON
 		public double AsDouble { get { double d; return double.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? d : 0; } }
 		public float AsFloat { get { return (float)AsDouble; } }
 		public int AsInt { get { return (int)AsDouble; } }
+		public bool AsBool { get { bool b; return bool.TryParse(Value, out b) && b; } }
 
 		public IEnumerator<KeyValuePair<string, JSONNode>> GetEnumerator() { return Pairs().GetEnumerator(); }
 		IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }

@@ -136,7 +136,7 @@ namespace SolDecoder.Sol
                     for (int i = 0; i < 55; i++)
                     {
                         Debug.Log("myNode [\"offlineLevelCompleted\"] [i] " + myNode["offlineLevelCompleted"][i].Value);
-                        if (myNode["offlineLevelCompleted"][i] == (object)true)
+                        if (myNode["offlineLevelCompleted"][i].AsBool)
                         {
                            playedLevels =i;
                         }
