@@ -128,7 +128,7 @@ public class StoreShuffle : MonoBehaviour
 
             if (strArray.Length > 0)
             {
-                for (int i = 0; i < strArray.Length; i++)
+                for (int i = 0; i < strArray.Length && i < allSlotPositions.Length; i++)
                 {
                     // Names must match exactly; spaces after commas make them fall to default. A
                     // name listed twice keeps its last index.
