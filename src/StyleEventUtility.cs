@@ -251,9 +251,9 @@ public class StyleEventUtility : MonoBehaviour
 
             
 
-            // This check sits after the special-event branch, so a special event whose offlineID
-            // was never set only gets the network prompt and never opens the search.
-            if (GameDatas.instance.MultiplayerOfflineScoreMapId == 0)
+            // This check sits after the special-event branch; special events carry no offlineID,
+            // so only a regular event without one gets the network prompt alone.
+            if (GameDatas.instance.MultiplayerOfflineScoreMapId == 0 && GameDatas.instance.isSpecialEvent == "no")
             {
                 EventButtonUtility.NetworkAvailable(true, "Please connect to the network and try again.", "OK");
                 
