@@ -26,6 +26,7 @@ public class VotingDetail : MonoBehaviour
 	public GameObject VotingTutorialPanel;
 	public int currentPage = 1;
 	public string voteList = string.Empty;
+	private int lastVoteStart = -1;
 	public XmlNodeList xmls;
 
 	public int counter;
@@ -107,9 +108,12 @@ public class VotingDetail : MonoBehaviour
 				modelImageCount++;
 			}
 		}
-		// The popup is shown but loading continues below it.
+		// The popup is shown and no image is loaded below it.
 		if (modelImageCount<=0)
+		{
             GameMethods.loadAdditive("PopUp", "NoImageToVotePanel");
+			return;
+		}
 
 		loadModelImage();
 		// currentModel is 1-based: after the first image it reads "1/N".
@@ -179,6 +183,13 @@ public class VotingDetail : MonoBehaviour
 			print("str::::::::::" + str);
 			// Entries are appended as flat comma-separated pairs, e.g. 3 hearts on image 42 gives
 			// "image_id,42,vote,3,", and the list keeps its trailing comma.
+			// A retry on the last image first drops the entry its earlier tap added.
+			if (currentModel >= modelImageCount)
+			{
+				if (lastVoteStart < 0)
+					lastVoteStart = voteList.Length;
+				voteList = voteList.Substring(0, lastVoteStart);
+			}
 			voteList += "image_id," + str + ",vote," + noOfHeart + ",";
 			print("voteList:::::::::::" + voteList);
 			GAHelper.LogFireBaseEvent("start_vote", "event_name", GameDatas.instance.eventName);
