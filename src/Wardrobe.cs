@@ -25,7 +25,7 @@ public class Wardrobe
 
     public Wardrobe()
     {
-        
+        removedElementIndex = -1;
     }
 
     /// <summary>
