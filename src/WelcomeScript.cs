@@ -49,9 +49,10 @@ public class WelcomeScript : MonoBehaviour
 	private void Awake()
 	{
 		Debug.Log("(LevelData.levelNumber % 3 == 0 || LevelData.levelNumber % 5 == 0):" + (LevelData.levelNumber % 3 == 0 || LevelData.levelNumber % 5 == 0));
-		// Sets the theme text key only when the level is not a multiple of 3 or 5, or when the
-		// theme is 9 or 10. Level 7 of theme 2 gets key levelIntroText[6][1] + "7_".
-		if ((LevelData.levelNumber % 3 != 0 && LevelData.levelNumber % 5 != 0) || (LevelData.themeNumber == 9 || LevelData.themeNumber == 10))
+		// Sets the theme text key only when the level is not a multiple of 3 or 5, when the
+		// theme is 9 or 10, or when the theme is 7 or 8 and the level is not a multiple of 5.
+		// Level 7 of theme 2 gets key levelIntroText[6][1] + "7_".
+		if ((LevelData.levelNumber % 3 != 0 && LevelData.levelNumber % 5 != 0) || (LevelData.themeNumber == 9 || LevelData.themeNumber == 10) || ((LevelData.themeNumber == 7 || LevelData.themeNumber == 8) && LevelData.levelNumber % 5 != 0))
 		{
 			// Row 6 of levelIntroText is indexed by theme, so it needs at least as many entries as
 			// there are themes.
