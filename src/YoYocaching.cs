@@ -111,7 +111,7 @@ public class YoYocaching : MonoBehaviour
                                     PlayerPrefs.SetString("yoyo_image_url" + i, yoyo_["image_url"].ToString());
                                     PlayerPrefs.SetString("yoyo_click_url" + i, yoyo_["click_url"].ToString());
 
-                                    savedYoYos.Add(i, www_yoyoImage.texture.EncodeToPNG());
+                                    savedYoYos[i] = www_yoyoImage.texture.EncodeToPNG();
                                     // showYoYo reads this same path pattern, so the two names must
                                     // match.
                                     File.WriteAllBytes(Application.persistentDataPath + "/yoyoImg_" + i + ".yoyo", savedYoYos[i]);
@@ -157,13 +157,18 @@ public class YoYocaching : MonoBehaviour
         int currentyoyocount = PlayerPrefs.GetInt("currentyoyocount", 0);
         yoyoImage = img;
 
-        // The chosen slot's file must exist, because ReadAllBytes throws otherwise. When yoyoCount
-        // is 0 the slot is still 0.
+        // A slot with no saved file is skipped and the index moves on. When yoyoCount is 0 the slot
+        // is still 0.
         if (currentyoyocount > PlayerPrefs.GetInt("yoyoCount", 0) - 1)
         {
             currentyoyocount = 0;
 
 
+        }
+        if (!File.Exists(Application.persistentDataPath + "/yoyoImg_" + currentyoyocount + ".yoyo"))
+        {
+            PlayerPrefs.SetInt("currentyoyocount", currentyoyocount + 1);
+            return;
         }
         byte[] theBytes = File.ReadAllBytes(Application.persistentDataPath+"/yoyoImg_" + currentyoyocount + ".yoyo");
         currentURL = PlayerPrefs.GetString("yoyo_click_url" + currentyoyocount);

@@ -34,8 +34,14 @@ public class YoyoHeadImage : MonoBehaviour
 			YoyoImageCache.clickURL = PlayerPrefs.GetString("yoyo_click_url" + num);
 			print("YoyoImageCache.clickURL:" + YoyoImageCache.clickURL);
 			GameData.yoyoName = PlayerPrefs.GetString("yoyo_campaign" + num);
-			// Reads the file written by YoyoImageCache.fetchDynamicYoyo. If that index has no
-			// file, ReadAllBytes throws.
+			// Reads the file written by YoyoImageCache.fetchDynamicYoyo. An index whose image did
+			// not download has no file; it is skipped and the promo hidden.
+			if (!File.Exists(Application.persistentDataPath + "/yoyoImg_" + num + ".yoyo"))
+			{
+				PlayerPrefs.SetInt("currentyoyocount", num + 1);
+				base.gameObject.SetActive(value: false);
+				return;
+			}
 			byte[] data = File.ReadAllBytes(Application.persistentDataPath + "/yoyoImg_" + num + ".yoyo");
 			// LoadImage resizes the texture, so the 250x250 size is only a placeholder.
 			Texture2D texture2D = new Texture2D(250, 250);
