@@ -70,6 +70,19 @@ public class BootTests : GameTest
         Assert.Equal("unlocked", GameDatas.instance.connection.Table<DressTable>().First(d => d.label == "DRES_2").lockState);
     }
 
+    // J1: back after a gap of days, the streak starts again from today.
+    [Fact]
+    public void ReturnAfterAGapRestartsTheStreak()
+    {
+        RALVENIXGameConstants.ConsecutiveDay = 4;
+        PlayerPrefs.SetString("lastSavedDateString", DateTime.Now.Date.AddDays(-3).ToBinary().ToString());
+        Host.BuildPreloader();
+        Assert.True(StepUntil(() => SceneManager.GetActiveScene().name == "Intro"));
+
+        Assert.Equal(0, RALVENIXGameConstants.ConsecutiveDay);
+        Assert.Equal(DateTime.Now.Date.ToBinary().ToString(), PlayerPrefs.GetString("lastSavedDateString"));
+    }
+
     // J2: remote config applied, the nine tables downloaded into the json_* cache (the bundled table
     // when a download fails, over a stale cache), and the link config's version and daily rewards.
     [Fact]
@@ -142,6 +155,21 @@ public class BootTests : GameTest
         Assert.Equal(2, PlayerPrefs.GetInt("allAssets_v2_status"));
         Assert.Equal(2, AssetDownloadHelper.CurrentPackVersion);
         Assert.False(RALVENIXGameConstants.isLoading);
+    }
+
+    // J4: a pack that does not unpack is not taken as downloaded, so a later launch fetches it again.
+    [Fact]
+    public void BrokenPackIsNotKeptAsDownloaded()
+    {
+        string packs = RALVENIXGameConstants.DownloadableContentURL;
+        RALVENIXGameConstants.DownloadableContentURL = Host.baseUrl + "/missing/";
+        try
+        {
+            Add<AssetDownloadHelper>("AssetDownloadHelper");
+            Assert.True(StepUntil(() => AssetDownloadHelper.assetsDownloaded));
+        }
+        finally { RALVENIXGameConstants.DownloadableContentURL = packs; }
+        Assert.Equal(0, PlayerPrefs.GetInt("allAssets_v1_status"));
     }
 
     // J4: a download that stalls for 10 s is stopped by the watchdog; where the disk cannot take the

@@ -351,7 +351,8 @@ public class PlayTests : GameTest, IDisposable
         Assert.Equal(1, PlayerPrefs.GetInt("isCracked-StyleDiary-0"));
         Assert.Equal(1, RALVENIXGameConstants.LevelsPlayed);
         Assert.True(File.Exists(Data("Profile/SinglePlayer/FD_0_4_1.png.bytes")));
-        var upload = Received("/offline_uploads/add").First(r => r.Method == "POST");
+        var upload = Assert.Single(Received("/offline_uploads/add"));
+        Assert.Equal("POST", upload.Method);
         Assert.Equal("TOPS_001,PANT_001", upload.Query["composition"]);
         Assert.Equal("4", upload.Query["score_earned"]);
         Assert.Equal("4", upload.Query["coins_earned"]);
@@ -423,6 +424,13 @@ public class PlayTests : GameTest, IDisposable
         // The bot wears one of the event's nine looks from the bundled XML.
         var look = string.Join("|", data.BotLook[0].Select(t => t.label));
         Assert.Contains("<look>" + look + "</look>", Resources.Load<TextAsset>("Scene/onlineEvents").text);
+
+        // A special event carries no offline id, and opens the search as well.
+        data.specialEventData = SimpleJSON.JSON.Parse("{}");
+        SceneManager.requested.Clear();
+        cards[1].clickedButton(string.Empty, "Street Style", "2", 0, "yes");
+        Engine.Step();
+        Assert.Equal(new[] { "OpponentSearch" }, SceneManager.requested);
         NoExceptions();
     }
 
@@ -513,6 +521,8 @@ public class PlayTests : GameTest, IDisposable
         Assert.Equal("false", upload.Query["is_winner"]);
         Assert.Equal("6", upload.Query["score_earned"]);
         Assert.NotEmpty(upload.Body);
+        // The first entry earns only its own achievement, not those for 10 and 100 entries.
+        Assert.Equal(new[] { RALVENIXGameConstants.IFS_SUBMIT_ENTRY }, Prime31.PlayGameServices.unlockedAchievements.Where(a => a.Contains("SUBMIT")));
         NoExceptions();
     }
 

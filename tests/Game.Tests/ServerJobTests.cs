@@ -291,6 +291,13 @@ public class ServerJobTests : GameTest, System.IDisposable
         {
             voting.onVoteScoreClick(4);
             Assert.Equal(4, voting.voteSelectedState.Count(h => h.gameObject.activeSelf));
+            if (i == images - 1)
+            {
+                // Offline, the last tap sends nothing and is taken again once online.
+                Application.internetReachability = NetworkReachability.NotReachable;
+                voting.showNextImage();
+                Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            }
             voting.showNextImage();
         }
         Assert.True(StepUntil(() => voting.voteEndScreen.activeSelf));
