@@ -9,7 +9,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// The Preloader scene and the app-wide background jobs (jobs.md sections 1 and 20).
+// The Preloader scene and the app-wide background jobs.
 public class BootTests : GameTest
 {
     static string Resource(string name)
@@ -17,7 +17,7 @@ public class BootTests : GameTest
         return File.ReadAllText(Path.Combine(AppContext.BaseDirectory.Substring(0, AppContext.BaseDirectory.IndexOf("tests")), "src", "Resources", name + ".json"));
     }
 
-    // J1 + J55: a fresh install boots, counts the session, opens the bundled database and asks for Intro.
+    // A fresh install boots, counts the session, opens the bundled database and asks for Intro.
     [Fact]
     public void NewPlayerBootsToIntro()
     {
@@ -39,7 +39,7 @@ public class BootTests : GameTest
         Assert.Contains(FirebaseAnalytics.loggedEvents, e => e.Key == "app_open");
     }
 
-    // J1: an install of an older version gets the bundled database with its coin unlocks re-applied,
+    // An install of an older version gets the bundled database with its coin unlocks re-applied,
     // and a play on the next day extends the streak.
     [Fact]
     public void OlderInstallUpgradesDatabase()
@@ -70,7 +70,7 @@ public class BootTests : GameTest
         Assert.Equal("unlocked", GameDatas.instance.connection.Table<DressTable>().First(d => d.label == "DRES_2").lockState);
     }
 
-    // J1: back after a gap of days, the streak starts again from today.
+    // Back after a gap of days, the streak starts again from today.
     [Fact]
     public void ReturnAfterAGapRestartsTheStreak()
     {
@@ -83,7 +83,7 @@ public class BootTests : GameTest
         Assert.Equal(DateTime.Now.Date.ToBinary().ToString(), PlayerPrefs.GetString("lastSavedDateString"));
     }
 
-    // J2: remote config applied, the nine tables downloaded into the json_* cache (the bundled table
+    // Remote config applied, the nine tables downloaded into the json_* cache (the bundled table
     // when a download fails, over a stale cache), and the link config's version and daily rewards.
     [Fact]
     public void RemoteConfigAndTablesLoad()
@@ -121,7 +121,7 @@ public class BootTests : GameTest
         Assert.Equal(new[] { "50", "100", "150", "200", "250", "300", "350" }, PlayerPrefsX.GetStringArray("DailyRewards", "", 0));
     }
 
-    // J3: at boot the contest schedule is written to onlineDetails.txt and its promo images are saved.
+    // At boot the contest schedule is written to onlineDetails.txt and its promo images are saved.
     [Fact]
     public void ContestScheduleDownloads()
     {
@@ -141,7 +141,7 @@ public class BootTests : GameTest
         Assert.Equal(2, DownloadingContent.totalMultiplayerEventCount);
     }
 
-    // J4: both outfit packs are downloaded and unzipped into one folder.
+    // Both outfit packs are downloaded and unzipped into one folder.
     [Fact]
     public void OutfitPacksDownload()
     {
@@ -157,7 +157,7 @@ public class BootTests : GameTest
         Assert.False(RALVENIXGameConstants.isLoading);
     }
 
-    // J4: a pack that does not unpack is not taken as downloaded, so a later launch fetches it again.
+    // A pack that does not unpack is not taken as downloaded, so a later launch fetches it again.
     [Fact]
     public void BrokenPackIsNotKeptAsDownloaded()
     {
@@ -172,7 +172,7 @@ public class BootTests : GameTest
         Assert.Equal(0, PlayerPrefs.GetInt("allAssets_v1_status"));
     }
 
-    // J4: a download that stalls for 10 s is stopped by the watchdog; where the disk cannot take the
+    // A download that stalls for 10 s is stopped by the watchdog; where the disk cannot take the
     // packs the server announces, the game says so instead of reporting a lost connection.
     [Fact]
     public void StalledPackDownloadFindsNoSpace()
@@ -205,7 +205,7 @@ public class BootTests : GameTest
         Assert.False(File.Exists(Data("allAssets_v1/top/top_3.png.bytes")));
     }
 
-    // J53: after four levels push is switched on; the device registers and keeps its id, and the next
+    // After four levels push is switched on; the device registers and keeps its id, and the next
     // launch switches push on again by itself.
     [Fact]
     public void PushRegistersAfterEnable()
@@ -226,7 +226,7 @@ public class BootTests : GameTest
         Assert.True(PNSManager.instance.pnsScript.enabled);
     }
 
-    // J54: once play has started an interstitial shows at most once per interstitial timer.
+    // Once play has started an interstitial shows at most once per interstitial timer.
     [Fact]
     public void InterstitialWaitsForItsTimer()
     {
@@ -245,7 +245,7 @@ public class BootTests : GameTest
         Assert.Equal(2, MoPub.calls.Count(c => c.StartsWith("showInterstitialAd ")));
     }
 
-    // J56: the boot's promo caches save the in-game promos and the promotion creatives; the main
+    // The boot's promo caches save the in-game promos and the promotion creatives; the main
     // menu's also-play panel shows the server's games and opens their store link.
     [Fact]
     public void PromoImagesCache()

@@ -7,9 +7,9 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-// The store, the promotions and the purchases (J24, J34 end-screen offer, J35, J36, J40, J41): billing
-// answers unpaid unless the test approves the next purchase; coins, ad removal and grace plays land in
-// PlayerPrefs, bought items in persistentDataPath/starFD.db.
+// The store, the promotions and the purchases: billing answers unpaid unless the test approves the
+// next purchase; coins, ad removal and grace plays land in PlayerPrefs, bought items in
+// persistentDataPath/starFD.db.
 public class StoreTests : GameTest
 {
     // What Remote Config delivers: one special offer (pack 6's coins at the offers1 price) running for
@@ -107,7 +107,7 @@ public class StoreTests : GameTest
     {
         RemoteOffers();
         Host.Datas();
-        // The end screen's Awake only: its Start (J30) is not on this path.
+        // The end screen's Awake only: its Start is not on this path.
         var score = Build<ScoreHandlerScript>(s => s.enabled = false);
         var offer = Build<EndScreenOffer>();
         Engine.Steps(2);
