@@ -163,15 +163,13 @@ public class PromotionsManager : MonoBehaviour
 		{
 			GAHelper.LogFireBaseEvent("upsell_popup", "source", "auto");
 		}
-		string text = promotionType;
-		string text2 = text;
-		if (text2 != null)
+		if (promotionType != null)
 		{
-			if (text2 != "UpSell")
+			if (promotionType != UPSELL_PROMOTION)
 			{
-				if (text2 != IAP_PROMOTION)
+				if (promotionType != IAP_PROMOTION)
 				{
-					if (text2 == ALSOPLAY_PROMOTION)
+					if (promotionType == ALSOPLAY_PROMOTION)
 					{
 						GAHelper.LogFireBaseEvent("upsell_popup", "also_play", imageURL);
 						GAHelper.LogFireBaseEvent("upsell_popup", "appearance_counter", AppearanceCounter);
@@ -678,7 +676,7 @@ public class PromotionsManager : MonoBehaviour
 		// Sequence keys are 1-based strings ("1".."7"), so the slot shown is PromotionCounter + 1;
 		// the counter is bumped only after the panel is filled. With the preset data,
 		// PromotionCounter 0 shows the coinpack6 IAP and 6 shows the AlsoPlay ad.
-		string text = PromotionSequence[(PromotionCounter + 1).ToString()]["promotion_type"];
+		string promotionType = PromotionSequence[(PromotionCounter + 1).ToString()]["promotion_type"];
 		// The loop limit is forced to 3 on every call, so the 0 branch (unlimited) below never
 		// runs from here.
 		FirebasePromotionLoopCounter = 3;
@@ -687,13 +685,11 @@ public class PromotionsManager : MonoBehaviour
 			AppearanceCounter++;
 			GAHelper.LogFireBaseEvent("upsell_popup_shown", "action", "shown");
 			GAHelper.LogFireBaseEvent("upsell_popup_shown", "source", "auto");
-			string text2 = text;
-			string text3 = text2;
-			if (text3 != null)
+			if (promotionType != null)
 			{
-				if (!(text3 == IAP_PROMOTION))
+				if (promotionType != IAP_PROMOTION)
 				{
-					if (text3 == ALSOPLAY_PROMOTION)
+					if (promotionType == ALSOPLAY_PROMOTION)
 					{
 						also_play_panel.SetActive(value: true);
 						if (PromoCaching.promoLoaded)
@@ -727,13 +723,13 @@ public class PromotionsManager : MonoBehaviour
 						GAHelper.LogFireBaseEvent("upsell_popup_shown", "discounted", 0);
 						imageURL = PromotionSequence[(PromotionCounter + 1).ToString()]["creative_url"];
 						GAHelper.LogFireBaseEvent("upsell_popup_shown", "image_link", imageURL);
-						string path2 = Application.persistentDataPath + "/promoImg_" + (PromotionCounter + 1) + ".promo";
-						if (File.Exists(path2))
+						string path = Application.persistentDataPath + "/promoImg_" + (PromotionCounter + 1) + ".promo";
+						if (File.Exists(path))
 						{
-							byte[] data2 = File.ReadAllBytes(Application.persistentDataPath + "/promoImg_" + (PromotionCounter + 1) + ".promo");
-							Texture2D texture2D2 = new Texture2D(1, 1, TextureFormat.RGBA32, mipmap: false);
-							texture2D2.LoadImage(data2);
-							IAPRawImage.texture = texture2D2;
+							byte[] data = File.ReadAllBytes(Application.persistentDataPath + "/promoImg_" + (PromotionCounter + 1) + ".promo");
+							Texture2D texture2D = new Texture2D(1, 1, TextureFormat.RGBA32, mipmap: false);
+							texture2D.LoadImage(data);
+							IAPRawImage.texture = texture2D;
 							IAPRawImage.SetNativeSize();
 						}
 					}
