@@ -21,9 +21,9 @@ public sealed class GUIControls
 	/// Captured once when the class is first used, so a later resolution change is not picked up
 	/// unless these fields are set again.
 	/// </summary>
-	public static float _screenWidth = (float)Screen.width;
+	public static float _screenWidth = Screen.width;
 
-	public static float _screenHeight = (float)Screen.height;
+	public static float _screenHeight = Screen.height;
 
 	private static int _cols = 2;
 
@@ -64,14 +64,14 @@ public sealed class GUIControls
 
 	public static float[] GetButtonDimensions()
 	{
-		float[] array = new float[2];
+		float[] dimensions = new float[2];
 		// Height reserved for the log area, 35% of screen height when enabled.
-		float num = (!GUIControls.needLogWindow) ? 0f : (GUIControls._screenHeight * GUIControls.logWindowPercent);
+		float logHeight = (!GUIControls.needLogWindow) ? 0f : (GUIControls._screenHeight * GUIControls.logWindowPercent);
 		// Width per column is the screen minus border and gaps, divided by columns. At 1000 px
 		// wide with 2 columns that is (1000 - 50 - 15) / 2 = 467.5.
-		array[0] = (GUIControls._screenWidth - GUIControls._screenWidth * GUIControls._borderPad * 0.01f - (float)(GUIControls._Cols - 1) * GUIControls._screenWidth * GUIControls._colsPad * 0.01f) / (float)GUIControls._Cols;
-		array[1] = (GUIControls._screenHeight - num - GUIControls._screenHeight * GUIControls._borderPad * 0.01f - (float)(GUIControls._Rows - 1) * GUIControls._screenWidth * GUIControls._rowPad * 0.01f) / (float)GUIControls._Rows;
-		return array;
+		dimensions[0] = (GUIControls._screenWidth - GUIControls._screenWidth * GUIControls._borderPad * 0.01f - (GUIControls._Cols - 1) * GUIControls._screenWidth * GUIControls._colsPad * 0.01f) / GUIControls._Cols;
+		dimensions[1] = (GUIControls._screenHeight - logHeight - GUIControls._screenHeight * GUIControls._borderPad * 0.01f - (GUIControls._Rows - 1) * GUIControls._screenWidth * GUIControls._rowPad * 0.01f) / GUIControls._Rows;
+		return dimensions;
 	}
 
 	/// <summary>
@@ -79,28 +79,28 @@ public sealed class GUIControls
 	/// </summary>
 	public static float[] GetButtonPosition(int row, int col)
 	{
-		float[] array = new float[2];
+		float[] position = new float[2];
 		float[] buttonDimensions = GUIControls.GetButtonDimensions();
-		array[0] = GUIControls._screenWidth * GUIControls._borderPad * 0.01f * 0.5f + (buttonDimensions[0] + GUIControls._screenWidth * GUIControls._colsPad * 0.01f) * (float)(col - 1);
-		array[1] = GUIControls._screenHeight * GUIControls._borderPad * 0.01f * 0.5f + (buttonDimensions[1] + GUIControls._screenHeight * GUIControls._rowPad * 0.01f) * (float)(row - 1);
-		return array;
+		position[0] = GUIControls._screenWidth * GUIControls._borderPad * 0.01f * 0.5f + (buttonDimensions[0] + GUIControls._screenWidth * GUIControls._colsPad * 0.01f) * (col - 1);
+		position[1] = GUIControls._screenHeight * GUIControls._borderPad * 0.01f * 0.5f + (buttonDimensions[1] + GUIControls._screenHeight * GUIControls._rowPad * 0.01f) * (row - 1);
+		return position;
 	}
 
 	/// <summary>
-	/// num is a 1-based button index filled row by row. With 2 columns, 1 is row 1 col 1, 2 is row
+	/// index is a 1-based button index filled row by row. With 2 columns, 1 is row 1 col 1, 2 is row
 	/// 1 col 2, and 3 is row 2 col 1.
 	/// </summary>
-	public static Rect GetButtonRect(int num)
+	public static Rect GetButtonRect(int index)
 	{
-		int[] array = new int[]
+		int[] rowCol = new int[]
 		{
-			num / GUIControls._Cols,
-			num % GUIControls._Cols
+			index / GUIControls._Cols,
+			index % GUIControls._Cols
 		};
-		array[0] = (num % GUIControls._Cols != 0) ? (array[0] + 1) : array[0];
-		array[1] = ((array[1] != 0) ? array[1] : GUIControls._Cols);
+		rowCol[0] = (index % GUIControls._Cols != 0) ? (rowCol[0] + 1) : rowCol[0];
+		rowCol[1] = ((rowCol[1] != 0) ? rowCol[1] : GUIControls._Cols);
 		float[] buttonDimensions = GUIControls.GetButtonDimensions();
-		float[] buttonPosition = GUIControls.GetButtonPosition(array[0], array[1]);
+		float[] buttonPosition = GUIControls.GetButtonPosition(rowCol[0], rowCol[1]);
 		// Every button is shifted 20 px down from its grid position.
 		return new Rect(buttonPosition[0], buttonPosition[1] + 20f, buttonDimensions[0], buttonDimensions[1]);
 	}
@@ -118,14 +118,14 @@ public sealed class GUIControls
 	public static Rect GetArrowRect(int off)
 	{
 		Rect box = GUIControls.GetBox();
-		float num = GUIControls._screenHeight * 0.05f;
-		float num2 = GUIControls._screenWidth * 0.05f;
-		float x = box.width - num2 + GUIControls._screenWidth * 0.025f;
+		float height = GUIControls._screenHeight * 0.05f;
+		float width = GUIControls._screenWidth * 0.05f;
+		float x = box.width - width + GUIControls._screenWidth * 0.025f;
 		// off == -1 puts the arrow at the top of the log box; any other value puts it at the
 		// bottom.
-		float num3 = (off != -1) ? (box.height - num - GUIControls._screenHeight * 0.02f) : 0f;
-		float y = box.y + GUIControls._screenHeight * 0.01f + num3;
-		return new Rect(x, y, num2, num);
+		float offsetY = (off != -1) ? (box.height - height - GUIControls._screenHeight * 0.02f) : 0f;
+		float y = box.y + GUIControls._screenHeight * 0.01f + offsetY;
+		return new Rect(x, y, width, height);
 	}
 
 	public static Rect GetClearButtonRect()
