@@ -152,11 +152,11 @@ using System.Runtime.InteropServices;
 		}
 		// Rebuilds the array without this entry's bytes. Entries stored after it then move down by
 		// its length so their offsets stay correct.
-		byte[] array = new byte[bufferByteObject.startIndex];
-		Array.Copy(ByteBuffer.buffer, 0, array, 0, array.Length);
-		byte[] array2 = new byte[ByteBuffer.buffer.Length - bufferByteObject.startIndex - bufferByteObject.length];
-		Array.Copy(ByteBuffer.buffer, bufferByteObject.startIndex + bufferByteObject.length, array2, 0, array2.Length);
-		ByteBuffer.buffer = array.Concat(array2).ToArray<byte>();
+		byte[] head = new byte[bufferByteObject.startIndex];
+		Array.Copy(ByteBuffer.buffer, 0, head, 0, head.Length);
+		byte[] tail = new byte[ByteBuffer.buffer.Length - bufferByteObject.startIndex - bufferByteObject.length];
+		Array.Copy(ByteBuffer.buffer, bufferByteObject.startIndex + bufferByteObject.length, tail, 0, tail.Length);
+		ByteBuffer.buffer = head.Concat(tail).ToArray<byte>();
 		ByteBuffer.currentEndIndex -= bufferByteObject.length;
 		ByteBuffer.bufferedObjects.Remove(bufferByteObject);
 		foreach (BufferByteObject other in ByteBuffer.bufferedObjects)

@@ -65,13 +65,13 @@ public class CreationScript : MonoBehaviour
 	public void initObject(string profileLocation, string themeName, string score, string bgURL, string isWon)
 	{
 		DateTime now = DateTime.Now;
-		string[] array = profileLocation.Split(new char[]
+		string[] pathParts = profileLocation.Split(new char[]
 		{
 			'/'
 		});
 		// The profile file name is split on '_': part 1 is the event index and part 2 the score,
 		// so "p_3_8" gives backgrounds_4.jpg and "Score: 8".
-		string[] array2 = (array[array.Length - 1]).Split(new char[]
+		string[] nameParts = (pathParts[pathParts.Length - 1]).Split(new char[]
 		{
 			'_'
 		});
@@ -81,12 +81,12 @@ public class CreationScript : MonoBehaviour
 			// leaving whatever was set before the failing step.
 			try
 			{
-				bgImage.sprite = ResourceLoader.LoadJPG("BGS/backgrounds_" + (1 + int.Parse(array2[1])) + ".jpg");
+				bgImage.sprite = ResourceLoader.LoadJPG("BGS/backgrounds_" + (1 + int.Parse(nameParts[1])) + ".jpg");
 				this.eventNameHeaderMultiplayer.gameObject.SetActive(false);
 				this.eventNameTextMultiplayer.gameObject.SetActive(false);
-				this.eventNameText.GetComponent<TextLocalize>().key = "eventname_" + array2[1];
-				this.eventNameHeaderText.GetComponent<TextLocalize>().key = "eventname_" + array2[1];
-				this.scoreText.text = "Score: " + array2[2];
+				this.eventNameText.GetComponent<TextLocalize>().key = "eventname_" + nameParts[1];
+				this.eventNameHeaderText.GetComponent<TextLocalize>().key = "eventname_" + nameParts[1];
+				this.scoreText.text = "Score: " + nameParts[2];
 			}
 			catch
 			{

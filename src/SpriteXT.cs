@@ -21,6 +21,6 @@ public static class SpriteXT
 	public static Sprite CreateSprite(this Texture2D tex)
 	{
 		// Uses the whole texture, with the pivot at its centre.
-		return (!(tex == null)) ? Sprite.Create(tex, new Rect(0f, 0f, (float)tex.width, (float)tex.height), Vector2.one * 0.5f) : null;
+		return tex != null ? Sprite.Create(tex, new Rect(0f, 0f, tex.width, tex.height), Vector2.one * 0.5f) : null;
 	}
 }
