@@ -66,16 +66,15 @@ public class WelcomeScript : MonoBehaviour
 		// Both panels share one judge icon, loaded from Resources by theme number; a missing asset
 		// leaves the sprite null.
 		Sprite sprite = Resources.Load<Sprite>("JudgeIcon/description-" + LevelData.themeNumber);
-		judgeLogoChallenge.sprite = (judgeLogo.sprite = sprite);
+		judgeLogoChallenge.sprite = judgeLogo.sprite = sprite;
 		// Theme and level numbers are 1-based, so they are shifted to index the arrays. Level 0 or
 		// theme 0 would throw.
 		welcomeText.GetComponent<TextLocalize>().key = GameData.levelIntroText[LevelData.themeNumber - 1][LevelData.levelNumber - 1];
-		sprite = (levelNo.sprite = levelNos[LevelData.levelNumber - 1]);
+		sprite = levelNos[LevelData.levelNumber - 1];
 		levelNo.sprite = sprite;
 		levelNoChallenge.sprite = sprite;
-		levelNo.preserveAspect = (levelNoChallenge.preserveAspect = true);
-		string text = (noOfGirlsChallenge.text = LevelData.maxGirls.ToString());
-		noOfGirls.text = text;
+		levelNo.preserveAspect = levelNoChallenge.preserveAspect = true;
+		noOfGirls.text = noOfGirlsChallenge.text = LevelData.maxGirls.ToString();
 		// Only the very first level of the first theme has no time limit.
 		if (LevelData.levelNumber == 1 && LevelData.themeNumber == 1)
 		{

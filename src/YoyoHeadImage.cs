@@ -24,25 +24,25 @@ public class YoyoHeadImage : MonoBehaviour
 	{
 		if (YoyoImageCache.yoyoLoaded)
 		{
-			int num = PlayerPrefs.GetInt("currentyoyocount", 0);
+			int index = PlayerPrefs.GetInt("currentyoyocount", 0);
 			// Wraps the index back to 0 once it passes the last cached promo, which is yoyoCount -
 			// 1.
-			if (num > PlayerPrefs.GetInt("yoyoCount", 0) - 1)
+			if (index > PlayerPrefs.GetInt("yoyoCount", 0) - 1)
 			{
-				num = 0;
+				index = 0;
 			}
-			YoyoImageCache.clickURL = PlayerPrefs.GetString("yoyo_click_url" + num);
+			YoyoImageCache.clickURL = PlayerPrefs.GetString("yoyo_click_url" + index);
 			print("YoyoImageCache.clickURL:" + YoyoImageCache.clickURL);
-			GameData.yoyoName = PlayerPrefs.GetString("yoyo_campaign" + num);
+			GameData.yoyoName = PlayerPrefs.GetString("yoyo_campaign" + index);
 			// Reads the file written by YoyoImageCache.fetchDynamicYoyo. An index whose image did
 			// not download has no file; it is skipped and the promo hidden.
-			if (!File.Exists(Application.persistentDataPath + "/yoyoImg_" + num + ".yoyo"))
+			if (!File.Exists(Application.persistentDataPath + "/yoyoImg_" + index + ".yoyo"))
 			{
-				PlayerPrefs.SetInt("currentyoyocount", num + 1);
+				PlayerPrefs.SetInt("currentyoyocount", index + 1);
 				base.gameObject.SetActive(value: false);
 				return;
 			}
-			byte[] data = File.ReadAllBytes(Application.persistentDataPath + "/yoyoImg_" + num + ".yoyo");
+			byte[] data = File.ReadAllBytes(Application.persistentDataPath + "/yoyoImg_" + index + ".yoyo");
 			// LoadImage resizes the texture, so the 250x250 size is only a placeholder.
 			Texture2D texture2D = new Texture2D(250, 250);
 			texture2D.LoadImage(data);
@@ -53,8 +53,8 @@ public class YoyoHeadImage : MonoBehaviour
 			}
 			// Saves the next index for the following display; the wrap check above handles
 			// overflow.
-			num++;
-			PlayerPrefs.SetInt("currentyoyocount", num);
+			index++;
+			PlayerPrefs.SetInt("currentyoyocount", index);
 		}
 		else
 		{
