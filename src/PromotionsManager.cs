@@ -449,10 +449,9 @@ public class PromotionsManager : MonoBehaviour
 				{
 					DateMaster.specialOfferSeconds[i - 1] -= Time.deltaTime;
 					TimeSpan timeSpan = TimeSpan.FromSeconds(DateMaster.specialOfferSeconds[i - 1]);
-					string text = string.Empty;
 					// Shows whole days above 24 hours, otherwise HH:MM:SS. For example, 90000 s
 					// shows as "1 Day", and 3725 s shows as "01:02:05".
-					text = ((timeSpan.Days <= 0) ? $"{timeSpan.Hours:00}:{timeSpan.Minutes:00}:{timeSpan.Seconds:00}" : ((timeSpan.Days != 1) ? (timeSpan.Days + " Days") : (timeSpan.Days + " Day")));
+					string text = ((timeSpan.Days <= 0) ? $"{timeSpan.Hours:00}:{timeSpan.Minutes:00}:{timeSpan.Seconds:00}" : ((timeSpan.Days != 1) ? (timeSpan.Days + " Days") : (timeSpan.Days + " Day")));
 					multipleOfferTimeText[i - 1].text = text;
 					if (!multipleOffers[i - 1].activeSelf)
 					{
@@ -910,7 +909,7 @@ public class PromotionsManager : MonoBehaviour
 	{
 		// Uses PromotionCounter unshifted because showPromotion has already advanced it to the
 		// shown slot.
-		string text = PromotionSequence[PromotionCounter.ToString()]["promotion_url"];
+		string promotionUrl = PromotionSequence[PromotionCounter.ToString()]["promotion_url"];
 		GAHelper.LogFireBaseEvent("upsell_popup", "action", "install");
 		if (RALVENIXGameConstants.isFloating)
 		{
@@ -929,7 +928,7 @@ public class PromotionsManager : MonoBehaviour
 			GameMethods.unloadAdditive("PromotionPopUp");
 			RALVENIXGameConstants.isFloating = false;
 			TimerUpdated = false;
-			Application.OpenURL(text);
+			Application.OpenURL(promotionUrl);
 		}
 		else
 		{
