@@ -165,12 +165,13 @@ public class YoYocaching : MonoBehaviour
 
 
         }
-        if (!File.Exists(Application.persistentDataPath + "/yoyoImg_" + currentyoyocount + ".yoyo"))
+        string yoyoPath = Application.persistentDataPath + "/yoyoImg_" + currentyoyocount + ".yoyo";
+        if (!File.Exists(yoyoPath))
         {
             PlayerPrefs.SetInt("currentyoyocount", currentyoyocount + 1);
             return;
         }
-        byte[] theBytes = File.ReadAllBytes(Application.persistentDataPath+"/yoyoImg_" + currentyoyocount + ".yoyo");
+        byte[] theBytes = File.ReadAllBytes(yoyoPath);
         currentURL = PlayerPrefs.GetString("yoyo_click_url" + currentyoyocount);
         currentImageURL = PlayerPrefs.GetString("yoyo_image_url" + currentyoyocount);
 

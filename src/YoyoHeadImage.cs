@@ -36,13 +36,14 @@ public class YoyoHeadImage : MonoBehaviour
 			GameData.yoyoName = PlayerPrefs.GetString("yoyo_campaign" + index);
 			// Reads the file written by YoyoImageCache.fetchDynamicYoyo. An index whose image did
 			// not download has no file; it is skipped and the promo hidden.
-			if (!File.Exists(Application.persistentDataPath + "/yoyoImg_" + index + ".yoyo"))
+			string yoyoPath = Application.persistentDataPath + "/yoyoImg_" + index + ".yoyo";
+			if (!File.Exists(yoyoPath))
 			{
 				PlayerPrefs.SetInt("currentyoyocount", index + 1);
 				base.gameObject.SetActive(value: false);
 				return;
 			}
-			byte[] data = File.ReadAllBytes(Application.persistentDataPath + "/yoyoImg_" + index + ".yoyo");
+			byte[] data = File.ReadAllBytes(yoyoPath);
 			// LoadImage resizes the texture, so the 250x250 size is only a placeholder.
 			Texture2D texture2D = new Texture2D(250, 250);
 			texture2D.LoadImage(data);
