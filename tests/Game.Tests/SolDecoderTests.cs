@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using SolDecoder;
+using SolDecoder.Sol.AMF;
 using UnityEngine;
 using Xunit;
 
@@ -41,6 +42,22 @@ public class SolDecoderTests
         Run(Sol(0, Amf0));
         Console.SetOut(stdout);
         Assert.Contains("<SOL save {\r\n  score: 12.5\r\n  name: Ann\r\n  obj: {\r\n    a: True\r\n  }\r\n}>", output.ToString());
+    }
+
+    // A date, a strict array, a name that starts with a two-byte char, and the reference table
+    // after an array whose count is zero.
+    [Fact]
+    public void Amf0DatesListsWideNamesAndReferencesDecode()
+    {
+        byte[] body = Bytes(0, 4, "when", 0x0B, BitConverter.GetBytes(1577836800000.0).Reverse().ToArray(), 0, 0, 0,
+            0, 4, "list", 0x0A, 0, 0, 0, 2, 0, 0x3F, 0xF0, 0, 0, 0, 0, 0, 0, 2, 0, 1, "x", 0,
+            0, 3, "obj", 3, 0, 5, "\u00e9t\u00e9", 1, 1, 0, 0, 9, 0);
+        Assert.Equal("<SOL save {\r\n  when: " + new DateTime(2020, 1, 1, 0, 0, 0, DateTimeKind.Utc).ToLocalTime().ToString("s")
+            + "\r\n  list: [ \"0\": 1, \"1\": x ]\r\n  obj: {\r\n    \u00e9t\u00e9: True\r\n  }\r\n}>", new Decoder().Decode(Sol(0, body)));
+
+        var amf0 = new AMF0Deserializer(new BinaryReader(new MemoryStream(Bytes(8, 0, 0, 0, 0, 0, 1, "a", 1, 1, 0, 0, 9, 3, 0, 0, 9))));
+        amf0.ReadPacket();
+        Assert.Same(amf0.ReadPacket(), amf0.FindObjectReference(1));
     }
 
     [Fact]
