@@ -162,9 +162,12 @@ public class LoadDynamicData : MonoBehaviour
         {
             Debug.Log("ERROR: " + rootwww.error);
         }
-        // On a failed request rootjsonstring keeps the text from an earlier successful run, or
-        // stays null on the first run, and is parsed anyway.
-        root_values = Json.JSON.Parse(rootjsonstring);
+        // On a failed request rootjsonstring keeps the text from an earlier successful run. On
+        // the first run it is still null, and there is nothing to parse.
+        if (rootjsonstring != null)
+        {
+            root_values = Json.JSON.Parse(rootjsonstring);
+        }
 
         // All nine requests start here at once; the yields below only wait on them in turn, so the
         // total wait is roughly the slowest download, not the sum.

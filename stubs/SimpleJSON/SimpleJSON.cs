@@ -14,7 +14,7 @@ namespace SimpleJSON
 
 		public static JSONNode Parse(string aJSON)
 		{
-			if (string.IsNullOrWhiteSpace(aJSON))
+			if (aJSON.Trim().Length == 0)
 				return null;
 			using (var doc = JsonDocument.Parse(aJSON, options))
 				return From(doc.RootElement);

@@ -121,6 +121,29 @@ public class BootTests : GameTest
         Assert.Equal(new[] { "50", "100", "150", "200", "250", "300", "350" }, PlayerPrefsX.GetStringArray("DailyRewards", "", 0));
     }
 
+    // On a first run whose links request fails, the tables still download and the load ends.
+    [Fact]
+    public void TablesLoadWhenTheLinksRequestFails()
+    {
+        string links = RALVENIXGameConstants.interstitialLink;
+        RALVENIXGameConstants.interstitialLink = Server.BaseUrl + "/data/Missing";
+        RALVENIXGameConstants.isCoinageDataLoaded = false;
+        try
+        {
+            Host.Datas();
+            Add<LoadDynamicData>("LoadDynamicData");
+            Assert.True(StepUntil(() => RALVENIXGameConstants.isCoinageDataLoaded));
+        }
+        finally
+        {
+            RALVENIXGameConstants.interstitialLink = links;
+        }
+
+        NoExceptions();
+        Assert.True(Received("/data/CoinMultiplier").Any());
+        Assert.Equal("40|40|20", (string)GameDatas.instance.specialEventData["2"]["Score"]);
+    }
+
     // At boot the contest schedule is written to onlineDetails.txt and its promo images are saved.
     [Fact]
     public void ContestScheduleDownloads()
