@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 
 
 
@@ -25,7 +26,7 @@ public class FetchInterstitialLinkData : MonoBehaviour {
 					
 					float version = RALVENIXGameConstants.latest_version;
 					if (extras ["latest_version"] != null) {
-						if(float.TryParse(extras ["latest_version"].ToString().Trim(),out version))
+						if(float.TryParse(extras ["latest_version"].ToString().Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out version))
 							RALVENIXGameConstants.latest_version = version;
 					}
 

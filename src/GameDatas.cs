@@ -10,6 +10,7 @@ using System.Linq;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Text;
+using System.Globalization;
 using System.Security.Cryptography;
 using SQLite4Unity3d;
 using UnityEngine.Events;
@@ -593,7 +594,7 @@ public class GameDatas : MonoBehaviour
 
         // This runs only when a stored versionNum parses as a float. The value is compared as a
         // number, not per version segment, so "2.10" becomes 2.1 and counts as older than 2.5.
-        if (UserPrefs.isFirstRun() && float.TryParse(PlayerPrefs.GetString("versionNum"), out versionNumber))
+        if (UserPrefs.isFirstRun() && float.TryParse(PlayerPrefs.GetString("versionNum"), NumberStyles.Float, CultureInfo.InvariantCulture, out versionNumber))
         {
             if (versionNumber < 2.5f)
             {
@@ -615,10 +616,9 @@ public class GameDatas : MonoBehaviour
 
         if (RALVENIXGameConstants.V1_3_ContentUpdated == true && (UserPrefs.isFirstRun() == false))
         {
-            // float.Parse throws on a version string with more than one dot, such as "2.5.1", or
-            // on a culture that uses a comma as the decimal separator. Application.version must
-            // stay a plain decimal number.
-            float latest_version = float.Parse(Application.version);
+            // float.Parse throws on a version string with more than one dot, such as "2.5.1".
+            // Application.version must stay a plain decimal number.
+            float latest_version = float.Parse(Application.version, CultureInfo.InvariantCulture);
             // Runs once per upgrade. INSTALLED_VERSION is raised to the current version before the
             // database is rebuilt, so the next launch takes the else branch.
             if (RALVENIXGameConstants.INSTALLED_VERSION < latest_version)

@@ -3,6 +3,7 @@ using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Xml;
+using System.Globalization;
 using System;
 using UnityEngine.SceneManagement;
 
@@ -381,7 +382,7 @@ public class MainMenuScript : MonoBehaviour
             RALVENIXGameConstants.UpdateAlertShown = true;
             float CurrentVersion = 2.6f;
             float parsedVersion;
-            bool versionParsed = float.TryParse(Application.version, out parsedVersion);
+            bool versionParsed = float.TryParse(Application.version, NumberStyles.Float, CultureInfo.InvariantCulture, out parsedVersion);
             if (versionParsed)
             {
                 CurrentVersion = parsedVersion;

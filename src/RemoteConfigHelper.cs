@@ -3,6 +3,7 @@ using System.Collections;
 using System.Threading.Tasks;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Firebase.RemoteConfig;
 
 /// <summary>
@@ -323,21 +324,21 @@ public class RemoteConfigHelper : MonoBehaviour
 
         // The value is a comma-separated list of floats. Entries that fail to parse stay 0 at
         // their index, so the array length always equals the entry count. For example, "1.5,x,2"
-        // gives [1.5, 0, 2]. An empty string gives one element, 0. float.TryParse uses the current
-        // culture's decimal separator.
+        // gives [1.5, 0, 2]. An empty string gives one element, 0. The decimal separator is a
+        // point whatever the device's locale.
         string[] splitRatio = RALVENIXGameConstants.RewardCoinMultiplierList.Split(',');
         RALVENIXGameConstants.RewardCoinMultiplier = new float[splitRatio.Length];
         for (int i = 0; i < splitRatio.Length; i++)
         {
             float result = 0;
-            if (float.TryParse(splitRatio[i], out result))
+            if (float.TryParse(splitRatio[i], NumberStyles.Float, CultureInfo.InvariantCulture, out result))
                 RALVENIXGameConstants.RewardCoinMultiplier[i] = result;
         }
         // The interval is changed only when the string parses as a float. Otherwise the previous
         // value is kept.
         string timer = FetchJSONString("gift_interval_time");
         float intervalResult = 0;
-        if(float.TryParse(timer, out intervalResult))
+        if(float.TryParse(timer, NumberStyles.Float, CultureInfo.InvariantCulture, out intervalResult))
             RALVENIXGameConstants.RewardIntervalTime = intervalResult;
 
         string dataUrl_5 = FetchLink("multiplayer_coin_multiplier_url");

@@ -91,6 +91,12 @@ public class BootTests : GameTest
         string coinage = RALVENIXGameConstants.LockedItemCoinDataURL;
         RALVENIXGameConstants.LockedItemCoinDataURL = Server.BaseUrl + "/data/Missing";
         Firebase.RemoteConfig.FirebaseRemoteConfig.serverValues["grace_plays"] = 3;
+        // The default multiplier and gift interval, written with a decimal point, on a device
+        // whose locale uses a comma.
+        Firebase.RemoteConfig.FirebaseRemoteConfig.serverValues["more_coin_multiplier"] = "2.0";
+        Firebase.RemoteConfig.FirebaseRemoteConfig.serverValues["gift_interval_time"] = "4.0";
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
         RALVENIXGameConstants.isCoinageDataLoaded = false;
         RALVENIXGameConstants.latest_version = 2.6f;
         LoadDynamicData.json_item_coinage = "{\"version\": 0}";
@@ -106,10 +112,15 @@ public class BootTests : GameTest
         {
             RALVENIXGameConstants.LockedItemCoinDataURL = coinage;
             Firebase.RemoteConfig.FirebaseRemoteConfig.serverValues.Remove("grace_plays");
+            Firebase.RemoteConfig.FirebaseRemoteConfig.serverValues.Remove("more_coin_multiplier");
+            Firebase.RemoteConfig.FirebaseRemoteConfig.serverValues.Remove("gift_interval_time");
+            System.Globalization.CultureInfo.CurrentCulture = culture;
         }
 
         NoExceptions();
         Assert.Equal(3, RALVENIXGameConstants.GracePlay);
+        Assert.Equal(new[] { 2f }, RALVENIXGameConstants.RewardCoinMultiplier);
+        Assert.Equal(4f, RALVENIXGameConstants.RewardIntervalTime);
         Assert.NotEmpty(Received("/data/Missing"));
         Assert.Equal(Resource("LockedItemCoin"), LoadDynamicData.json_item_coinage);
         Assert.Equal(100, GameDatas.instance.itemCoinage["dress_2"]["coins"].AsInt);
