@@ -16,7 +16,7 @@ public class RALVENIXYoYocaching : MonoBehaviour
 	public static RALVENIXYoYocaching yoyo = null;
 
 	//to show yoyo image in canvas
-	private RawImage yoyoImage;
+	public RawImage yoyoImage;
 	Dictionary<int, byte[]> savedYoYos = new Dictionary<int, byte[]>();
 
 	//flag for i want to display yoyo
