@@ -189,6 +189,7 @@ public class ScrollerClass : MonoBehaviour
 			GameObject.Destroy(child.gameObject);
 		}
 		int rowCount = 0;
+		MainMenuScript.instance.eventsList = new List<GameObject>();
 		foreach (KeyValuePair<int, string> keyValuePair in sortedList)
 		{
 			itemCount = sortedList.Count;
@@ -224,10 +225,9 @@ public class ScrollerClass : MonoBehaviour
 			containerRectTransform.offsetMin = new Vector2(containerRectTransform.offsetMin.x, -scrollHeight / 2);
 			containerRectTransform.offsetMax = new Vector2(containerRectTransform.offsetMax.x, scrollHeight / 2);
 			containerRectTransform.anchoredPosition = new Vector2(containerRectTransform.offsetMin.x, -670f);
-			MainMenuScript.instance.eventsList = new List<GameObject>();
-			// 1%columnCount is zero only when columnCount is 1, so rowCount advances once per item
-			// only in a single-column layout.
-			if (1 % columnCount == 0)
+			// Items are placed by their position in the sorted list; a new row starts at each
+			// item that takes the first column.
+			if (sortedList.IndexOf(keyValuePair) % columnCount == 0)
 			{
 				rowCount++;
 			}
@@ -254,7 +254,7 @@ public class ScrollerClass : MonoBehaviour
 			RectTransform rectTransform = butt.GetComponent<RectTransform>();
 
 			// Column by column
-			float x = -containerRectTransform.rect.width / 2 + width * (keyValuePair.Key % columnCount);
+			float x = -containerRectTransform.rect.width / 2 + width * (sortedList.IndexOf(keyValuePair) % columnCount);
 			// Row by row
 			float y = containerRectTransform.rect.height / 2 - height * rowCount;
 			rectTransform.offsetMin = new Vector2(x, y);
