@@ -116,18 +116,22 @@ public class Wardrobe
         }
     }
 
+    /// <summary>
+    /// Only an item that was put back by ReaddRemoved is taken out here; one that TempRemove took
+    /// out is already gone from the list.
+    /// </summary>
     public void Flush()
     {
-        isRemoved = false;
         if (removedElementIndex >= 0)
         {
-            if (shouldRemove)
+            if (shouldRemove && !isRemoved)
             {
                 items.RemoveAt(removedElementIndex);
             }
             removedElementIndex = -1;
             removedElement = new Item(-1, string.Empty);
         }
+        isRemoved = false;
     }
 
     /// <summary>
