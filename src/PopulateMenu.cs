@@ -249,48 +249,48 @@ public class PopulateMenu : MonoBehaviour
                 if (ss.levelEyes.removedElementIndex >= 0)
                     listOfButtons.Insert(ss.levelEyes.removedElementIndex, tempButton[menu]);
                 ss.levelEyes.ReaddRemoved(false);
-                ss.levelEyes.TempRemove(LevelData.levelEyes.GetItemPositionByID(remove), false);
+                ss.levelEyes.TempRemove(remove = LevelData.levelEyes.GetItemPositionByID(remove), false);
                 break;
             case 1:
                 if (ss.levelLips.removedElementIndex >= 0)
                     listOfButtons.Insert(ss.levelLips.removedElementIndex, tempButton[menu]);
                 ss.levelLips.ReaddRemoved(false);
-                ss.levelLips.TempRemove(LevelData.levelLips.GetItemPositionByID(remove), false);
+                ss.levelLips.TempRemove(remove = LevelData.levelLips.GetItemPositionByID(remove), false);
                 break;
             case 2:
                 if (ss.levelHair.removedElementIndex >= 0)
                     listOfButtons.Insert(ss.levelHair.removedElementIndex, tempButton[menu]);
                 ss.levelHair.ReaddRemoved(false);
-                ss.levelHair.TempRemove(LevelData.levelHair.GetItemPositionByID(remove), false);
+                ss.levelHair.TempRemove(remove = LevelData.levelHair.GetItemPositionByID(remove), false);
                 break;
             case 3:
                 if (ss.levelDresses.removedElementIndex >= 0)
                     listOfButtons.Insert(ss.levelDresses.removedElementIndex, tempButton[menu]);
                 ss.levelDresses.ReaddRemoved(true);
-                ss.levelDresses.TempRemove(LevelData.levelDresses.GetItemPositionByID(remove), true);
+                ss.levelDresses.TempRemove(remove = LevelData.levelDresses.GetItemPositionByID(remove), true);
                 break;
             case 4:
                 if (ss.levelShoes.removedElementIndex >= 0)
                     listOfButtons.Insert(ss.levelShoes.removedElementIndex, tempButton[menu]);
                 ss.levelShoes.ReaddRemoved(true);
-                ss.levelShoes.TempRemove(LevelData.levelShoes.GetItemPositionByID(remove), true);
+                ss.levelShoes.TempRemove(remove = LevelData.levelShoes.GetItemPositionByID(remove), true);
                 break;
             case 5:
                 if (ss.levelNecklaces.removedElementIndex >= 0)
                     listOfButtons.Insert(ss.levelNecklaces.removedElementIndex, tempButton[menu]);
                 ss.levelNecklaces.ReaddRemoved(true);
-                ss.levelNecklaces.TempRemove(LevelData.levelNecklaces.GetItemPositionByID(remove), true);
+                ss.levelNecklaces.TempRemove(remove = LevelData.levelNecklaces.GetItemPositionByID(remove), true);
                 break;
             case 6:
                 if (ss.levelAccessories.removedElementIndex >= 0)
                     listOfButtons.Insert(ss.levelAccessories.removedElementIndex, tempButton[menu]);
                 ss.levelAccessories.ReaddRemoved(true);
-                ss.levelAccessories.TempRemove(LevelData.levelAccessories.GetItemPositionByID(remove), true);
+                ss.levelAccessories.TempRemove(remove = LevelData.levelAccessories.GetItemPositionByID(remove), true);
                 break;
         }
-        // After the reinsert, remove is used as an index into the list; it must be in range or
-        // RemoveAt throws. The pick is kept in tempButton and hidden, not destroyed, so it can be
-        // reinserted later.
+        // remove now holds the pick's position in its category, which after the reinsert is also
+        // its index in the list. The pick is kept in tempButton and hidden, not destroyed, so it
+        // can be reinserted later.
         tempButton[menu] = listOfButtons[remove];
         if (tempButton[menu] != null) tempButton[menu].SetActive(false);
         listOfButtons.RemoveAt(remove);
