@@ -227,7 +227,8 @@ public class ScrollerClass : MonoBehaviour
 			containerRectTransform.anchoredPosition = new Vector2(containerRectTransform.offsetMin.x, -670f);
 			// Items are placed by their position in the sorted list; a new row starts at each
 			// item that takes the first column.
-			if (sortedList.IndexOf(keyValuePair) % columnCount == 0)
+			int position = sortedList.IndexOf(keyValuePair);
+			if (position % columnCount == 0)
 			{
 				rowCount++;
 			}
@@ -254,7 +255,7 @@ public class ScrollerClass : MonoBehaviour
 			RectTransform rectTransform = butt.GetComponent<RectTransform>();
 
 			// Column by column
-			float x = -containerRectTransform.rect.width / 2 + width * (sortedList.IndexOf(keyValuePair) % columnCount);
+			float x = -containerRectTransform.rect.width / 2 + width * (position % columnCount);
 			// Row by row
 			float y = containerRectTransform.rect.height / 2 - height * rowCount;
 			rectTransform.offsetMin = new Vector2(x, y);
